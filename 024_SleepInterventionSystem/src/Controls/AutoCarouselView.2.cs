@@ -1,0 +1,105 @@
+using SleepInterventionSystem.ViewModels;
+using System.Collections.Generic;
+using Xamarin.Forms;
+
+namespace SleepInterventionSystem.Controls
+{
+    /// <summary>
+    /// Carousel that can step one item forward every ScrolInterval milliseconds while AutoScroll is
+    /// on.
+    /// </summary>
+    public class AutoCarouselView : CarouselView
+    {
+        static System.Timers.Timer aTimer;
+
+        public AutoCarouselView()
+        {
+            aTimer = new System.Timers.Timer();
+            aTimer.Interval = ScrolInterval;
+            aTimer.Elapsed += ATimer_Elapsed;
+        }
+
+        /// <summary>
+        /// Advances only while Loop is set. The modulo wraps past the last item back to the first,
+        /// e.g. Position 4 with 5 items gives 0. ItemsSource must be an
+        /// IList&lt;NotificationPopupInfo&gt;.
+        /// </summary>
+        private void ATimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            if (Loop)
+                this.Position = (Position + 1) % (((IList<NotificationPopupInfo>)ItemsSource).Count);
+        }
+
+        public static readonly BindableProperty AutoScrollProperty = BindableProperty.Create(nameof(AutoScroll), typeof(bool), typeof(AutoCarouselView), null, BindingMode.TwoWay, propertyChanged: OnAutoScrollPropertyChanged);
+        private static void OnAutoScrollPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var view = bindable as AutoCarouselView;
+            if (view != null && oldValue != newValue)
+            {
+                if ((bool)newValue)
+                {
+                    // The interval is reapplied on start, so the current ScrolInterval is used.
+                    aTimer.Interval = view.ScrolInterval;
+                    aTimer.Start();
+                }
+                else
+                {
+                    aTimer.Stop();
+                }
+            }
+        }
+
+        public bool AutoScroll
+        {
+            get { return (bool)GetValue(AutoScrollProperty); }
+            set { SetValue(AutoScrollProperty, value); }
+        }
+
+
+        /// <summary>
+        /// Milliseconds between steps; the default 2000 is two seconds.
+        /// </summary>
+        public static readonly BindableProperty ScrolIntervalProperty = BindableProperty.Create(nameof(ScrolInterval), typeof(long), typeof(AutoCarouselView), 2000L, BindingMode.TwoWay, propertyChanged: OnScrollIntervalPropertyChanged);
+        private static void OnScrollIntervalPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var view = bindable as AutoCarouselView;
+            if (view != null && oldValue != newValue)
+            {
+                aTimer.Interval = view.ScrolInterval;
+            }
+        }
+
+        public long ScrolInterval
+        {
+            get { return (long)GetValue(ScrolIntervalProperty); }
+            set { SetValue(ScrolIntervalProperty, value); }
+        }
+
+
+        public static readonly BindableProperty LoopProperty = BindableProperty.Create(nameof(Loop), typeof(bool), typeof(AutoCarouselView), default(bool), BindingMode.TwoWay);
+        public bool Loop
+        {
+            get { return (bool)GetValue(LoopProperty); }
+            set { SetValue(LoopProperty, value); }
+        }
+
+        /// <summary>
+        /// Position changes reach the base handler only while Loop is true.
+        /// </summary>
+        protected override void OnPositionChanged(PositionChangedEventArgs args)
+        {
+            if (Loop)
+            {
+                if (args.PreviousPosition < args.CurrentPosition)
+                    base.OnPositionChanged(args);
+                else
+                    base.OnPositionChanged(args);
+            }
+        }
+
+        protected override void OnRemainingItemsThresholdReached()
+        {
+            base.OnRemainingItemsThresholdReached();
+        }
+    }
+}

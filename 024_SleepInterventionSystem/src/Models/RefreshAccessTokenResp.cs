@@ -1,0 +1,16 @@
+namespace SleepInterventionSystem.Models
+{
+    /// <summary>
+    /// Token refresh reply; refresh_token_timeout is kept as a string.
+    /// </summary>
+    public class RefreshAccessTokenResp
+    {
+        public string access_token { get; set; }
+        public int expires_in { get; set; }
+        public string refresh_token { get; set; }
+
+        public string openid { get; set; }
+
+        public string refresh_token_timeout { get; set; }
+    }
+}
