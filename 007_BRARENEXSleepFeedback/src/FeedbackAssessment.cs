@@ -8,12 +8,6 @@ using Newtonsoft.Json.Linq;
 namespace BRARENEX.Sleep.Feedback
 {
     /// <summary>
-    /// 睡眠收集数据回调
-    /// </summary>
-    /// <param name="vSleepDate"></param>
-    public delegate void Feedback_Handle(List<FeedbackParameter.AudioPlan> vSleepDate);
-    public delegate void Feedback_Handle_Stop(List<FeedbackParameter.AudioPlan> vSleepDate,int? t);
-    /// <summary>
     /// One instance runs one session. The worker thread reads the data queue and mutates the volume
     /// lists, and _return is rebuilt for each sample before each event.
     /// </summary>
@@ -615,7 +609,7 @@ namespace BRARENEX.Sleep.Feedback
             {
                 if (threadSleep.IsAlive)
                 {
-                    threadSleep.Abort();
+                    threadSleep.Join(1000);
                 }
             }
             _user_info = null;
@@ -626,7 +620,8 @@ namespace BRARENEX.Sleep.Feedback
             {
                 if (threadSleep.IsAlive)
                 {
-                    threadSleep.Abort();
+                    IsDo = false;
+                    threadSleep.Join(1000);
                 }
             }
             _TodaySleepData = vTodaySleepData;

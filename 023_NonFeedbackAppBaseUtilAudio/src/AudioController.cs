@@ -39,7 +39,7 @@ namespace NonFeedbackAppBase.Util.Audio
 
             // A failed web call returns its message as the result instead of throwing, so callers
             // must treat a non-empty string as an error.
-            if (response.Code != ErrorCode.NoError)
+            if (response.Code != ErrorCode.SUCCEED)
                 return response.Message;
 
             if (!(response.Response is GetFreeSleepAudioResp resp))
@@ -56,7 +56,7 @@ namespace NonFeedbackAppBase.Util.Audio
             // both for the download URI and the cache path.
             string subDirectory = "audio/" + (mode == AudioPlanMode.PLHF ? "NonFeedbackFreeT" : "NonFeedbackFreeS") + "/";
             audioHelper = new AudioHelper(
-                WebController.HCXLYUN_URI_HTTP + subDirectory,
+                WebController.IXSATRO_URI_HTTP + subDirectory,
                 Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, subDirectory));
 
             string errMessage = await audioHelper.DownloadAudioAsync(audioPlans);
@@ -86,7 +86,7 @@ namespace NonFeedbackAppBase.Util.Audio
         {
             RestRequest request = new RestRequest(Method.GET);
             var response = await WebController.AccessWebAPIAsync<GetFreeSleepAudioResp>(
-                new RestClient(WebController.HCXLYUN_APP_URI + "/scheme/getFreeSleepAudio"), request);
+                new RestClient(WebController.IXSATRO_APP_URI + "/scheme/getFreeSleepAudio"), request);
             return response;
         }
     }

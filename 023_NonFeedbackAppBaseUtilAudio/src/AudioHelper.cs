@@ -84,13 +84,13 @@ namespace NonFeedbackAppBase.Util.Audio
                 case Device.Android:
                 case Device.iOS:
                     //先试MP3
-                    result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.Mp3);
+                    result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.PlatformDownloader);
                     // A non-null result means a file failed; only then is the OGG downloader tried
                     // with the same plans.
                     if (result != null)
                     {
                         //再用原来格式下载
-                        result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.OGG);
+                        result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.HttpDownloader);
                         if (result != null)
                         {
                             // Only the OGG attempt's failure is reported; the MP3 error is
@@ -100,7 +100,7 @@ namespace NonFeedbackAppBase.Util.Audio
                     }
                     break;
                 default:
-                    result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.OGG);
+                    result = await audioManager.DownloadAudiosAsync(audioPlans, 100, false, DownloaderType.HttpDownloader);
                     if (result != null)
                     {
                         return "下载音频文件“" + result.Item1 + "”失败：" + Environment.NewLine + result.Item2.Message;

@@ -221,7 +221,7 @@ namespace SleepInterventionSystem
                     // string compare would get wrong.
                     if (CurrentBuild < VersionCode)
                     {//包含更新
-                        var downloadService = DependencyService.Get<IDownloadService>();
+                        var downloadService = DependencyService.Get<IDownloadService1>();
                         downloadService.StartDownload(resp.update.url, AppInfo.PackageName + ".apk", VersionCode, GetVersionName(resp.update.url),resp.update.memo, Convert.ToBoolean(resp.update.is_force));
                     }
                 }
@@ -292,7 +292,7 @@ namespace SleepInterventionSystem
             containerRegistry.RegisterForNavigation<PlanDetailsPage, PlanDetailsPageViewModel>();
             containerRegistry.RegisterForNavigation<BindNewMobilePhonePage, BindNewMobilePhonePageViewModel>();
             containerRegistry.RegisterForNavigation<HomePage, HomePageViewModel>();
-            containerRegistry.RegisterForNavigation<RefreshPage, RefreshPageViewModel>();
+            containerRegistry.RegisterForNavigation<RefreshPage, HelpSleepPageViewModel>();
             containerRegistry.RegisterForNavigation<MonitorPage, MonitorPageViewModel>();
             containerRegistry.RegisterForNavigation<HelpSleepPage, HelpSleepPageViewModel>();
             containerRegistry.RegisterForNavigation<QRCoePage, QRCoePageViewModel>();

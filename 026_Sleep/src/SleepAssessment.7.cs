@@ -5,9 +5,6 @@ using Newtonsoft.Json;
 using MathNet.Numerics.Statistics;
 using MathNet.Numerics.IntegralTransforms;
 using System.Numerics;
-using ESleep.DAL.Wrappers;
-using ESleep.DAL.Model.DBSleep;
-using ESleep.DAL.Wrappers.DBSleepWrapper;
 using ESleep.DAL;
 
 namespace Sleep

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Sleep
 {
-    public class SleepAssessment: SleepParameter
+    public partial class SleepAssessment: SleepParameter
     {
 
         #region 睡眠过程中事件 CMD_Change_Status:改变了睡眠状态  CMD_Stop: 表示醒了或者体动中止了

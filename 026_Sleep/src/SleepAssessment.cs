@@ -436,8 +436,8 @@ namespace Sleep
 
         SleepParameter _return = new SleepParameter();
 
-        int _Now_Sleep_Bed_Stages = (int)Sleep_Stages.Awake;
-        int _Now_Sleep_Bed_Stages_Interrupt = (int)Sleep_Stages.Awake;
+        int _Now_Sleep_Bed_Stages = (int)Sleep.Sleep_Stages.Awake;
+        int _Now_Sleep_Bed_Stages_Interrupt = (int)Sleep.Sleep_Stages.Awake;
 
         bool _is_N3 = false;
 
@@ -919,14 +919,14 @@ namespace Sleep
         /// </summary>
         public void Dispose()
         {
-            // Clearing IsDo lets Start run again. The worker is aborted before the shared lists
-            // below are cleared.
+            // Clearing IsDo lets Start run again and ends the worker's loop; the worker finishes
+            // its pass before the shared lists below are cleared.
             IsDo = false;
             if (threadSleep != null)
             {
-                if (threadSleep.IsAlive == true)
+                if (threadSleep.IsAlive == true && threadSleep != Thread.CurrentThread)
                 {
-                    threadSleep.Abort();
+                    threadSleep.Join();
                 }
             }
             // Resets the shared values and lists used by the analysis. The stage lists are emptied

@@ -930,7 +930,7 @@ namespace Sleep
                         // This builds a random order of the indices by inserting each one at a
                         // random position in the growing list. Every index appears exactly once,
                         // so the files drawn below never repeat.
-                        vRandomlist.Insert(vRandom.Next(vRandomlist.Count), item);
+                        vRandomlist.Insert(vRandom.Next(vRandomlist.Count + 1), item);
                     }
                     //随机 间隔时长 产生的个数
                     vRandomData = vRandom.Next(temp5, temp4 + 1);

@@ -211,6 +211,78 @@ namespace Sleep
     }
 
     /// <summary>
+    /// 床上窦性心动过速（一次）
+    /// </summary>
+    public class Bed_Sinus_Tachycardia
+    {
+        /// <summary>
+        /// 开始时间
+        /// </summary>
+        public TimeSpan Sinus_Tachycardia_Time_Start { get; set; }
+
+        /// <summary>
+        /// 结束时间
+        /// </summary>
+        public TimeSpan Sinus_Tachycardia_Time_End { get; set; }
+
+        /// <summary>
+        /// 最快心率
+        /// </summary>
+        public double Sinus_Tachycardia_Hr_Max { get; set; }
+
+        /// <summary>
+        /// 最慢心率
+        /// </summary>
+        public double Sinus_Tachycardia_Hr_Min { get; set; }
+
+        /// <summary>
+        /// 平均心率
+        /// </summary>
+        public double Sinus_Tachycardia_Hr_Ave { get; set; }
+
+        /// <summary>
+        /// 次数
+        /// </summary>
+        public int Sinus_Tachycardia_Num { get; set; }
+    }
+
+    /// <summary>
+    /// 床上窦性心动过缓（一次）
+    /// </summary>
+    public class Bed_Sinus_Bradycardia
+    {
+        /// <summary>
+        /// 开始时间
+        /// </summary>
+        public TimeSpan Sinus_Bradycardia_Time_Start { get; set; }
+
+        /// <summary>
+        /// 结束时间
+        /// </summary>
+        public TimeSpan Sinus_Bradycardia_Time_End { get; set; }
+
+        /// <summary>
+        /// 最快心率
+        /// </summary>
+        public double Sinus_Bradycardia_Hr_Max { get; set; }
+
+        /// <summary>
+        /// 最慢心率
+        /// </summary>
+        public double Sinus_Bradycardia_Hr_Min { get; set; }
+
+        /// <summary>
+        /// 平均心率
+        /// </summary>
+        public double Sinus_Bradycardia_Hr_Ave { get; set; }
+
+        /// <summary>
+        /// 次数
+        /// </summary>
+        public int Sinus_Bradycardia_Num { get; set; }
+    }
+
+    /// <summary>
     /// 床上监测期间窦性心动过速情况 —— 窦性心动过速问题统计参数说明
     /// </summary>
     public class Bed_Sinus_Tachycardia_All

@@ -2,7 +2,6 @@ using BRARENEX.Device.Mattress.Data;
 using BRARENEX.Device.Mattress.Enums;
 using SelreLix.Core.Buffer;
 using SelreLix.Core.Codec;
-using SelreLix.Core.Exceptions;
 using SelreLix.MindBody.Core.Codec;
 using System;
 using System.Linq;

@@ -59,6 +59,11 @@ namespace SelreLix.Core.IO {
 		Connecting = 0x2,//连接
 		Connected = 0x3,//已连接
 		Disconnecting = 0x4,//正在断开
+		ReconnectFailed = 0x5,//重连失败
+		NetworkError = 0x6,//网络错误
+		NotConnected = 0x7,//未连接
+		Ready = 0x8,//就绪
+		Unknown = 0x9,//未知
 	}
 
 	public delegate void DataProducerStateChangedEventHandler(object sender, DataProducerStateChangedEventArgs e);

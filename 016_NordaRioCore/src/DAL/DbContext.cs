@@ -45,7 +45,7 @@ namespace NordaRio.Core.DAL
         /// </summary>
         public virtual async Task<bool> InitializeAsync()
         {
-            var result = await _db.CreateTablesAsync<UserInfo>();
+            var result = await _db.CreateTableAsync<UserInfo>();
             return true;
         }
 

@@ -9,7 +9,7 @@ using System.Timers;
 using AutoCES.ViewModels;
 using BRARENEX.Device.Mattress;
 using BRARENEX.Sleep.Feedback;
-using BRARENEX.Sleep.Feedback.FeedbackParameter;
+using static BRARENEX.Sleep.Feedback.FeedbackParameter;
 using BRARENEX.XamPlugin.AudioPlayer.AudioManage;
 using SelreLix.Core;
 using SelreLix.Core.IO;

@@ -4,7 +4,7 @@ using AutoCES.ViewModels;
 using BRARENEX.Device.Mattress;
 using BRARENEX.Device.Mattress.Codec;
 using BRARENEX.Sleep.Feedback;
-using BRARENEX.Sleep.Feedback.FeedbackParameter;
+using static BRARENEX.Sleep.Feedback.FeedbackParameter;
 using SelreLix.Core.Services;
 using SelreLix.IO.Xamarin.BLE;
 using SelreLix.MindBody.Core;

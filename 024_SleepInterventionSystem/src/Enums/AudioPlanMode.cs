@@ -32,6 +32,11 @@ namespace SleepInterventionSystem.Enums
 
         ZTTZ = 7,
 
-        QLZM = 8
+        QLZM = 8,
+
+        /// <summary>
+        /// 按给定地址直接播放的音频（计划任务）
+        /// </summary>
+        YouChange = 9
     }
 }

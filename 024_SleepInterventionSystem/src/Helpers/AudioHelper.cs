@@ -154,10 +154,10 @@ namespace SleepInterventionSystem.Helpers
                     // On mobile the Service downloader is tried first, and on failure the whole
                     // set is downloaded again with the System downloader; an error is reported
                     // only when both fail.
-                    result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.Service);
+                    result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.PlatformDownloader);
                     if (result != null)
                     {
-                        result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.System);
+                        result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.HttpDownloader);
                         if (result != null)
                         {
                             return $"下载音频文件“{result.Item1}”失败：{Environment.NewLine}{result.Item2.Message}";
@@ -166,7 +166,7 @@ namespace SleepInterventionSystem.Helpers
                     break;
 
                 default:
-                    result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.System);
+                    result = await audioManager.DownloadAudiosAsync(audioPlans, downloaderType: DownloaderType.HttpDownloader);
                     if (result != null)
                     {
                         return $"下载音频文件“{result.Item1}”失败：{Environment.NewLine}{result.Item2.Message}";

@@ -121,7 +121,7 @@ namespace SleepInterventionSystem.Helpers
                         Array.Copy(updatePack, index, updateBytes, 0, updateBytes.Length);
                         await dataProducer.Send(new NewMattressData()
                         {
-                            DataType = DataType.EncodeUpdateData,
+                            DataType = DataType.Update,
                             Data = new EncodeUpdateData() { UpdateData = updateBytes },
                         });
                     }
@@ -132,7 +132,7 @@ namespace SleepInterventionSystem.Helpers
                         Array.Copy(updatePack, index, updateBytes, 0, updateBytes.Length);
                         await dataProducer.Send(new NewMattressData()
                         {
-                            DataType = DataType.EncodeUpdateData,
+                            DataType = DataType.Update,
                             Data = new EncodeUpdateData() { UpdateData = updateBytes },
                         });
                     }
@@ -166,7 +166,7 @@ namespace SleepInterventionSystem.Helpers
             if (dataProducer != null)
                 dataProducer.Send(new NewMattressData()
                 {
-                    DataType = DataType.DecodeVersionData,
+                    DataType = DataType.Version,
                 });
         }
 
@@ -259,11 +259,11 @@ namespace SleepInterventionSystem.Helpers
             {
                 switch (data.DataType)
                 {
-                    case DataType.DecodeUpdateData:
+                    case DataType.Update:
                         _updateData = data.Data as DecodeUpdateData;
                         break;
 
-                    case DataType.DecodeVersionData:
+                    case DataType.Version:
                         _versionData = data.Data as DecodeVersionData;
                         break;
                 }
@@ -300,7 +300,7 @@ namespace SleepInterventionSystem.Helpers
                     Array.Copy(updatePack, index, updateBytes, 0, updateBytes.Length);
                     await dataProducer.Send(new NewMattressData()
                     {
-                        DataType = DataType.EncodeUpdateData,
+                        DataType = DataType.Update,
                         Data = new EncodeUpdateData() { UpdateData = updateBytes },
                     });
                 }
@@ -311,7 +311,7 @@ namespace SleepInterventionSystem.Helpers
                     Array.Copy(updatePack, index, updateBytes, 0, updateBytes.Length);
                     await dataProducer.Send(new NewMattressData()
                     {
-                        DataType = DataType.EncodeUpdateData,
+                        DataType = DataType.Update,
                         Data = new EncodeUpdateData() { UpdateData = updateBytes },
                     });
                 }
@@ -323,7 +323,7 @@ namespace SleepInterventionSystem.Helpers
         {
             await dataProducer.Send(new NewMattressData()
             {
-                DataType = DataType.DecodeVersionData,
+                DataType = DataType.Version,
                 Data = new EncodeVersionData(),
             });
         }

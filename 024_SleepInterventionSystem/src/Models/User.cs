@@ -117,7 +117,7 @@ namespace SleepInterventionSystem.Models
             set => SetProperty(ref _userLogo, value);
         }
         /// <summary>
-        /// Gender.Default marks an unset gender, which CheckBasicInfo treats as incomplete.
+        /// Gender.Unknown marks an unset gender, which CheckBasicInfo treats as incomplete.
         /// </summary>
         private Gender _gender;
         public Gender Gender
@@ -208,7 +208,7 @@ namespace SleepInterventionSystem.Models
             // Education, phone and avatar are not required here; only nickname, gender, birthday
             // and address count.
             return !string.IsNullOrEmpty(NickName) &&
-                Gender != Gender.Default &&
+                Gender != Gender.Unknown &&
                 Birth != DateTime.MinValue &&
                 !string.IsNullOrEmpty(Address);
         }

@@ -76,7 +76,7 @@ namespace SleepInterventionSystem.ViewModels
                 switch (DeviceSettings.CommunicationType)
                 {
                     case CommunicationType.BLE:
-                    case CommunicationType.BLE_CLASSIC:
+                    case CommunicationType.Bluetooth:
                         // The Bluetooth adapter must exist and be enabled. If it was closed, the
                         // code opens it, requests permissions, and waits two seconds for it to
                         // come up before scanning.
@@ -296,7 +296,7 @@ namespace SleepInterventionSystem.ViewModels
             {
                 // Reading the version first is the first step of the version-then-id chain the
                 // wait loop depends on.
-                dataProducer.Send(new NewMattressData { DataType = DataType.DataRead_Version, Data = new EncodeVersionData() });
+                dataProducer.Send(new NewMattressData { DataType = DataType.Version, Data = new EncodeVersionData() });
             }
         }
 
@@ -306,17 +306,17 @@ namespace SleepInterventionSystem.ViewModels
             {
                 switch (newMattressData.DataType)
                 {
-                    case DataType.DataRead_Version:
+                    case DataType.Version:
                         _versionData = newMattressData.Data as DecodeVersionData;
                         if (sender is IDataProducer d)
                         {
-                            d.Send(new NewMattressData { DataType = DataType.DataRead_DeviceID });
+                            d.Send(new NewMattressData { DataType = DataType.DeviceID });
                         }
                         break;
-                    case DataType.DataRead_DeviceID:
+                    case DataType.DeviceID:
                         _deviceIdData = newMattressData.Data as DecodeDeviceIDData;
                         break;
-                    case DataType.FirmwareUpdate:
+                    case DataType.Update:
                         _updateData = newMattressData.Data as DecodeUpdateData;
                         break;
                 }

@@ -44,7 +44,7 @@ namespace SleepInterventionSystem.ViewModels
                            // int.Parse throw.
                            SleepType type = (SleepType)Enum.ToObject(typeof(SleepType), int.Parse(para.ToString()));
 
-                           if (type == SleepType.Integrate || type == SleepType.NoSense)
+                           if (type == SleepType.Auto || type == SleepType.Monitor)
                            {
                                DeviceSettings deviceSettings = Settings.Instance.DeviceSettings.FirstOrDefault(d => d.DeviceType == DeviceType.Mattress);
                                // A mattress entry without an endpoint counts as not paired.

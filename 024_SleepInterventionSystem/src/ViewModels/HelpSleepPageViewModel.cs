@@ -177,9 +177,9 @@ namespace SleepInterventionSystem.ViewModels
                         // for CountDown.
                         ModelState = ModelState.CountDown;
                         MaxSecs = CurrentItemTT;
-                        // Audio always starts in Sleep mode here, whatever mode was picked from
+                        // Audio always starts in YJSM mode here, whatever mode was picked from
                         // the plan title.
-                        await audio.StartAsync(AudioPlanMode.Sleep, int.Parse(CurrentItemTT.ToString()));
+                        await audio.StartAsync(AudioPlanMode.YJSM, int.Parse(CurrentItemTT.ToString()));
                         CountDown();
                         break;
                     default:
@@ -220,23 +220,23 @@ namespace SleepInterventionSystem.ViewModels
                     Title = Plan;
                     if (Title == "夜间助眠")
                     {
-                        type = AudioPlanMode.Sleep;
+                        type = AudioPlanMode.YJSM;
                     }
                     else if (Title == "强力助眠")
                     {
-                        type = AudioPlanMode.IGTSleep;
+                        type = AudioPlanMode.QLZM;
                     }
                     else if (Title == "高效小睡")
                     {
-                        type = AudioPlanMode.Nap;
+                        type = AudioPlanMode.WSXQ;
                     }
                     else if (Title == "助眠调理")
                     {
-                        type = AudioPlanMode.BasicSleep;
+                        type = AudioPlanMode.ZMTL;
                     }
                     else if (Title == "醒后调整")
                     {
-                        type = AudioPlanMode.Wakeup;
+                        type = AudioPlanMode.XHTZ;
                     }
                 }
             }

@@ -204,11 +204,10 @@ namespace SleepInterventionSystem.ViewModels
         {
             switch (e.Sequence)
             {
-                case Sequence.RegisterID:
-                case Sequence.SetTags:
-                    // Records success for both registration and tag setting. A failure never
+                case Sequence.SET_TAGS:
+                    // Records success of tag setting. A failure never
                     // resets the flag.
-                    if (e.ErrorCode == ErrorCode.Success)
+                    if (e.ErrorCode == ErrorCode.Succeed)
                     {
                         SleepInterventionSystem.Helpers.Settings.Instance.SetTagsSucceed = true;
                     }
@@ -282,7 +281,7 @@ namespace SleepInterventionSystem.ViewModels
                                 { "Source", openNotificationInfo.url },
                             });
                             break;
-                        case NotificationPageType.ImageUrl:
+                        case NotificationPageType.Popup:
                             // For image popups the url field itself carries a JSON-encoded
                             // NotificationPopupInfo. If that JSON is invalid, the exception is
                             // caught by the catch below.

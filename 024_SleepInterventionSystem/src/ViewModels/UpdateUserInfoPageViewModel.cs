@@ -62,7 +62,7 @@ namespace SleepInterventionSystem.ViewModels
                     {
                         message = "请填写昵称";
                     }
-                    else if(((Enums.Gender)genderToStringConverter.ConvertBack(Gender, typeof(Enums.Gender), null, null)) == Enums.Gender.None)
+                    else if(((Enums.Gender)genderToStringConverter.ConvertBack(Gender, typeof(Enums.Gender), null, null)) == Enums.Gender.Unknown)
                     {
                         message = "请选择性别";
                     }
@@ -103,7 +103,7 @@ namespace SleepInterventionSystem.ViewModels
         }
 
         /// <summary>
-        /// Fields are only refilled on Back navigation. Gender None clears the picker, and a
+        /// Fields are only refilled on Back navigation. Gender Unknown clears the picker, and a
         /// default birth date keeps the current Birth.
         /// </summary>
         public override void OnNavigatedTo( INavigationParameters parameters )
@@ -115,7 +115,7 @@ namespace SleepInterventionSystem.ViewModels
                 if(user != null)
                 {
                     NickName = user.NickName;
-                    if(user.Gender == Enums.Gender.None)
+                    if(user.Gender == Enums.Gender.Unknown)
                     {
                         Gender = null;
                     }

@@ -171,8 +171,8 @@ namespace SleepInterventionSystem.Views
             _vm.Title = StringHelper.GetSleepTypeString(e);
             switch (e)
             {
-                case SleepType.SmartAloneSleep:
-                case SleepType.SmartCoupleSleep:
+                case SleepType.Auto:
+                case SleepType.Monitor:
                     if (AutoSleepControl == null)
                         InitializeAutoSleepControl();
                     AutoSleepControl.IsVisible = true;
@@ -182,8 +182,8 @@ namespace SleepInterventionSystem.Views
                     AutoSleepControl.Reset(e);
                     break;
 
-                case SleepType.ManualAloneSleep:
-                case SleepType.ManualCoupleSleep:
+                case SleepType.Sleep:
+                case SleepType.Refresh:
                 // Any unknown sleep type falls back to the manual panel.
                 default:
                     if (AutoSleepControl != null)

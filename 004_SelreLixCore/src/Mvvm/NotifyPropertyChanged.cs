@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace SelreLix.Core.Mvvm {
+	/// <summary>
+	/// Base of the models: SetProperty stores a new value and raises PropertyChanged; an equal value
+	/// changes nothing and raises nothing.
+	/// </summary>
+	public class NotifyPropertyChanged : INotifyPropertyChanged {
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null) {
+			if (EqualityComparer<T>.Default.Equals(storage, value)) {
+				return false;
+			}
+			storage = value;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+			return true;
+		}
+	}
+}

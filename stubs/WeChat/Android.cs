@@ -1,0 +1,58 @@
+// Stand-in for the WeChat SDK wrapper's WeChat.Android (not the package itself): WeChat is not installed
+// here. Sign-in and share answer at once with ErrCommon; a pay request answers unpaid (ErrCommon) unless
+// a test called AnswerNextPayPaid first. Each request is one line on standard output.
+using System;
+using WeChat.Core;
+using WeChat.Core.Enums;
+using WeChat.Core.Req;
+using WeChat.Core.Resp;
+
+namespace WeChat.Android
+{
+    public class WeChatHelper : IWeChatHelper
+    {
+        static readonly WeChatHelper instance = new WeChatHelper();
+
+        public static WeChatHelper GetInstance() => instance;
+
+        bool nextPayPaid;
+
+        public string AppId { get; private set; }
+
+        public bool IsWXAppInstalled => false;
+
+        public event EventHandler<WeChatResponseEventArgs<AuthorizationResp>> AuthorizationResponsed;
+        public event EventHandler<WeChatResponseEventArgs<SendMessageToWXResp>> MessageSentToWX;
+        public event EventHandler<WeChatResponseEventArgs<SubscribeMessageResp>> MessageSubscribed;
+        public event EventHandler<WeChatResponseEventArgs<PayResp>> Paid;
+
+        /// <summary>For tests only: the next RequestPay answers SUCCESS instead of unpaid.</summary>
+        public void AnswerNextPayPaid() => nextPayPaid = true;
+
+        public void Initialize(string appId, string universalLink) => AppId = appId;
+
+        public void RequestUserInfo()
+        {
+            Console.WriteLine("WeChat: sign-in requested; WeChat is not installed");
+            AuthorizationResponsed?.Invoke(this, new WeChatResponseEventArgs<AuthorizationResp>(
+                new AuthorizationResp { ErrCode = ErrCode.ErrCommon, Message = "WeChat is not installed" }));
+        }
+
+        public void RequestPay(PayReq req)
+        {
+            var paid = nextPayPaid;
+            nextPayPaid = false;
+            Console.WriteLine("WeChat: pay requested for prepay id " + req?.Prepayid + (paid ? "; paid (set by a test)" : "; unpaid"));
+            Paid?.Invoke(this, new WeChatResponseEventArgs<PayResp>(
+                paid ? new PayResp { ErrCode = ErrCode.SUCCESS } : new PayResp { ErrCode = ErrCode.ErrCommon, Message = "WeChat is not installed" }));
+        }
+
+        public void ShareMiniProgram(string webpageUrl, MiniprogramType miniprogramType, string userName, string path,
+            string title, string description, byte[] thumbData)
+        {
+            Console.WriteLine("WeChat: share requested (" + title + "); WeChat is not installed");
+            MessageSentToWX?.Invoke(this, new WeChatResponseEventArgs<SendMessageToWXResp>(
+                new SendMessageToWXResp { ErrCode = ErrCode.ErrCommon, Message = "WeChat is not installed" }));
+        }
+    }
+}
