@@ -21,7 +21,11 @@ namespace Android.OS
     public sealed class Parcel : Java.Lang.Object { }
     [Flags] public enum ParcelableWriteFlags { None = 0, ReturnValue = 1 }
 
-    public class Binder : Java.Lang.Object, IBinder { }
+    public class Binder : Java.Lang.Object, IBinder
+    {
+        public Binder() { }
+        public Binder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
 
     public abstract class BaseBundle : Java.Lang.Object
     {

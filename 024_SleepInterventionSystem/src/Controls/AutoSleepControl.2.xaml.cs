@@ -10,7 +10,6 @@ using AutoCES.ViewModels;
 using BRARENEX.Device.Mattress;
 using BRARENEX.Sleep.Feedback;
 using static BRARENEX.Sleep.Feedback.FeedbackParameter;
-using BRARENEX.XamPlugin.AudioPlayer.AudioManage;
 using SelreLix.Core;
 using SelreLix.Core.IO;
 using SelreLix.Core.Services;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using SelreLix.Core.Collections;
 using SelreLix.Core.IO;
 using SelreLix.MindBody.Core;
 using SleepInterventionSystem.ViewModels;

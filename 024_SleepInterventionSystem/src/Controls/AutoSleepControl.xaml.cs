@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using AutoCES.Models;
 using AutoCES.ViewModels;
 using BRARENEX.Device.Mattress;
 using BRARENEX.Device.Mattress.Codec;

@@ -1,5 +1,4 @@
 using Prism.Commands;
-using SleepInterventionSystem.Resources;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using BRARENEX.XamPlugin.Downloader;
 using BRARENEX.XamPlugin.Solution;
 using SelreLix.MindBody.Core;
 using SleepInterventionSystem.Models;
-using SleepInterventionSystem.Resources;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -20,11 +20,9 @@ namespace SleepInterventionSystem.Helpers
     using SelreLix.Core.IO;
     using SleepInterventionSystem.Net.Api;
     using SelreLix.Core.IO.BLE;
-    using SleepInterventionSystem.DataCache;
     using Newtonsoft.Json.Serialization;
     using Xamarin.Essentials;
     using SelreLix.NotificationService.JPush;
-    using SelreLix.NotificationService.JPush.Model;
     #endregion
 
     public class Settings : NotifyPropertyChanged

@@ -18,7 +18,6 @@ using WeChat.Core.Resp;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 using Coupon = SleepInterventionSystem.Models.Coupon;
-using MattressSettings = SleepInterventionSystem.Models.MattressSettings;
 using SubscribeMessageRequest = WeChat.Core.Data.SubscribeMessageRequest;
 
 namespace SleepInterventionSystem.Helpers

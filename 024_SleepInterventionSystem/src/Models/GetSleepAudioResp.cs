@@ -1,5 +1,4 @@
 using BRARENEX.XamPlugin.Solution;
-using BRARENEX.XamPlugin.Solution.Extensions;
 using SelreLix.Core.IO;
 using SelreLix.Xamarin;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using SelreLix.Core.Services;
-using NonFeedbackAppBase.Customize.HC.Device.Mattress;
 using NonFeedbackAppBase.Util.ExceptionRelated;
 using Prism.Commands;
 using Prism.Navigation;

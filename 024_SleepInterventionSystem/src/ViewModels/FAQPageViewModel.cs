@@ -1,5 +1,4 @@
 using SelreLix.Core.Services;
-using NonFeedbackAppBase.WeChat.MyWeChat;
 using Prism.Navigation;
 using Prism.Services;
 using SleepInterventionSystem.Helpers;

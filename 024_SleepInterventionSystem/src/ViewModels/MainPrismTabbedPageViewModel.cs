@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using Prism.Mvvm;
 using Prism.Navigation;
 using SleepInterventionSystem.Enums;
-using SleepInterventionSystem.Events;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Sleep;
 

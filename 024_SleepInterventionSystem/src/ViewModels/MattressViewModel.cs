@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using SelreLix.Core.Codec;
 using SelreLix.MindBody.Core;
-using SleepInterventionSystem.Devices.Mattress;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Models;
 using HCMattressData = BRARENEX.Device.Mattress.Data;

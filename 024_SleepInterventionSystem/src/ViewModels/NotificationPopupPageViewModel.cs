@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using Prism.Navigation;
-using SleepInterventionSystem.Behaviors;
 using SleepInterventionSystem.Enums;
 using SleepInterventionSystem.Helpers;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
-using EvveVo.Controls;
 
 using Prism;
 using Prism.DryIoc;
@@ -20,14 +19,10 @@ using SelreLix.IO;
 using SleepInterventionSystem.Helpers;
 using SelreLix.Xamarin.Extensions;
 using SleepInterventionSystem.ViewModels.HardwareManagement;
-using SelreLix.MindBody.Services;
 using SelreLix.Notification.JPush.Services;
-using BRARENEX.Standard.ViewModels.SleepRecord;
 using BRARENEX.Standard.Extensions;
 using SelreLix.Core.Services;
-using SelreLix.Core.Extensions;
 
-using SleepInterventionSystem.Extensions;
 
 namespace SleepInterventionSystem.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using SelreLix.Core.Utils;
 using SelreLix.IO.Xamarin.BLE;
 using Prism;
 using SleepInterventionSystem.Util;

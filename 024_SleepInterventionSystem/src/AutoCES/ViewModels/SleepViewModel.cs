@@ -1,6 +1,5 @@
 using ESleep.DAL;
 using SolsaTor.Core.Common;
-using SolsaTor.Core.Services;
 using SelreLix.Core.Codec;
 using SelreLix.MindBody.Core;
 using SleepInterventionSystem;

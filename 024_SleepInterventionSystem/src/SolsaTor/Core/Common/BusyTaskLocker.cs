@@ -1,4 +1,3 @@
-using SolsaTor.Core.Common.Prism;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
