@@ -6,6 +6,8 @@ namespace SelreLix.MindBody.Core
 
     public delegate void ProcessCompletedEventHandler(object sender, ProcessCompletedEventArgs e);
 
+    public delegate void ProcessStartedEventHandler(object sender, EventArgs e);
+
     /// <summary>
     /// The position reached on a tick. PositionPercent is the fraction of the duration, 0 to 1,
     /// and 0 when there is no duration.
@@ -27,6 +29,10 @@ namespace SelreLix.MindBody.Core
 
     public class ProcessCompletedEventArgs : EventArgs
     {
+        public ProcessCompletedEventArgs()
+        {
+        }
+
         public ProcessCompletedEventArgs(TimeSpan duration)
         {
             Duration = duration;

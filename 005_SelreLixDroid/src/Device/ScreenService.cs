@@ -8,6 +8,8 @@ using SelreLix.Xamarin.Device;
 
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SelreLix.Droid.Device.ScreenService))]
+
 namespace SelreLix.Droid.Device
 {
     /// <summary>

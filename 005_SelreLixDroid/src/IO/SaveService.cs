@@ -5,6 +5,8 @@ using SelreLix.Xamarin.IO;
 
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SelreLix.Droid.IO.SaveService))]
+
 namespace SelreLix.Droid.IO
 {
     /// <summary>

@@ -4,6 +4,8 @@ using Android.OS;
 
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SelreLix.Droid.Services.FileService))]
+
 namespace SelreLix.Droid.Services
 {
     /// <summary>

@@ -7,6 +7,8 @@ using System.Text;
 
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SelreLix.Droid.Services.LogService))]
+
 namespace SelreLix.Droid.Services
 {
     /// <summary>

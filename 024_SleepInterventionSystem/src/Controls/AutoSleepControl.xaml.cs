@@ -10,7 +10,6 @@ using SelreLix.MindBody.Core;
 using SelreLix.Core.IO;
 using Newtonsoft.Json;
 using Prism;
-using Prism.Events;
 using Prism.Ioc;
 using Prism.Navigation;
 using Prism.Services;
@@ -478,7 +477,7 @@ namespace SleepInterventionSystem.Controls
             Console.WriteLine(jsonStr);
             // On resume the assessment is anchored to the stored start time so the plan continues
             // from where it was interrupted rather than restarting.
-            FeedbackAssessment = new FeedbackAssessment(new UserInfo() { Sex = (int)Settings.User.Gender }, jsonStr, vHistorySleepData, new SleepSummaryData() { start_time = isResume ? _currentProject.StartTime : DateTime.Now }, true, isResume);
+            FeedbackAssessment = new FeedbackAssessment(new FeedbackParameter.UserInfo() { Sex = (int)Settings.User.Gender }, jsonStr, vHistorySleepData, new SleepSummaryData() { start_time = isResume ? _currentProject.StartTime : DateTime.Now }, true, isResume);
             FeedbackAssessment.Sleep_Feedback_Event += FeedbackAssessment_Sleep_Feedback_Event_First;
             // The result arrives through FeedbackAssessment_Sleep_Feedback_Event_First; an empty
             // return here means only that generation was started, not that audio is playing.

@@ -105,7 +105,7 @@ namespace SleepInterventionSystem.Controls
                         LabelMobilePhone.Text = "";
                     }
                     // On iOS the expiry line is always blank, even when ValidDate is set.
-                    LabelValidDate.Text = DeviceInfo.Platform == DevicePlatform.iOS || String.IsNullOrEmpty(User.ValidDate) ? "" : $"有效期至 {User.ValidDate}";
+                    LabelValidDate.Text = Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS || String.IsNullOrEmpty(User.ValidDate) ? "" : $"有效期至 {User.ValidDate}";
                 }
             });
         }

@@ -95,7 +95,7 @@ namespace SleepInterventionSystem.DAL
         public async Task<MattressReport> GetMattressReport(long startTime)
         {
             // Returns null when no report matches the start time in milliseconds.
-            var result = await _db.Table<MattressReport>().FirstOrDefaultAsync(r => r.start_time.ConvertToMilliseconds() == startTime);
+            var result = (await _db.Table<MattressReport>().ToListAsync()).FirstOrDefault(r => WebAPIHelper.ConvertToMilliseconds(r.start_time) == startTime);
             return result;
         }
 

@@ -14,6 +14,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
+using DataReceivedEventArgs = SelreLix.Core.IO.DataReceivedEventArgs;
 
 namespace SleepInterventionSystem.Helpers
 {

@@ -22,7 +22,6 @@ namespace SleepInterventionSystem.Helpers
     using SelreLix.Core.IO.BLE;
     using Newtonsoft.Json.Serialization;
     using Xamarin.Essentials;
-    using SelreLix.NotificationService.JPush;
     #endregion
 
     public class Settings : NotifyPropertyChanged

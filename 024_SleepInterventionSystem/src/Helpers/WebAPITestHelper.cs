@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using ESleep.DAL;
 using SelreLix.IO.Xamarin.BLE;
 using SelreLix.MindBody.Core;
-using Prism.DryIoc.Forms;
 using Prism.Ioc;
 using Xamarin.Essentials;
 using System.Linq;

@@ -60,7 +60,7 @@ namespace SleepInterventionSystem.ViewModels
             {
                 autoSleepTime.IsEnabled = isEnabled;
 
-                if (autoSleepTime.Type == SleepTimeModeType.CountDownTime)
+                if (autoSleepTime.Type == SleepTimeType.Countdown)
                 {
                     autoSettings.CountDownTimeMode.IsEnabled = !isEnabled;
                 }

@@ -1,5 +1,4 @@
 using SelreLix.Core.Services;
-using NonFeedbackAppBase.Util.ExceptionRelated;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
@@ -8,7 +7,6 @@ using SleepInterventionSystem.Helpers;
 using System;
 using System.Linq;
 using System.Windows.Input;
-using BRARENEX.Device.Mattress.Update;
 using SleepInterventionSystem.Net.Api;
 using Acr.UserDialogs;
 

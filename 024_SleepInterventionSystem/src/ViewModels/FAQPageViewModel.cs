@@ -4,7 +4,6 @@ using Prism.Services;
 using SleepInterventionSystem.Helpers;
 using System;
 using System.Windows.Input;
-using Syncfusion.DataSource.Extensions;
 using SleepInterventionSystem.Models;
 using WeChat.Core;
 using WeChat.Core.Req;

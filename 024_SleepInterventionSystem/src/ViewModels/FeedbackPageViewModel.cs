@@ -2,7 +2,6 @@ using SelreLix.Core.Services;
 using Prism.Navigation;
 using Prism.Services;
 using SleepInterventionSystem.Helpers;
-using Syncfusion.DataSource.Extensions;
 using SleepInterventionSystem.Models;
 
 namespace SleepInterventionSystem.ViewModels

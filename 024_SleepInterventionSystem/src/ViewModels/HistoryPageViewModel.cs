@@ -5,7 +5,6 @@ using System;
 using System.Windows.Input;
 using Syncfusion.XForms.Buttons;
 using Acr.UserDialogs;
-using Syncfusion.Data.Extensions;
 using SleepInterventionSystem.Net.Api;
 using SleepInterventionSystem.Enums;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using Prism.Mvvm;
 using Prism.Navigation;
 using SleepInterventionSystem.Enums;
 using SleepInterventionSystem.Helpers;
-using SleepInterventionSystem.Sleep;
 
 namespace SleepInterventionSystem.ViewModels
 {

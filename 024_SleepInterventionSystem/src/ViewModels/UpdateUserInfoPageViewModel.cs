@@ -98,7 +98,7 @@ namespace SleepInterventionSystem.ViewModels
                     await NavigationService.NavigateAsync( "SimpleQAPage" );
                     userDialogs.HideLoading();
 
-                }), title: ".ctor" );
+                }), caller: ".ctor" );
             }, AllowNavigation );
         }
 

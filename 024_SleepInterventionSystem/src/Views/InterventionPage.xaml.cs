@@ -14,13 +14,8 @@ using SleepInterventionSystem.ViewModels;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SelreLix.Sleep.Services;
 using SelreLix.IO;
 using SleepInterventionSystem.Helpers;
-using SelreLix.Xamarin.Extensions;
-using SleepInterventionSystem.ViewModels.HardwareManagement;
-using SelreLix.Notification.JPush.Services;
-using BRARENEX.Standard.Extensions;
 using SelreLix.Core.Services;
 
 

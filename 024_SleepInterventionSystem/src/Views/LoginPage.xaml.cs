@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using SelreLix.IO.Xamarin.BLE;
 using Prism;
-using SleepInterventionSystem.Util;
 using SleepInterventionSystem.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -69,7 +69,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 		/// <summary>
 		/// The static field keeps the callback delegate reachable for as long as Java can call it.
 		/// </summary>
-		static global::Delegate? cb_ab;
+		static global::System.Delegate? cb_ab;
 #pragma warning disable 0169
 		/// <summary>
 		/// Named in the Register attribute of GetEventName. The runtime uses it when binding the
@@ -83,7 +83,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ab;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PP_L))]
 #pragma warning restore 0169
 		static IntPtr n_Ab (IntPtr jnienv, IntPtr native__this)
 		{
@@ -110,7 +109,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_ab_Ljava_lang_String_;
+		static global::System.Delegate? cb_ab_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetAb_Ljava_lang_String_Handler ()
 		{
@@ -119,7 +118,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ab_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Ab_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -154,7 +152,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 		/// Kept apart from the String overload's delegate because the two Java methods share the
 		/// name "ab" but differ in signature.
 		/// </summary>
-		static global::Delegate? cb_ab_Lorg_json_JSONObject_;
+		static global::System.Delegate? cb_ab_Lorg_json_JSONObject_;
 #pragma warning disable 0169
 		static Delegate GetAb_Lorg_json_JSONObject_Handler ()
 		{
@@ -163,7 +161,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ab_Lorg_json_JSONObject_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Ab_Lorg_json_JSONObject_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -194,7 +191,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 		/// <summary>
 		/// Static storage keeps the GetSessionId callback delegate alive while Java can call it.
 		/// </summary>
-		static global::Delegate? cb_bc;
+		static global::System.Delegate? cb_bc;
 #pragma warning disable 0169
 		static Delegate GetBcHandler ()
 		{
@@ -203,7 +200,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_bc;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PP_L))]
 #pragma warning restore 0169
 		static IntPtr n_Bc (IntPtr jnienv, IntPtr native__this)
 		{
@@ -228,7 +224,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_bc_Ljava_lang_String_;
+		static global::System.Delegate? cb_bc_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetBc_Ljava_lang_String_Handler ()
 		{
@@ -237,7 +233,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_bc_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Bc_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -265,7 +260,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_cd;
+		static global::System.Delegate? cb_cd;
 #pragma warning disable 0169
 		static Delegate GetCdHandler ()
 		{
@@ -274,7 +269,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_cd;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PP_L))]
 #pragma warning restore 0169
 		static IntPtr n_Cd (IntPtr jnienv, IntPtr native__this)
 		{
@@ -300,7 +294,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_cd_Ljava_lang_String_;
+		static global::System.Delegate? cb_cd_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetCd_Ljava_lang_String_Handler ()
 		{
@@ -309,7 +303,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_cd_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Cd_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -336,7 +329,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_de;
+		static global::System.Delegate? cb_de;
 #pragma warning disable 0169
 		static Delegate GetInvokeDeHandler ()
 		{
@@ -345,7 +338,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_de;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PP_L))]
 #pragma warning restore 0169
 		static IntPtr n_InvokeDe (IntPtr jnienv, IntPtr native__this)
 		{
@@ -369,7 +361,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_de_Ljava_lang_String_;
+		static global::System.Delegate? cb_de_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetInvokeDe_Ljava_lang_String_Handler ()
 		{
@@ -378,7 +370,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_de_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_InvokeDe_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -405,7 +396,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_ef_Ljava_lang_String_;
+		static global::System.Delegate? cb_ef_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetEf_Ljava_lang_String_Handler ()
 		{
@@ -414,7 +405,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ef_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Ef_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -441,7 +431,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_fg_Ljava_lang_String_;
+		static global::System.Delegate? cb_fg_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetFg_Ljava_lang_String_Handler ()
 		{
@@ -450,7 +440,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_fg_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Fg_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{

@@ -98,7 +98,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 		/// Holds the marshalling delegate for the Java-to-.NET callback. Keeping it in a static
 		/// field stops it from being collected while Java can still call it.
 		/// </summary>
-		static global::Delegate? cb_ab_Ljava_lang_String_;
+		static global::System.Delegate? cb_ab_Ljava_lang_String_;
 #pragma warning disable 0169
 		/// <summary>
 		/// Named in the Register attribute of RecordEvent. The runtime calls this when it binds the
@@ -113,7 +113,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ab_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Ab_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -147,7 +146,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_bc_Ljava_lang_String_;
+		static global::System.Delegate? cb_bc_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetInvokeBc_Ljava_lang_String_Handler ()
 		{
@@ -156,7 +155,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_bc_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_InvokeBc_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -182,7 +180,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_cd_Ljava_lang_String_;
+		static global::System.Delegate? cb_cd_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetCd_Ljava_lang_String_Handler ()
 		{
@@ -191,7 +189,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_cd_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Cd_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -215,7 +212,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_de_Ljava_lang_String_;
+		static global::System.Delegate? cb_de_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetDe_Ljava_lang_String_Handler ()
 		{
@@ -224,7 +221,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_de_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_De_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -248,7 +244,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_ef_Ljava_lang_String_;
+		static global::System.Delegate? cb_ef_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetEf_Ljava_lang_String_Handler ()
 		{
@@ -257,7 +253,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_ef_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Ef_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -281,7 +276,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			}
 		}
 
-		static global::Delegate? cb_fg_Ljava_lang_String_;
+		static global::System.Delegate? cb_fg_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetFg_Ljava_lang_String_Handler ()
 		{
@@ -290,7 +285,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_fg_Ljava_lang_String_;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PPL_V))]
 #pragma warning restore 0169
 		static void n_Fg_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
@@ -322,7 +316,7 @@ namespace Com.Galvorio.Hianalytics.Bridge
 		/// Delegate cache for BuildPayload, which a subclass has to implement because it is
 		/// abstract here.
 		/// </summary>
-		static global::Delegate? cb_zzgetCd2;
+		static global::System.Delegate? cb_zzgetCd2;
 #pragma warning disable 0169
 		static Delegate GetZzgetCd2Handler ()
 		{
@@ -331,7 +325,6 @@ namespace Com.Galvorio.Hianalytics.Bridge
 			return cb_zzgetCd2;
 		}
 
-		[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (typeof (_JniMarshal_PP_L))]
 #pragma warning restore 0169
 		static IntPtr n_ZzgetCd2 (IntPtr jnienv, IntPtr native__this)
 		{

@@ -36,7 +36,7 @@ namespace Com.Galvorio.Hianalytics.Hms
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.galvorio.hianalytics.hms']/class[@name='HiAnalyticsConf']/constructor[@name='HiAnalyticsConf' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public HiAnalyticsConf () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe HiAnalyticsConf () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A non-zero Handle here means the instance is being built from the Java side through
 			// the protected handle constructor path or a subclass peer, so a second Java object

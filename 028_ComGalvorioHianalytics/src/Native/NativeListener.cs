@@ -49,7 +49,7 @@ namespace Com.Galvorio.Hianalytics.Native
         /// the object first, no second Java object is made.
         /// </summary>
         [Register(".ctor", "()V", "")]
-        public NativeListener() : base
+        public unsafe NativeListener() : base
         (System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)

@@ -95,7 +95,7 @@ namespace Com.Galvorio.Hianalytics.Reporting
         }
 
         [Register("ab", "()V", "GetFlushHandler")]
-        public virtual void Flush()
+        public virtual unsafe void Flush()
         {
             _members.InstanceMethods.InvokeVirtualVoidMethod("ab.()V", this, null);
         }

@@ -97,7 +97,7 @@ namespace Com.Galvorio.Hianalytics.Reporting
         }
 
         [Register("ab", "()V", "GetDispatchHandler")]
-        public virtual void Dispatch()
+        public virtual unsafe void Dispatch()
         {
             _members.InstanceMethods.InvokeVirtualVoidMethod("ab.()V", this, null);
         }

@@ -42,7 +42,7 @@ namespace Com.Galvorio.Hianalytics.Reporting
         /// Creates a separate Java instance rather than the one returned by GetInstance.
         /// </summary>
         [Register(".ctor", "()V", "")]
-        public ReportSink() : base
+        public unsafe ReportSink() : base
         (System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
@@ -54,7 +54,7 @@ namespace Com.Galvorio.Hianalytics.Reporting
         }
 
         [Register("ab", "()Lcom/galvorio/hianalytics/ab/bc/de/ab;", "")]
-        public static Com.Galvorio.Hianalytics.Reporting.ReportSink GetInstance()
+        public static unsafe Com.Galvorio.Hianalytics.Reporting.ReportSink GetInstance()
         {
             // The static call returns a new local reference, and TransferLocalRef hands it to the
             // wrapper, which frees it; a null Java result gives a null peer.
@@ -110,7 +110,7 @@ namespace Com.Galvorio.Hianalytics.Reporting
         }
 
         [Register("bc", "()Ljava/lang/String;", "GetGetNameHandler")]
-        public virtual string GetName()
+        public virtual unsafe string GetName()
         {
             // The result's local reference is taken over and released after it is turned into a
             // managed string.

@@ -51,7 +51,7 @@ namespace SleepInterventionSystem.Tests.Ble
                 var found = await Scan();
 
                 Assert.Equal(2, found.Count);
-                var mattress = Assert.Single(found.Where(IsMattress));
+                var mattress = Assert.Single(found, IsMattress);
                 Assert.Equal("C0:11:22:33:44:01", mattress.MacAddress);
                 Assert.Equal("00000000-0000-0000-0000-c01122334401", mattress.DeviceGuid);
             }
@@ -72,29 +72,27 @@ namespace SleepInterventionSystem.Tests.Ble
             var frames = new[] { SimulatedMattress.Reading(16, 60, 5), SimulatedMattress.Reading(18, 72, 0) };
             using (new SimulatedMattress(Device("TV-Mattress", "C0:11:22:33:44:03", ("Frames", frames), ("IntervalMs", 50))))
             {
+                var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:03", false), new DataDecoder(15));
+                var readings = new List<DecodeADData>();
+                var two = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                producer.DataReceived += (s, e) =>
                 {
-                    var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:03", false), new DataDecoder(15));
-                    var readings = new List<DecodeADData>();
-                    var two = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                    producer.DataReceived += (s, e) =>
+                    lock (readings)
                     {
-                        lock (readings)
-                        {
-                            readings.Add((DecodeADData)e.Data);
-                            if (readings.Count == 2) two.TrySetResult(true);
-                        }
-                    };
+                        readings.Add((DecodeADData)e.Data);
+                        if (readings.Count == 2) two.TrySetResult(true);
+                    }
+                };
 
-                    Assert.True(await producer.Open());
-                    Assert.Equal(DataProducerState.Connected, producer.State);
-                    await SimulatedMattress.Within(two);
-                    await producer.Close();
+                Assert.True(await producer.Open());
+                Assert.Equal(DataProducerState.Connected, producer.State);
+                await SimulatedMattress.Within(two);
+                await producer.Close();
 
-                    Assert.Equal(new[] { 16, 18 }, readings.Take(2).Select(r => r.Breathing));
-                    Assert.Equal(new[] { 60, 72 }, readings.Take(2).Select(r => r.HeartRate));
-                    Assert.Equal(5, readings[0].BodyMovement);
-                    Assert.Equal(DataProducerState.Disconnected, producer.State);
-                }
+                Assert.Equal(new[] { 16, 18 }, readings.Take(2).Select(r => r.Breathing));
+                Assert.Equal(new[] { 60, 72 }, readings.Take(2).Select(r => r.HeartRate));
+                Assert.Equal(5, readings[0].BodyMovement);
+                Assert.Equal(DataProducerState.Disconnected, producer.State);
             }
         }
 
@@ -150,24 +148,22 @@ namespace SleepInterventionSystem.Tests.Ble
             var frames = new[] { SimulatedMattress.Reading(16, 60, 0) };
             using (new SimulatedMattress(Device("TV-Mattress", "C0:11:22:33:44:06", ("Frames", frames), ("IntervalMs", 50), ("DropAfterFrames", 2))))
             {
+                var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:06", false), new DataDecoder(15))
                 {
-                    var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:06", false), new DataDecoder(15))
-                    {
-                        ReconnectInterval = TimeSpan.FromMilliseconds(100),
-                        MaxReconnectTime = 3,
-                    };
-                    var opened = 0;
-                    var closed = 0;
-                    var reopened = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                    producer.Closed += (s, e) => closed++;
-                    producer.Opened += (s, e) => { if (++opened == 2) reopened.TrySetResult(true); };
+                    ReconnectInterval = TimeSpan.FromMilliseconds(100),
+                    MaxReconnectTime = 3,
+                };
+                var opened = 0;
+                var closed = 0;
+                var reopened = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                producer.Closed += (s, e) => closed++;
+                producer.Opened += (s, e) => { if (++opened == 2) reopened.TrySetResult(true); };
 
-                    Assert.True(await producer.Open());
-                    await SimulatedMattress.Within(reopened);
-                    await producer.Close();
+                Assert.True(await producer.Open());
+                await SimulatedMattress.Within(reopened);
+                await producer.Close();
 
-                    Assert.True(closed >= 2);
-                }
+                Assert.True(closed >= 2);
             }
         }
 
@@ -177,21 +173,19 @@ namespace SleepInterventionSystem.Tests.Ble
             var frames = new[] { SimulatedMattress.Reading(16, 60, 0) };
             using (new SimulatedMattress(Device("TV-Mattress", "C0:11:22:33:44:07", ("Frames", frames), ("IntervalMs", 50), ("DropAfterFrames", 2), ("Connections", 1))))
             {
+                var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:07", false), new DataDecoder(15))
                 {
-                    var producer = new BLEDataProducer(SimulatedMattress.EndPoint("C0:11:22:33:44:07", false), new DataDecoder(15))
-                    {
-                        ReconnectInterval = TimeSpan.FromMilliseconds(100),
-                        MaxReconnectTime = 2,
-                    };
-                    var failed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                    producer.StateChanged += (s, e) => { if (e.State == DataProducerState.ReconnectFailed) failed.TrySetResult(true); };
+                    ReconnectInterval = TimeSpan.FromMilliseconds(100),
+                    MaxReconnectTime = 2,
+                };
+                var failed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                producer.StateChanged += (s, e) => { if (e.State == DataProducerState.ReconnectFailed) failed.TrySetResult(true); };
 
-                    Assert.True(await producer.Open());
-                    await SimulatedMattress.Within(failed);
+                Assert.True(await producer.Open());
+                await SimulatedMattress.Within(failed);
 
-                    Assert.Equal(DataProducerState.ReconnectFailed, producer.State);
-                    await producer.Close();
-                }
+                Assert.Equal(DataProducerState.ReconnectFailed, producer.State);
+                await producer.Close();
             }
         }
     }

@@ -3,19 +3,19 @@ using System.Linq;
 using BRARENEX.Sleep.NonFeedback.Free;
 using Newtonsoft.Json;
 using Xunit;
-using Audio = BRARENEX.Sleep.NonFeedback.Free.NonFeedbackFreeParameter.Sleep_Audio;
+using FreeAudio = BRARENEX.Sleep.NonFeedback.Free.NonFeedbackFreeParameter.Sleep_Audio;
 
 namespace SleepInterventionSystem.Tests.Core
 {
     public class NonFeedbackFreeTests
     {
-        static Audio A(string name, int duration, string type, string group, int serial = 1)
-            => new Audio { audio_name = name, duration = duration, audio_type = type, audio_group = group, serial_number = serial };
+        static FreeAudio A(string name, int duration, string type, string group, int serial = 1)
+            => new FreeAudio { audio_name = name, duration = duration, audio_type = type, audio_group = group, serial_number = serial };
 
         [Fact]
         public void Mode1With30MinutesPlansVoiceBackgroundAndFadesEndingAtT()
         {
-            var catalogue = new List<Audio>
+            var catalogue = new List<FreeAudio>
             {
                 A("bb.ogg", 300, "S_BB", "BB"),
                 A("ed.ogg", 300, "S_ED", "ED1"),

@@ -108,8 +108,8 @@ namespace CN.Jiguang.Internal {
 			// Java owns the arguments of a callback, so every wrapper here is made with
 			// DoNotTransfer and releases nothing.
 			global::CN.Jiguang.Internal.ActionManager __this = global::Java.Lang.Object.GetObject<global::CN.Jiguang.Internal.ActionManager> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			string p0 = Android.Runtime.JNIEnv.GetString (native_p0, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			string p1 = Android.Runtime.JNIEnv.GetString (native_p1, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+			string p0 = global::Android.Runtime.JNIEnv.GetString (native_p0, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
+			string p1 = global::Android.Runtime.JNIEnv.GetString (native_p1, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
 			__this.AddAction (p0, p1);
 		}
 #pragma warning restore 0169
@@ -118,8 +118,8 @@ namespace CN.Jiguang.Internal {
 		[global::Android.Runtime.Register ("addAction", "(Ljava/lang/String;Ljava/lang/String;)V", "GetAddAction_Ljava_lang_String_Ljava_lang_String_Handler")]
 		public virtual unsafe void AddAction (string p0, string p1)
 		{
-			IntPtr native_p0 = Android.Runtime.JNIEnv.NewString (p0);
-			IntPtr native_p1 = Android.Runtime.JNIEnv.NewString (p1);
+			IntPtr native_p0 = global::Android.Runtime.JNIEnv.NewString (p0);
+			IntPtr native_p1 = global::Android.Runtime.JNIEnv.NewString (p1);
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue (native_p0);
@@ -147,7 +147,7 @@ namespace CN.Jiguang.Internal {
 		{
 			global::CN.Jiguang.Internal.ActionManager __this = global::Java.Lang.Object.GetObject<global::CN.Jiguang.Internal.ActionManager> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context p0 = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_p0, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			string p1 = Android.Runtime.JNIEnv.GetString (native_p1, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+			string p1 = global::Android.Runtime.JNIEnv.GetString (native_p1, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
 			global::Java.Lang.Object p2 = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_p2, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
 			__this.HandleMessage (p0, p1, p2);
 		}
@@ -157,7 +157,7 @@ namespace CN.Jiguang.Internal {
 		[global::Android.Runtime.Register ("handleMessage", "(Landroid/content/Context;Ljava/lang/String;Ljava/lang/Object;)V", "GetHandleMessage_Landroid_content_Context_Ljava_lang_String_Ljava_lang_Object_Handler")]
 		public virtual unsafe void HandleMessage (global::Android.Content.Context p0, string p1, global::Java.Lang.Object p2)
 		{
-			IntPtr native_p1 = Android.Runtime.JNIEnv.NewString (p1);
+			IntPtr native_p1 = global::Android.Runtime.JNIEnv.NewString (p1);
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [3];
 				// A null argument is passed as a zero handle, which Java receives as null.

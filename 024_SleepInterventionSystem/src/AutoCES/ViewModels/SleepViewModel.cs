@@ -3,7 +3,6 @@ using SolsaTor.Core.Common;
 using SelreLix.Core.Codec;
 using SelreLix.MindBody.Core;
 using SleepInterventionSystem;
-using SleepInterventionSystem.Infomations;
 using SleepInterventionSystem.Models;
 using SleepInterventionSystem.Services;
 using SleepInterventionSystem.ViewModels;

@@ -250,7 +250,7 @@ namespace CN.Jpush.Android.Local
 		
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='cn.jpush.android.local']/class[@name='JPushConstants']/constructor[@name='JPushConstants' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public JPushConstants ()
+		public unsafe JPushConstants ()
 			: base (IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
 		{
 			// A derived managed type may already have created and bound the Java object before
@@ -445,7 +445,7 @@ namespace CN.Jpush.Android.Local
 		
 		// Metadata.xml XPath method reference: path="/api/package[@name='cn.jpush.android.local']/class[@name='JPushConstants']/method[@name='testAndroidQ' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("testAndroidQ", "()V", "")]
-		public static void TestAndroidQ ()
+		public static unsafe void TestAndroidQ ()
 		{
 			const string __id = "testAndroidQ.()V";
 			
