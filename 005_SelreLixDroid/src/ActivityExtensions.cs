@@ -132,7 +132,7 @@ namespace SelreLix.Droid
         /// </summary>
         /// <param name="res"></param>
         /// <returns></returns>
-        public static Resources DisabledDisplayDpiChange(Resources res)
+        public static Resources DisabledDisplayDpiChange(this Resources res)
         {
             // This edits the Configuration object taken from res and then pushes it back with
             // UpdateConfiguration.

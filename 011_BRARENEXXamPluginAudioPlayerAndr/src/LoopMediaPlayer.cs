@@ -2,6 +2,8 @@ using Android.Media;
 using BRARENEX.XamPlugin.AudioPlayer.Interface;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BRARENEX.XamPlugin.AudioPlayer.Android.LoopMediaPlayer))]
+
 namespace BRARENEX.XamPlugin.AudioPlayer.Android
 {
     /// <summary>

@@ -6,6 +6,8 @@ using Android.Content;
 using Android.Database;
 using Plugin.CurrentActivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BRARENEX.XamPlugin.Downloader.Android.AndroidDownloader))]
+
 namespace BRARENEX.XamPlugin.Downloader.Android
 {
     public class AndroidDownloader : IPlatformDownloader

@@ -4,34 +4,29 @@ using NordaRio.Core.Controllers;
 using NordaRio.Core.DAL;
 using NordaRio.Core.Enums;
 using NordaRio.Core.Net;
+using SleepInterventionSystem.Helpers;
 using Xunit;
 
 namespace SleepInterventionSystem.Tests.Backend
 {
     /// <summary>
     /// NordaRio.Core's account calls (WebController / UserController) against the running backend
-    /// replacement, which WebController is pointed at through its own base address.
+    /// replacement, reached through the app's one server setting (SIS_SERVER, applied by ServerAddress)
+    /// while WebController keeps its own addresses.
     /// </summary>
     [Collection("App")]
-    public sealed class NordaRioAccountTests : IClassFixture<BackendServer>, IDisposable
+    public sealed class NordaRioAccountTests : IClassFixture<BackendServer>
     {
         private readonly BackendServer _server;
-        private readonly string _codeHost = WebController.IXSATRO_URI_HTTPS;
         private static readonly Random Random = new Random();
 
         public NordaRioAccountTests(BackendServer server)
         {
             _server = server;
-            WebController.IXSATRO_URI_HTTPS = server.Address + "/";
-            WebController.Initialize("cloud-app");
+            Environment.SetEnvironmentVariable(ServerAddress.SETTING, server.Address);
+            ServerAddress.Apply();
             DbContext.Instance.InitializeAsync().Wait();
             UserController.LogoutAsync().Wait();
-        }
-
-        public void Dispose()
-        {
-            WebController.IXSATRO_URI_HTTPS = _codeHost;
-            WebController.Initialize("cloud-app");
         }
 
         private static string NewPhone() { lock (Random) return "139" + Random.Next(0, 100000000).ToString("D8"); }
