@@ -44,6 +44,7 @@ namespace SleepInterventionSystem
 
         protected override async void OnInitialized()
         {
+            ServerAddress.Apply();
             Device.SetFlags(new[] { "RadioButton_Experimental" });
             LogService = DependencyService.Get<ILogService>();
             ScreenService = DependencyService.Get<IScreenService>();

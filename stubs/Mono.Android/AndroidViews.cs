@@ -302,10 +302,14 @@ namespace Android.Media
     /// the host (or a test) may call RaiseCompletion.</summary>
     public class MediaPlayer : Java.Lang.Object
     {
+        static readonly List<MediaPlayer> live = new List<MediaPlayer>();
         string source;
         bool prepared;
 
-        public MediaPlayer() { }
+        public MediaPlayer() { lock (live) live.Add(this); }
+
+        /// <summary>The players made and not yet released: what the device's audio output has.</summary>
+        public static IReadOnlyList<MediaPlayer> Live { get { lock (live) return live.ToArray(); } }
 
         public bool IsPlaying { get; private set; }
         public bool Looping { get; set; }
@@ -347,7 +351,7 @@ namespace Android.Media
         public void Pause() { Alive(); IsPlaying = false; }
         public void Stop() { Alive(); IsPlaying = false; prepared = false; }
         public void Reset() { Alive(); IsPlaying = false; prepared = false; source = null; }
-        public void Release() { IsPlaying = false; prepared = false; IsReleased = true; }
+        public void Release() { IsPlaying = false; prepared = false; IsReleased = true; lock (live) live.Remove(this); }
         public void SeekTo(int msec) { }
         public void SetVolume(float leftVolume, float rightVolume) { Alive(); LeftVolume = leftVolume; RightVolume = rightVolume; }
         public void SetNextMediaPlayer(MediaPlayer next) { Alive(); NextMediaPlayer = next; }

@@ -25,6 +25,24 @@ namespace Xamarin.Forms
         public static bool IsInitialized { get; private set; }
         public static Context Context { get; private set; }
 
+        // On a phone every assembly of the app is loaded before DependencyService first looks; here
+        // it may already have looked, so each [assembly: Dependency] found is registered as well.
+        static void RegisterDependencies(Assembly[] assemblies)
+        {
+            var register = typeof(DependencyService).GetMethods().First(m => m.Name == "Register" && m.GetGenericArguments().Length == 1);
+            foreach (var a in assemblies)
+            {
+                object[] attributes;
+                try { attributes = a.GetCustomAttributes(typeof(DependencyAttribute), true); } catch (Exception) { continue; }
+                foreach (DependencyAttribute d in attributes)
+                {
+                    var implementor = typeof(DependencyAttribute).GetProperty("Implementor", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(d) as Type;
+                    if (implementor != null)
+                        register.MakeGenericMethod(implementor).Invoke(null, null);
+                }
+            }
+        }
+
         public static void SetFlags(params string[] flags)
         {
             if (IsInitialized) throw new InvalidOperationException("SetFlags must be called before Init");
@@ -43,6 +61,7 @@ namespace Xamarin.Forms
             Device.Info = new AndroidDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, ResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportCellAttribute), typeof(ExportImageSourceHandlerAttribute) });
+            RegisterDependencies(Device.GetAssemblies());
             IsInitialized = true;
         }
     }
@@ -114,6 +133,13 @@ namespace Xamarin.Forms
             // Android has every assembly of the app loaded; here the referenced ones are loaded on demand.
             var seen = new Dictionary<string, Assembly>();
             var todo = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            // The app's own assemblies ship beside it (on a phone, in the APK, all loaded at start).
+            foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                var name = Path.GetFileNameWithoutExtension(file);
+                if (IsFramework(name) || AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == name)) continue;
+                try { todo.Enqueue(Assembly.Load(AssemblyName.GetAssemblyName(file))); } catch (Exception) { }
+            }
             while (todo.Count > 0)
             {
                 var a = todo.Dequeue();
