@@ -2,6 +2,8 @@ using Android.Graphics;
 using Com.Azhon.Appupdate.Config;
 using SleepInterventionSystem.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SleepInterventionSystem.Droid.DownloadService1))]
+
 namespace SleepInterventionSystem.Droid
 {
     public class DownloadService1 : IDownloadService1

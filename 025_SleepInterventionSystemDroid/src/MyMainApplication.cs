@@ -27,7 +27,7 @@ namespace SleepInterventionSystem.Droid
             Com.Chteam.Agent.BuglyAgentHelper.Init(ApplicationContext, APP_ID, false);
             CN.Jpush.Android.Api.JPushInterface.SetDebugMode(true);
             //初始化极光
-            NotificationService.Instance.Initialize(this);
+            SelreLix.Notification.JPush.Droid.NotificationService.Instance.Initialize(this);
             base.OnCreate();
             CrossCurrentActivity.Current.Init(this);
             InitWebView();

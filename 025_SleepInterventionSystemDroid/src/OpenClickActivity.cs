@@ -84,7 +84,7 @@ namespace SleepInterventionSystem.Droid
                 sb.Append(getPushSDKName(whichPushSDK));
 
                 JPushInterface.ReportNotificationOpened(this, msgId, whichPushSDK);
-                NotificationService.Instance.OpenNotification(new NotificationInfo()
+                SelreLix.Notification.JPush.Droid.NotificationService.Instance.OpenNotification(new NotificationInfo()
                 {
                     Id = msgId,
                     Title = title,

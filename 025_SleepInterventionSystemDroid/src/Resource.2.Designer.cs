@@ -8,6 +8,9 @@ namespace SleepInterventionSystem.Droid {
 
 		public partial class Drawable {
 			
+			// aapt resource value: 0x7f020000
+			public const int ic_launcher = 2130837504;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1535,6 +1538,12 @@ namespace SleepInterventionSystem.Droid {
 			
 			// aapt resource value: 0x7f040069
 			public const int zxingscannerfragmentlayout = 2130968681;
+			
+			// aapt resource value: 0x7f04006a
+			public const int view_bottomtabbedpage_tablayout = 2130968682;
+			
+			// aapt resource value: 0x7f04006b
+			public const int view_bottomtabbedpage_toolbar = 2130968683;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -6,7 +6,6 @@ namespace SleepInterventionSystem.Droid {
     /// <summary>
     ///  AUTO-GENERATED Class.   DO NOT MODIFY.
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
     public partial class Resource {
         
         public partial class Style {

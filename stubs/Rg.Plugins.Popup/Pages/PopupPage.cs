@@ -26,5 +26,12 @@ namespace Rg.Plugins.Popup.Pages
             get => (IPopupAnimation)GetValue(AnimationProperty);
             set => SetValue(AnimationProperty, value);
         }
+
+        /// <summary>The back button closes the popup (Popup.SendBackPressed) unless an override returns true; the
+        /// page's base behaviour (popping a modal page of the application) does not apply to a popup.</summary>
+        protected override bool OnBackButtonPressed()
+        {
+            return false;
+        }
     }
 }
