@@ -32,6 +32,7 @@ namespace Xamarin.Forms.Platform.Android
             if (!Forms.IsInitialized) throw new InvalidOperationException("Call Forms.Init (Activity, Bundle) before this");
             this.application = application;
             Xamarin.Forms.Application.SetCurrentApplication(application);
+            Dialogs.Attach(application);
         }
 
         protected override void OnCreate(Bundle savedInstanceState) { base.OnCreate(savedInstanceState); }

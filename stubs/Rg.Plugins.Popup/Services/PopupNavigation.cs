@@ -45,6 +45,7 @@ namespace Rg.Plugins.Popup.Services
             // Shown above the current page: resources and bindings resolve through the application.
             if (page.Parent == null && Application.Current != null)
                 page.Parent = Application.Current;
+            page.IsPlatformEnabled = true;
             page.Animation?.Preparing(page.Content, page);
             Console.WriteLine("Popup: shown " + Describe(page));
             page.SendAppearing();
