@@ -3,6 +3,8 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SleepInterventionSystem.Controls.BorderlessEditor), typeof(SleepInterventionSystem.Droid.BorderlessEditorRenderer))]
+
 namespace SleepInterventionSystem.Droid
 {
     public class BorderlessEditorRenderer : EditorRenderer

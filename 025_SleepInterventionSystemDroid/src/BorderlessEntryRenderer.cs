@@ -2,6 +2,8 @@ using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SleepInterventionSystem.Controls.BorderlessEntry), typeof(SleepInterventionSystem.Droid.BorderlessEntryRenderer))]
+
 namespace SleepInterventionSystem.Droid
 {
     public class BorderlessEntryRenderer : EntryRenderer

@@ -6,6 +6,8 @@ using SuperRabbit.Lib;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SleepInterventionSystem.Controls.NumberPickerPage), typeof(SleepInterventionSystem.Droid.NumberPickerRender))]
+
 namespace SleepInterventionSystem.Droid
 {
     public class NumberPickerRender : ViewRenderer<NumberPickerPage, WheelPicker>

@@ -19,6 +19,8 @@ using static System.Net.Mime.MediaTypeNames;
 using static System.Net.WebRequestMethods;
 using Color = Xamarin.Forms.Color;
 
+[assembly: ExportRenderer(typeof(SleepInterventionSystem.Controls.NumberPickerPageMM), typeof(SleepInterventionSystem.Droid.NumberPickerRenderMM))]
+
 namespace SleepInterventionSystem.Droid
 {
     public class NumberPickerRenderMM : ViewRenderer<NumberPickerPageMM, WheelPicker>

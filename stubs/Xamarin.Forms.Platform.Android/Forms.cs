@@ -45,7 +45,8 @@ namespace Xamarin.Forms
 
         public static void SetFlags(params string[] flags)
         {
-            if (IsInitialized) throw new InvalidOperationException("SetFlags must be called before Init");
+            // Set again by a later activity of the same process (the host restarting the app): they apply at once.
+            if (IsInitialized) { Device.SetFlags(flags ?? new string[0]); return; }
             Forms.flags = flags;
         }
 
