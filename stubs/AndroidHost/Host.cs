@@ -37,13 +37,15 @@ namespace AndroidHost
         public IReadOnlyList<Activity> Activities => activities;
         public Activity TopActivity => activities.LastOrDefault();
 
-        /// <summary>The pages shown, from the top modal page (else the main page) down through navigation pages
+        /// <summary>The pages shown while an activity is up, from the top modal page (else the main page) down through navigation pages
         /// and selected tabs, then the popups.</summary>
         public IReadOnlyList<Page> ShownPages
         {
             get
             {
                 var list = new List<Page>();
+                if (TopActivity == null)
+                    return list;
                 var page = Xamarin.Forms.Application.Current?.MainPage;
                 if (page != null)
                     page = page.Navigation.ModalStack.LastOrDefault() ?? page;
