@@ -74,7 +74,8 @@ namespace AndroidHost
 
         /// <summary>Creates the application, starts the launcher activity and pumps until a page is on screen.</summary>
         /// <param name="dataRoot">The device storage folder; by default ANDROID_STANDIN_ROOT (else a temp folder).</param>
-        public bool Start(string dataRoot = null, TimeSpan? timeout = null)
+        /// <param name="launch">The intent that starts the app in place of the launcher's (a tapped notification's, say).</param>
+        public bool Start(string dataRoot = null, TimeSpan? timeout = null, Intent launch = null)
         {
             StandInSystem.DataRoot = dataRoot;
             StandInSystem.ActivityStarted += OnActivityStarted;
@@ -84,7 +85,7 @@ namespace AndroidHost
                 Application = (Application)Activator.CreateInstance(type, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 Application.OnCreate();
                 var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-                Launch(new Intent(Intent.ActionMain).SetClass(Application, launcher).AddCategory(Intent.CategoryLauncher));
+                Launch(launch ?? new Intent(Intent.ActionMain).SetClass(Application, launcher).AddCategory(Intent.CategoryLauncher));
             });
             return RunUntil(() => CurrentPage != null, timeout ?? TimeSpan.FromSeconds(30));
         }

@@ -392,7 +392,9 @@ namespace Android.Bluetooth
     {
         public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
         public bool IsEnabled { get; private set; } = true;
-        public bool Enable() { IsEnabled = true; return true; }
+        /// <summary>Set by a test: the adapter does not come on when asked (Enable answers false), as when the user refuses.</summary>
+        public bool StaysOff { get; set; }
+        public bool Enable() { if (StaysOff) return false; IsEnabled = true; return true; }
         public bool Disable() { IsEnabled = false; return true; }
     }
 }

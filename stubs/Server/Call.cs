@@ -13,7 +13,7 @@ namespace Server
 {
     public class Call
     {
-        public const int SUCCEED = 1, NOLOGIN = -1, VCODE = -3, USERNAME = -4, NO_PERMISSION = -9, NEED_PAY = -10, EXIST_MOBILE_PHONE = -12, FAIL = 0;
+        public const int SUCCEED = 1, NOLOGIN = -1, KICKOUT = -2, VCODE = -3, USERNAME = -4, NO_PERMISSION = -9, NEED_PAY = -10, EXIST_MOBILE_PHONE = -12, FAIL = 0;
 
         public HttpContext Http;
         public Store Store;
@@ -56,6 +56,16 @@ namespace Server
                 if (string.IsNullOrEmpty(id)) return null;
                 lock (Store.Lock)
                     return Store.Sessions.TryGetValue(id, out var uuid) && Store.Users.TryGetValue(uuid, out var user) ? user : null;
+            }
+        }
+
+        /// <summary>The JSESSIONID cookie names a session that a later sign-in of its user ended.</summary>
+        public bool Replaced
+        {
+            get
+            {
+                var id = Http.Request.Cookies["JSESSIONID"];
+                lock (Store.Lock) return !string.IsNullOrEmpty(id) && Store.Replaced.Contains(id);
             }
         }
 

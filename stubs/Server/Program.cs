@@ -56,12 +56,17 @@ namespace Server
             }
             void App(string path, Func<Call, object> handler) => Api("/cloud-app-springboot/" + path, handler);
             // Calls that act for the signed-in user answer -1 without a valid session, as AccessWebAPIAsync expects.
-            void UserApp(string path, Func<Call, User, object> handler) => App(path, c => c.User is User u ? handler(c, u) : Call.NoLogin());
+            // A session ended by a sign-in elsewhere answers -2 instead.
+            void UserApp(string path, Func<Call, User, object> handler) => App(path, c => c.User is User u ? handler(c, u) : c.Replaced ? Call.R(Call.KICKOUT, "账号已在其他设备登录") : Call.NoLogin());
 
             // ---------- accounts ----------
             App("login/sendVcode", c =>
             {
                 var phone = c.P("mobilePhone", "mobile_phone");
+                // The phone-change page sends the signed-in user's own number masked ("138****5678"): the code goes to that number.
+                if (phone != null && phone.Contains('*') && c.User?.Phone is string own && own.Length == phone.Length
+                    && Enumerable.Range(0, own.Length).All(i => phone[i] == '*' || phone[i] == own[i]))
+                    phone = own;
                 if (string.IsNullOrEmpty(phone) || phone.Length != 11 || !phone.All(char.IsDigit))
                     return Call.R(Call.VCODE, "请输入正确的手机号码");
                 var code = store.NewCode();
@@ -201,6 +206,8 @@ namespace Server
                 if (coupon.validDate < DateTimeOffset.Now.ToUnixTimeMilliseconds()) return Call.R(Call.FAIL, "优惠券已过期");
                 coupon.isUsed = 1;
                 coupon.updateDate = DateTimeOffset.Now.ToUnixTimeMilliseconds();
+                // An exchange coupon (type 2, 会员兑换券) adds its free days to the membership.
+                if (coupon.couponType == 2) me.ValidDate = (me.ValidDate.HasValue && me.ValidDate.Value >= DateTime.Today ? me.ValidDate.Value : DateTime.Today).AddDays(coupon.freeDays);
                 return Call.Ok();
             });
 
@@ -420,6 +427,16 @@ namespace Server
                 u.ValidDate = from.AddDays(c.PInt("days") ?? 30);
                 return Call.Ok(new { valid_date = u.ValidDate.Value.ToString("yyyy-MM-dd") });
             });
+            // POST /test/newUser?phone=..&wechat=1 : an account as WeChat sign-in makes one (no phone unless given; wechat=1 gives it an
+            // openid); answers its uuid.
+            Api("/test/newUser", c =>
+            {
+                var u = store.NewUser(c.P("phone"));
+                if (c.P("wechat") == "1") u.OpenId = "wx-" + Guid.NewGuid().ToString("N");
+                return Call.Ok(new { uuid = u.Uuid });
+            });
+            // GET /test/userRecords?uuid=.. : the usage records (appUserRecord/insertAppUserRecord bodies) that name the user.
+            Api("/test/userRecords", c => Call.Ok(new { list = store.UserRecords.Where(r => r.Contains(c.P("uuid") ?? "")).ToList() }));
             // POST /test/payOrder?out_trade_no=.. : the order counts as paid and its service's days are added.
             Api("/test/payOrder", c =>
             {
@@ -432,6 +449,39 @@ namespace Server
                 o.Paid = true;
                 return Call.Ok();
             });
+
+            // POST /test/addCoupon?uuid=..&type=2&days=30&validDays=7&memo=.. : gives the user a coupon (type 1 reduce-cash,
+            // 2 exchange for `days` membership days) valid for `validDays` more days (negative: already expired); answers its code.
+            Api("/test/addCoupon", c =>
+            {
+                if (!store.Users.TryGetValue(c.P("uuid") ?? "", out var u)) return Call.R(Call.FAIL, "用户不存在");
+                var now = DateTimeOffset.Now;
+                var coupon = new Coupon
+                {
+                    id = store.Coupons.Count + 1, couponType = c.PInt("type") ?? 2, couponCode = "CP" + store.NewCode(), freeDays = c.PInt("days") ?? 30,
+                    valueFee = c.PInt("fee") ?? 0, validDate = now.AddDays(c.PInt("validDays") ?? 7).ToUnixTimeMilliseconds(), userPhone = u.Phone,
+                    userUuid = u.Uuid, memo = c.P("memo") ?? "会员兑换券", createDate = now.ToUnixTimeMilliseconds(), updateDate = now.ToUnixTimeMilliseconds()
+                };
+                store.Coupons.Add(coupon);
+                return Call.Ok(new { couponCode = coupon.couponCode });
+            });
+
+            // GET /test/received : what the app has sent that the server keeps (usage records, error logs, reports, opened
+            // pushes, popup calls), in arrival order.
+            Api("/test/received", c => Call.Ok(new
+            {
+                userRecords = store.UserRecords.ToList(), errorLogs = store.ErrorLogs.ToList(), reports = store.Reports.Select(r => r.Json).ToList(),
+                pushOpens = store.PushOpens.ToList(), popupCalls = store.PopupCalls.ToList()
+            }));
+
+            // GET /test/mattress?mattressId=.. : who owns and uses the mattress, the last monitor data sent for it and its firmware version.
+            Api("/test/mattress", c =>
+                store.Mattresses.TryGetValue(c.P("mattressId") ?? "", out var m)
+                    ? Call.Ok(new { owner = m.Owner, inUseBy = m.InUseBy, lastMonitor = m.LastMonitor, version = m.Version })
+                    : Call.R(Call.FAIL, "监测垫未绑定"));
+            // GET /test/reports?uuid=.. : the night reports the user uploaded, with the files sent for each.
+            Api("/test/reports", c =>
+                Call.Ok(new { list = store.Reports.Where(r => r.Uuid == c.P("uuid")).Select(r => new { id = r.Id, json = r.Json, files = r.Files }).ToList() }));
 
             app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("Server listening on " + string.Join(", ", app.Urls)));
             app.Run();

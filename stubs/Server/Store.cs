@@ -106,8 +106,17 @@ namespace Server
 
         public string NewCode() { lock (random) return random.Next(0, 1000000).ToString("D6"); }
 
+        /// <summary>Sessions ended by a later sign-in of the same user elsewhere: their calls answer -2.</summary>
+        public readonly HashSet<string> Replaced = new HashSet<string>();
+
+        /// <summary>One device at a time: a new session ends the user's earlier ones.</summary>
         public string NewSession(string uuid)
         {
+            foreach (var old in Sessions.Where(s => s.Value == uuid).Select(s => s.Key).ToList())
+            {
+                Sessions.Remove(old);
+                Replaced.Add(old);
+            }
             var id = Guid.NewGuid().ToString("N").ToUpperInvariant();
             Sessions[id] = uuid;
             return id;

@@ -1,5 +1,5 @@
 // Stand-in for the WeChat SDK wrapper's WeChat.Android (not the package itself): WeChat is not installed
-// here. Sign-in and share answer at once with ErrCommon; a pay request answers unpaid (ErrCommon) unless
+// here (a test may say otherwise). Sign-in and share answer at once with ErrCommon; a pay request answers unpaid (ErrCommon) unless
 // a test called AnswerNextPayPaid first. Each request is one line on standard output.
 using System;
 using WeChat.Core;
@@ -16,10 +16,11 @@ namespace WeChat.Android
         public static WeChatHelper GetInstance() => instance;
 
         bool nextPayPaid;
+        bool installed;
 
         public string AppId { get; private set; }
 
-        public bool IsWXAppInstalled => false;
+        public bool IsWXAppInstalled => installed;
 
         public event EventHandler<WeChatResponseEventArgs<AuthorizationResp>> AuthorizationResponsed;
         public event EventHandler<WeChatResponseEventArgs<SendMessageToWXResp>> MessageSentToWX;
@@ -28,6 +29,16 @@ namespace WeChat.Android
 
         /// <summary>For tests only: the next RequestPay answers SUCCESS instead of unpaid.</summary>
         public void AnswerNextPayPaid() => nextPayPaid = true;
+
+        /// <summary>For tests only: WeChat reports itself installed (or not again) from now on; requests still answer as above.</summary>
+        public void AnswerInstalled(bool value) => installed = value;
+
+        /// <summary>For tests only: the reply WeChat sends back after the user answered a subscribe-message request.</summary>
+        public void AnswerSubscribeMessage(SubscribeMessageResp resp)
+        {
+            Console.WriteLine("WeChat: subscribe-message reply (confirmed: " + resp.IsConfirm + ", set by a test)");
+            MessageSubscribed?.Invoke(this, new WeChatResponseEventArgs<SubscribeMessageResp>(resp));
+        }
 
         public void Initialize(string appId, string universalLink) => AppId = appId;
 

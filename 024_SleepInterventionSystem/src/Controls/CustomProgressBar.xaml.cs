@@ -293,7 +293,9 @@ namespace SleepInterventionSystem.Controls
                                      x += MaxLength / timerspan;
                                  }
                              }
-                             Thread.Sleep(90);
+                             // A release interrupts the wait (.NET has no Thread.Abort), which ends the
+                             // thread without running the command.
+                             try { Thread.Sleep(90); } catch (ThreadInterruptedException) { return; }
                          }
                          // Runs on the timer thread, not the main thread. It also runs when a
                          // release cleared the paths, because the loop then leaves only once
@@ -317,7 +319,7 @@ namespace SleepInterventionSystem.Controls
                     {
                         SetButtonValue("黑体", 0, 0, "完成");
                     }
-                    timeThread.Abort();
+                    timeThread.Interrupt();
                     break;
             }
         }

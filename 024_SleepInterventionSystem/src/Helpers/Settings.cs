@@ -315,8 +315,8 @@ namespace SleepInterventionSystem.Helpers
         }
 
         /// <summary>
-        /// Stores the JSON under the per-mode key chosen by SleepType; other types and null are
-        /// ignored. Only storage is written, and the cached AutoSleepSettings, MonitorSleepSettings
+        /// Stores the JSON under the per-mode key chosen by the settings' class (their SleepType is
+        /// never set); other types and null are ignored. Only storage is written, and the cached AutoSleepSettings, MonitorSleepSettings
         /// and ManualSleepSettings fields keep their old values.
         /// </summary>
         public void UpdateSleepSettings(ISleepSettings sleepSetting)
@@ -324,14 +324,14 @@ namespace SleepInterventionSystem.Helpers
             if (sleepSetting == null)
                 return;
             var key = string.Empty;
-            switch (sleepSetting.SleepType) {
-                case SleepType.Auto:
+            switch (sleepSetting) {
+                case AutoSleepSettings _:
                     key = nameof(AutoSleepSettings);
                     break;
-                case SleepType.Monitor:
+                case MonitorSleepSettings _:
                     key = nameof(MonitorSleepSettings);
                     break;
-                case SleepType.Sleep:
+                case ManualSleepSettings _:
                     key = nameof(ManualSleepSettings);
                     break;
                 default:

@@ -22,17 +22,23 @@ namespace SleepInterventionSystem.Tests.Start
         public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 
         /// <summary>Starts the program; <paramref name="user"/> is stored in Settings first (null: a new user).
-        /// <paramref name="firstLaunchOfVersion"/> false marks DeviceListPage as seen already.</summary>
-        public static Host Start(BackendServer server, UserModel user = null, bool firstLaunchOfVersion = true)
+        /// <paramref name="firstLaunchOfVersion"/> false marks DeviceListPage as seen already; <paramref name="prepare"/> runs
+        /// last before the start, on the fresh device folder (to store more of an "earlier run"); <paramref name="launch"/> starts
+        /// the app in place of the launcher icon.</summary>
+        public static Host Start(BackendServer server, UserModel user = null, bool firstLaunchOfVersion = true, Action prepare = null, Android.Content.Intent launch = null, string root = null)
         {
-            var root = Path.Combine(Path.GetTempPath(), "sis-start-" + Guid.NewGuid().ToString("N"));
+            // root: the device folder of an earlier start (the same phone again), else a fresh one.
+            root ??= Path.Combine(Path.GetTempPath(), "sis-start-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("ANDROID_STANDIN_ROOT", root);
             Environment.SetEnvironmentVariable(ServerAddress.SETTING, server.Address);
             Android.Runtime.StandInSystem.DataRoot = root;
             Settings.Instance.User = user;
             Settings.Instance.IsFirstLaunchForVersion18 = firstLaunchOfVersion;
+            // The push receiver 025's manifest names (the stand-in would otherwise take any receiver class it finds, tests' ones too).
+            CN.Jpush.Android.Api.JPushInterface.ReceiverType = typeof(SleepInterventionSystem.Droid.MyMessageReceiver);
+            prepare?.Invoke();
             var host = new Host();
-            Assert.True(host.Start(root, Timeout), "no page came on screen");
+            Assert.True(host.Start(root, Timeout, launch), "no page came on screen");
             return host;
         }
 
