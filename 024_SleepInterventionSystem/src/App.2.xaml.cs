@@ -51,6 +51,7 @@ namespace SleepInterventionSystem
             this.Resources.Add("Gray-Black", grayblack);
             this.Resources.Add("Gray-White", graywhite);
             this.Resources.Add("HyperLink", link);
+            this.Resources.MergedDictionaries.Add(new Views.Feedback.Styles());
 
             var maicons = new OnPlatform<string>();
             maicons.Platforms.Add(new On { Platform = new List<string> { "Android" }, Value = "MaterialIcons-Regular.ttf#Material Icons" });

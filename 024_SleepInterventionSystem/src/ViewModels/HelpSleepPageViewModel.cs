@@ -179,7 +179,7 @@ namespace SleepInterventionSystem.ViewModels
                         MaxSecs = CurrentItemTT;
                         // Audio always starts in YJSM mode here, whatever mode was picked from
                         // the plan title.
-                        await audio.StartAsync(AudioPlanMode.YJSM, int.Parse(CurrentItemTT.ToString()));
+                        await audio.StartAsync(AudioPlanMode.YJSM, CurrentItemTT / 60);
                         CountDown();
                         break;
                     default:

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using Prism.Navigation;
+using SleepInterventionSystem.Helpers;
+using SleepInterventionSystem.Tests.Backend;
+using SleepInterventionSystem.Tests.Start;
+using SleepInterventionSystem.ViewModels;
+using SleepInterventionSystem.Views;
+using Xunit;
+
+namespace SleepInterventionSystem.Tests.Pages
+{
+    /// <summary>The user tab: the user card, the VIP card and where each row leads.</summary>
+    [Collection("App")]
+    public sealed class UserPageTests : IClassFixture<BackendServer>
+    {
+        private readonly BackendServer _server;
+
+        public UserPageTests(BackendServer server) { _server = server; }
+
+        private static UserPageViewModel OpenUserTab(AndroidHost.Host host)
+        {
+            host.WaitFor<HomePage>();
+            var tabs = host.Shown<MainPrismTabbedPage>();
+            tabs.CurrentPage = tabs.Children[2];
+            host.WaitFor<UserPage>();
+            return (UserPageViewModel)tabs.Children[2].BindingContext;
+        }
+
+        private static void BackToUserTab(AndroidHost.Host host)
+        {
+            host.Back();
+            host.WaitFor<UserPage>();
+        }
+
+        [Fact]
+        public void EachRowLeadsWhereItsCommandSays()
+        {
+            var host = SignedInStart.Start(_server);
+            try
+            {
+                var vm = OpenUserTab(host);
+                Assert.Equal("测试", vm.User.NickName);
+                Assert.Equal(Settings.Instance.User.MobilePhone, vm.User.MobilePhone);
+
+                host.Tap(vm.LoginCommand, null, () => host.CurrentPage is EditUserInfoPage);
+                BackToUserTab(host);
+                host.Tap(vm.VIPCommand, null, () => host.CurrentPage is ServiceListPage);
+                BackToUserTab(host);
+                host.Tap(vm.DeviceListCommand, null, () => host.CurrentPage is DeviceListPage);
+                BackToUserTab(host);
+                host.Tap(vm.XJCommand, null, () => host.CurrentPage is QuestionInfoPage);
+                host.Tap(host.ViewModel<QuestionInfoPageViewModel>().GoBackCommand, null, () => host.CurrentPage is UserPage);
+                host.Tap(vm.GetCouponsCommand, null, () => host.CurrentPage is CouponPage);
+                BackToUserTab(host);
+                host.Tap(vm.FAQCommand, null, () => host.CurrentPage is FAQPage);
+                BackToUserTab(host);
+                host.Tap(vm.CustomerServiceCommand, null, () => host.CurrentPage is CustomerService);
+                BackToUserTab(host);
+
+                // About, with its two agreement links.
+                host.Tap(vm.AboutCommand, null, () => host.CurrentPage is AboutPage);
+                var about = host.ViewModel<AboutPageViewModel>();
+                Assert.Equal("1.0", about.Version);
+                host.Tap(about.ShowUserAgreementCommand, null, () => host.CurrentPage is WebViewPage);
+                Assert.Equal("https://www.sleep-docs.example/UserAgreement.html", host.ViewModel<WebViewPageViewModel>().Source);
+                host.Back();
+                host.WaitFor<AboutPage>();
+                host.Tap(about.ShowPrivacyAgreementCommand, null, () => host.CurrentPage is WebViewPage);
+                Assert.Equal("e睡眠隐私政策", host.ViewModel<WebViewPageViewModel>().Title);
+                Assert.Equal("https://www.sleep-docs.example/privacyAgreement.html", host.ViewModel<WebViewPageViewModel>().Source);
+                host.Back();
+                host.WaitFor<AboutPage>();
+                BackToUserTab(host);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void ShareAnswersThatWeChatIsNotInstalled()
+        {
+            var host = SignedInStart.Start(_server);
+            var console = Console.Out;
+            var lines = new StringWriter();
+            try
+            {
+                var vm = OpenUserTab(host);
+                Console.SetOut(lines);
+                host.Tap(vm.ShareMiniprogramCommand);
+                Console.SetOut(console);
+                Assert.Contains("请先安装微信再分享e关怀", lines.ToString());
+                Assert.Equal("MainNavigationPage > MainPrismTabbedPage > UserPage", host.Screen);
+            }
+            finally
+            {
+                Console.SetOut(console);
+                host.Stop();
+            }
+        }
+    }
+}
