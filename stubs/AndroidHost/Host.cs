@@ -78,6 +78,10 @@ namespace AndroidHost
         public bool Start(string dataRoot = null, TimeSpan? timeout = null, Intent launch = null)
         {
             StandInSystem.DataRoot = dataRoot;
+            // A new process: nothing waits on its main thread yet; push results go to the receiver the manifest names
+            // unless a test set another.
+            MainThreadQueue.Clear();
+            CN.Jpush.Android.Api.JPushInterface.ReceiverType ??= typeof(SleepInterventionSystem.Droid.MyMessageReceiver);
             StandInSystem.ActivityStarted += OnActivityStarted;
             MainThreadQueue.Post(() =>
             {
@@ -196,8 +200,8 @@ namespace AndroidHost
             Pump(TimeSpan.FromMilliseconds(100));
         }
 
-        /// <summary>Destroys the activities, closes the popups and resets the stand-ins' state, so that a next
-        /// Start begins afresh (the storage folder is read again from ANDROID_STANDIN_ROOT or the argument).</summary>
+        /// <summary>Destroys the activities, closes the popups and resets the stand-ins' state and the app's singletons, so that
+        /// a next Start begins afresh as a new process (the storage folder is read again from ANDROID_STANDIN_ROOT or the argument).</summary>
         public void Stop()
         {
             StandInSystem.ActivityStarted -= OnActivityStarted;
@@ -216,6 +220,23 @@ namespace AndroidHost
             StandInSystem.RegisteredReceivers.Clear();
             StandInSystem.DataRoot = null;
             screen = "";
+            // The process ends: its singletons, the push receiver set for it, and what waits on its main thread go.
+            ResetSingletons();
+            CN.Jpush.Android.Api.JPushInterface.ReceiverType = null;
+            MainThreadQueue.Clear();
+            // Choices a test queued for dialogs that never came are not the next start's.
+            Dialogs.QueuedChoices.Clear();
+            Acr.UserDialogs.UserDialogs.QueuedChoices.Clear();
+        }
+
+        /// <summary>The app's process-wide singletons (created on first use, as in a new process): the settings with their
+        /// cached user and devices, the push service with the handlers of its view models, the database connection, the
+        /// report being built, the data-validity watch.</summary>
+        public static void ResetSingletons()
+        {
+            foreach (var type in new[] { typeof(SleepInterventionSystem.Helpers.Settings), typeof(SelreLix.Notification.JPush.Droid.NotificationService),
+                typeof(SleepInterventionSystem.DAL.DbContext), typeof(SleepInterventionSystem.Helpers.MattressReportSaver), typeof(SleepInterventionSystem.Helpers.InvalidDataHelper) })
+                type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
     }
 }

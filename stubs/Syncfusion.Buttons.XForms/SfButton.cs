@@ -78,14 +78,16 @@ namespace Syncfusion.XForms.Buttons
             set { SetValue(CommandParameterProperty, value); }
         }
 
-        /// <summary>A click, as a tap on the button gives: runs the Command when it can execute, then raises Clicked.</summary>
+        /// <summary>A click, as a tap on the button gives: runs the Command and raises Clicked; a button whose
+        /// Command can't execute is disabled, as the real one is, and does neither.</summary>
         public void SendClicked()
         {
             if (!IsEnabled)
                 return;
             var command = Command;
-            if (command != null && command.CanExecute(CommandParameter))
-                command.Execute(CommandParameter);
+            if (command != null && !command.CanExecute(CommandParameter))
+                return;
+            command?.Execute(CommandParameter);
             Clicked?.Invoke(this, EventArgs.Empty);
         }
     }

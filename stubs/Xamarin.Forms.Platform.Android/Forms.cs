@@ -100,13 +100,18 @@ namespace Xamarin.Forms
     {
         Timer timer;
         int posted;
+        int life;
 
         protected override void EnableTimer()
         {
             timer = new Timer(_ =>
             {
-                if (Interlocked.Exchange(ref posted, 1) == 0)
+                // A signal dropped by MainThreadQueue.Clear never runs: a new life of the queue posts again.
+                if (Interlocked.Exchange(ref posted, 1) == 0 || life != MainThreadQueue.Generation)
+                {
+                    life = MainThreadQueue.Generation;
                     MainThreadQueue.Post(() => { Interlocked.Exchange(ref posted, 0); SendSignals(); });
+                }
             }, null, 16, 16);
         }
 
@@ -209,10 +214,14 @@ namespace Xamarin.Forms
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             Timer timer = null;
+            var life = MainThreadQueue.Generation;
             timer = new Timer(_ =>
             {
+                // A timer of an ended process (MainThreadQueue.Clear) stops.
+                if (life != MainThreadQueue.Generation) { timer.Dispose(); return; }
                 MainThreadQueue.Post(() =>
                 {
+                    if (life != MainThreadQueue.Generation) { timer.Dispose(); return; }
                     if (callback())
                         timer.Change(interval, Timeout.InfiniteTimeSpan);
                     else

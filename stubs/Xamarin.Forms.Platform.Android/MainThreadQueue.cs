@@ -11,12 +11,18 @@ namespace Xamarin.Forms.Platform.Android
         static readonly object gate = new object();
         static readonly Queue<Action> queue = new Queue<Action>();
         static int mainThreadId = -1;
+        static int generation;
+        static QueueContext context = new QueueContext(0);
 
         sealed class QueueContext : SynchronizationContext
         {
-            public override void Post(SendOrPostCallback d, object state) { MainThreadQueue.Post(() => d(state)); }
+            // The queue's life it belongs to: after Clear (the process ended) what is posted to it is dropped.
+            readonly int life;
+            public QueueContext(int life) { this.life = life; }
+            public override void Post(SendOrPostCallback d, object state) { if (life == generation) MainThreadQueue.Post(() => d(state)); }
             public override void Send(SendOrPostCallback d, object state)
             {
+                if (life != generation) return;
                 if (!IsInvokeRequired) { d(state); return; }
                 using (var done = new ManualResetEventSlim())
                 {
@@ -30,7 +36,22 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>The main thread's synchronization context: continuations posted to it join the queue.</summary>
-        public static SynchronizationContext SynchronizationContext { get; } = new QueueContext();
+        public static SynchronizationContext SynchronizationContext => context;
+
+        /// <summary>Counts the Clear calls: timers and continuations of an earlier life of the queue stop.</summary>
+        public static int Generation => generation;
+
+        /// <summary>Empties the queue as the end of the process does: what waits is dropped, and the timers, the ticker's
+        /// signals and the continuations posted to the old synchronization context stop coming.</summary>
+        public static void Clear()
+        {
+            lock (gate)
+            {
+                queue.Clear();
+                generation++;
+                context = new QueueContext(generation);
+            }
+        }
 
         /// <summary>The thread standing for Android's main thread: the last one that called Forms.Init or pumped the queue.</summary>
         public static int MainThreadId => mainThreadId;
@@ -77,10 +98,10 @@ namespace Xamarin.Forms.Platform.Android
         static T Pumping<T>(Func<T> body)
         {
             TakeCurrentThread();
-            var old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(SynchronizationContext);
+            var old = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(SynchronizationContext);
             try { return body(); }
-            finally { SynchronizationContext.SetSynchronizationContext(old); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(old); }
         }
 
         /// <summary>Runs, on the calling thread, every action waiting, and those they post, until the queue is empty. Returns how many ran.</summary>

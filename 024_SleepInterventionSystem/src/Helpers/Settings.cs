@@ -142,8 +142,8 @@ namespace SleepInterventionSystem.Helpers
 
         public void Logout()
         {
-            User = null;
             UserString = null;
+            User = null;
             // Chained assignment: each of these keys is written with null.
             RefreshToken = BaseAccessToken = AccessToken = JSESSIONID = OpenId = UUID = null;
             ExpiresIn = 0;

@@ -36,17 +36,19 @@ namespace SleepInterventionSystem.Helpers
             ThemeChanged?.Invoke(null, EventArgs.Empty);
         }
 
+        private static ResourceDictionary themeResources;
+
         private static void LoadTheme(string theme)
         {
             var mergedDictionaries = Application.Current.Resources.MergedDictionaries;
-            foreach (var old in mergedDictionaries.Where(d => d is LightTheme || d is DarkTheme).ToList())
-            {
-                mergedDictionaries.Remove(old);
-            }
-            if (string.Equals(theme, "Dark", StringComparison.OrdinalIgnoreCase))
-                mergedDictionaries.Add(new DarkTheme());
-            else
-                mergedDictionaries.Add(new LightTheme());
+            mergedDictionaries.Remove(themeResources);
+            ResourceDictionary source = string.Equals(theme, "Dark", StringComparison.OrdinalIgnoreCase) ? new DarkTheme() : (ResourceDictionary)new LightTheme();
+            // 主题经 Source 并入 BaseTheme：Xamarin.Forms 的 Count 连它一起算而复制时不含，整本并入时通知里多出空键，
+            // 自带资源的元素（UserPage、EditableTableItem）因此出错；所以只把主题自己的条目放进一本新字典再并入
+            themeResources = new ResourceDictionary();
+            foreach (var item in source)
+                themeResources.Add(item.Key, item.Value);
+            mergedDictionaries.Add(themeResources);
         }
     }
 }

@@ -62,11 +62,11 @@ namespace SleepInterventionSystem.ViewModels
 
                 if (autoSleepTime.Type == SleepTimeType.Countdown)
                 {
-                    autoSettings.CountDownTimeMode.IsEnabled = !isEnabled;
+                    autoSettings.AlarmTimeMode.IsEnabled = !isEnabled;
                 }
                 else
                 {
-                    autoSettings.AlarmTimeMode.IsEnabled = !isEnabled;
+                    autoSettings.CountDownTimeMode.IsEnabled = !isEnabled;
                 }
             }
         }

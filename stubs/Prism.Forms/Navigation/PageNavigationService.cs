@@ -4,7 +4,8 @@
 // application's MainPage; a NavigationPage in the path takes the next page as its root; "createTab=X" in a
 // TabbedPage's query adds page X as a tab. Each new page gets its view model, and the navigation hooks are
 // called: OnNavigatedFrom on the page left, OnNavigatedTo on each new page (and a TabbedPage's selected
-// tab), Destroy on the pages removed. Failures are returned in the result, not thrown.
+// tab), Destroy on the pages removed; a page popped by the device's back button gets the same hooks as
+// GoBackAsync. Failures are returned in the result, not thrown.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +51,9 @@ namespace Prism.Navigation
                 {
                     var leaving = navigationPage.CurrentPage;
                     PageUtilities.OnNavigatedFrom(leaving, navigationParameters);
-                    await navigationPage.PopAsync(false);
+                    _popping++;
+                    try { await navigationPage.PopAsync(false); }
+                    finally { _popping--; }
                     PageUtilities.OnNavigatedTo(navigationPage.CurrentPage, navigationParameters);
                     PageUtilities.DestroyPage(leaving);
                     return Success();
@@ -202,7 +205,22 @@ namespace Prism.Navigation
                 throw new NavigationException($"'{name}' is not a Xamarin.Forms page.");
             if (ViewModelLocator.GetAutowireViewModel(page) == null)
                 ViewModelLocator.SetAutowireViewModel(page, true);
+            if (page is NavigationPage navigationPage)
+                navigationPage.Popped += OnSystemGoBack;
             return page;
+        }
+
+        static int _popping;
+
+        /// <summary>A page popped by the device's back button, not by this service: the same hooks as GoBackAsync.</summary>
+        static void OnSystemGoBack(object sender, NavigationEventArgs e)
+        {
+            if (_popping > 0)
+                return;
+            var parameters = NavigationParameters.Create(null, NavigationMode.Back);
+            PageUtilities.OnNavigatedFrom(e.Page, parameters);
+            PageUtilities.OnNavigatedTo(((NavigationPage)sender).CurrentPage, parameters);
+            PageUtilities.DestroyPage(e.Page);
         }
 
         void CreateTabs(TabbedPage tabbedPage, List<KeyValuePair<string, string>> query)

@@ -68,6 +68,8 @@ namespace SleepInterventionSystem.Tests.Droid
                 service.TagOperatorCompleted -= onTags;
                 service.CheckTagOperatorCompleted -= onCheck;
                 service.AliasOperatorCompleted -= onAlias;
+                // The receiver set above is this test's; a later start takes the one the app's manifest names.
+                JPushInterface.ReceiverType = null;
             }
         }
 

@@ -1,11 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
 using Prism.Navigation;
+using SleepInterventionSystem.Controls;
 using SleepInterventionSystem.Helpers;
+using SleepInterventionSystem.Tests.Account;
 using SleepInterventionSystem.Tests.Backend;
 using SleepInterventionSystem.Tests.Start;
 using SleepInterventionSystem.ViewModels;
 using SleepInterventionSystem.Views;
+using Xamarin.Forms;
 using Xunit;
 
 namespace SleepInterventionSystem.Tests.Pages
@@ -71,6 +75,30 @@ namespace SleepInterventionSystem.Tests.Pages
                 Assert.Equal("https://www.sleep-docs.example/privacyAgreement.html", host.ViewModel<WebViewPageViewModel>().Source);
                 host.Back();
                 host.WaitFor<AboutPage>();
+                BackToUserTab(host);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void SignedOutUserSeesTheSignInCardAndRowsLeadToLogin()
+        {
+            var host = SignedInStart.Start(_server);
+            try
+            {
+                host.WaitFor<HomePage>();
+                Settings.Instance.Logout();
+                var vm = OpenUserTab(host);
+                Assert.Null(vm.User);
+                var card = host.CurrentPage.Find<UserCard>().Single().FindByName<Label>("LabelUserName");
+                Assert.True(host.RunUntil(() => card.Text == "立即登录", AppDriver.Timeout), card.Text);
+                Assert.False(host.CurrentPage.Find<VIPCard>().Single().IsVisible);
+
+                host.Tap(vm.LoginCommand, null, () => host.CurrentPage is LoginPage);
+                BackToUserTab(host);
+                host.Tap(vm.XJCommand, null, () => host.CurrentPage is LoginPage);
+                BackToUserTab(host);
+                host.Tap(vm.DeviceListCommand, null, () => host.CurrentPage is LoginPage);
                 BackToUserTab(host);
             }
             finally { host.Stop(); }

@@ -29,6 +29,8 @@ namespace SleepInterventionSystem.Tests.Start
         {
             // root: the device folder of an earlier start (the same phone again), else a fresh one.
             root ??= Path.Combine(Path.GetTempPath(), "sis-start-" + Guid.NewGuid().ToString("N"));
+            // A new process: no settings, push service or database made since the last Stop (under the earlier folder).
+            Host.ResetSingletons();
             Environment.SetEnvironmentVariable("ANDROID_STANDIN_ROOT", root);
             Environment.SetEnvironmentVariable(ServerAddress.SETTING, server.Address);
             Android.Runtime.StandInSystem.DataRoot = root;

@@ -1,0 +1,256 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text.Json;
+using System.Threading.Tasks;
+using AndroidHost;
+using SleepInterventionSystem.Controls;
+using SleepInterventionSystem.Helpers;
+using SleepInterventionSystem.Tests.Backend;
+using SleepInterventionSystem.Tests.Start;
+using SleepInterventionSystem.ViewModels;
+using SleepInterventionSystem.Views;
+using Syncfusion.XForms.Buttons;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace SleepInterventionSystem.Tests.Account
+{
+    /// <summary>Jobs 4, 18 and 20 and a later start: a number bound to a WeChat account (and the merge), the profile page
+    /// with QR code and logout, the change of number, and the next start of a signed-in user.</summary>
+    [Collection("App")]
+    public sealed class AccountTests : IClassFixture<BackendServer>
+    {
+        private static readonly HttpClient Http = new HttpClient();
+        private readonly BackendServer _server;
+
+        public AccountTests(BackendServer server) { _server = server; }
+
+        /// <summary>An account on the server as WeChat sign-in makes one (no number unless given); its uuid.</summary>
+        private string ServerAccount(string phone = null, bool weChat = false)
+        {
+            var answer = Http.PostAsync($"{_server.Address}/test/newUser?wechat={(weChat ? 1 : 0)}" + (phone == null ? "" : "&phone=" + phone), null).Result;
+            return JsonDocument.Parse(answer.Content.ReadAsStringAsync().Result).RootElement.GetProperty("data").GetProperty("uuid").GetString();
+        }
+
+        private static void Await(Host host, Task task) => Assert.True(host.RunUntil(() => task.IsCompleted, AppDriver.Timeout), "the call did not end");
+
+        /// <summary>Signs a new number in from LoginPage, fills the profile and finishes the questionnaire: on the tabs.</summary>
+        private string SignUpToTabs(Host host, PhoneScreen screen)
+        {
+            var phone = AccountSteps.NewPhone();
+            AccountSteps.SignIn(host, screen, _server, phone);
+            AccountSteps.FillProfile(host, "小明");
+            host.WaitFor<SimpleQAPage>().Find<SelreLix.Xamarin.Controls.HybridWebView>().Single().InvokeAction("finish");
+            host.WaitFor<HomePage>();
+            return phone;
+        }
+
+        /// <summary>From the tabs, the user card on the "my" tab.</summary>
+        private static EditUserInfoPage OpenProfile(Host host)
+        {
+            var tabs = host.Shown<MainPrismTabbedPage>();
+            tabs.CurrentPage = tabs.Children.OfType<UserPage>().Single();
+            var userPage = host.WaitFor<UserPage>();
+            host.Tap(userPage.Find<UserCard>().Single());
+            return host.WaitFor<EditUserInfoPage>();
+        }
+
+        /// <summary>What the WeChat sign-in runs once the server knows the account: login/login by uuid, then the page's own Login().</summary>
+        private static void SignedInByWeChat(Host host, string uuid)
+        {
+            var vm = host.ViewModel<LoginPageViewModel>();
+            Await(host, WebAPIHelper.LoginAsync(uuid));
+            Await(host, (Task)typeof(LoginPageViewModel).GetMethod("Login", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null));
+        }
+
+        [Fact]
+        public void BindNumberToWeChatAccount()
+        {
+            var host = AppDriver.Start(_server);
+            using var screen = new PhoneScreen();
+            try
+            {
+                host.WaitFor<LoginPage>();
+                var uuid = ServerAccount(weChat: true);
+                SignedInByWeChat(host, uuid);
+                var page = host.WaitFor<RegisterMobilePhonePage>();
+
+                var phone = AccountSteps.NewPhone();
+                page.Find<MobilePhoneEntry>().Single().Find<BorderlessEntry>().Single().Text = phone;
+                host.Tap(page.Find<TrackingButton>().Single());
+                screen.WaitFor(host, "[toast] 短信验证码已发送。");
+                page.FindByName<BorderlessEntry>("VCodeEntry").Text = _server.CodeSentTo(phone);
+                host.Tap(page.Find<SfButton>().Single(b => b.Text == "绑定"));
+
+                host.WaitFor<UpdateUserInfoPage>();
+                Assert.Equal(uuid, Settings.Instance.UUID);
+                Assert.Equal(phone, Settings.Instance.User.MobilePhone);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void NumberTakenMergesAccountsWhenConfirmed()
+        {
+            var host = AppDriver.Start(_server);
+            using var screen = new PhoneScreen();
+            try
+            {
+                host.WaitFor<LoginPage>();
+                var phone = AccountSteps.NewPhone();
+                ServerAccount(phone);
+                var uuid = ServerAccount(weChat: true);
+                SignedInByWeChat(host, uuid);
+                var page = host.WaitFor<RegisterMobilePhonePage>();
+                page.Find<MobilePhoneEntry>().Single().Find<BorderlessEntry>().Single().Text = phone;
+                host.Tap(page.Find<TrackingButton>().Single());
+                page.FindByName<BorderlessEntry>("VCodeEntry").Text = _server.CodeSentTo(phone);
+                var bind = page.Find<SfButton>().Single(b => b.Text == "绑定");
+
+                // -12: the alert asks; cancelled, nothing is merged.
+                host.Tap(bind);
+                screen.WaitFor(host, "Loading hidden");
+                Assert.Contains(screen.Lines, l => l.Contains("该手机号已注册，是否合并两个账号？"));
+                Assert.IsType<RegisterMobilePhonePage>(host.CurrentPage);
+                Assert.True(string.IsNullOrEmpty(Settings.Instance.User.MobilePhone));
+
+                // Confirmed: the other account is merged into this one, which signs in again with the number.
+                Dialogs.QueuedChoices.Enqueue("确定");
+                host.Tap(bind);
+                screen.WaitFor(host, "[toast] 合并账号成功。");
+                host.WaitFor<UpdateUserInfoPage>();
+                Assert.Equal(uuid, Settings.Instance.UUID);
+                Assert.Equal(phone, Settings.Instance.User.MobilePhone);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void ProfilePageQRCodeAndLogout()
+        {
+            var host = AppDriver.Start(_server, firstLaunchOfVersion: false);
+            using var screen = new PhoneScreen();
+            try
+            {
+                var phone = SignUpToTabs(host, screen);
+                var uuid = Settings.Instance.UUID;
+                var page = OpenProfile(host);
+                Assert.Contains(page.Find<Label>(), l => l.Text == phone);
+                Assert.Contains(page.Find<Label>(), l => l.Text == "小明");
+
+                host.Tap(page.Find<EditableTableItem>().Single(i => i.Title == "二维码"));
+                var qr = host.WaitFor<QRCoePage>();
+                qr.Layout(new Rectangle(0, 0, 1080, 1920)); // the screen gives the page its size
+                var code = qr.FindByName<ZXing.Net.Mobile.Forms.ZXingBarcodeImageView>("qrCodeView");
+                Assert.True(host.RunUntil(() => code.BarcodeValue == $"{_server.Address}/share/user?uuid={uuid}", AppDriver.Timeout), code.BarcodeValue);
+                host.Back();
+                host.WaitFor<EditUserInfoPage>();
+
+                var logout = page.Find<SfButton>().Single(b => b.Text == "退出登录");
+                host.Tap(logout); // the alert cancelled: still signed in
+                host.Pump(TimeSpan.FromMilliseconds(300));
+                Assert.Equal(uuid, Settings.Instance.UUID);
+                Assert.IsType<EditUserInfoPage>(host.CurrentPage);
+
+                // Confirmed: signed out, settings cleared, back on the "my" tab.
+                Dialogs.QueuedChoices.Enqueue("退出");
+                host.Tap(logout);
+                host.WaitFor<UserPage>();
+                Assert.Null(Settings.Instance.User);
+                Assert.True(string.IsNullOrEmpty(Settings.Instance.UUID));
+                Assert.True(string.IsNullOrEmpty(Settings.Instance.JSESSIONID));
+                Assert.False(Settings.Instance.SetTagsSucceed);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void ChangePhoneNumber()
+        {
+            var host = AppDriver.Start(_server, firstLaunchOfVersion: false);
+            using var screen = new PhoneScreen();
+            try
+            {
+                var phone = SignUpToTabs(host, screen);
+                host.Tap(OpenProfile(host).Find<EditableTableItem>().Single(i => i.Title == "手机"));
+
+                // The current number, masked, gets a code.
+                var verify = host.WaitFor<BindNewMobilePhonePage>();
+                Assert.Contains(verify.Find<Label>(), l => l.Text == $"请输入{phone.Substring(0, 3)}****{phone.Substring(7)}收到的验证码");
+                host.Tap(verify.Find<TrackingButton>().Single());
+                screen.WaitFor(host, "[toast] 短信验证码已发送。");
+                verify.Find<BorderlessEntry>().Single().Text = _server.CodeSentTo(phone);
+                host.Tap(verify.Find<SfButton>().Single(b => b.Text == "下一步"));
+
+                // Then the new number and its code.
+                var bind = host.WaitFor<BindMobilePhonePage>();
+                var newPhone = AccountSteps.NewPhone();
+                var entries = bind.Find<BorderlessEntry>().ToList();
+                entries[0].Text = newPhone;
+                host.Tap(bind.Find<TrackingButton>().Single());
+                entries[1].Text = _server.CodeSentTo(newPhone);
+                host.Tap(bind.Find<SfButton>().Single(b => b.Text == "提  交"));
+
+                screen.WaitFor(host, "[toast] 绑定手机号码成功");
+                var profile = host.WaitFor<EditUserInfoPage>();
+                Assert.Equal(newPhone, Settings.Instance.User.MobilePhone);
+                Assert.Contains(profile.Find<Label>(), l => l.Text == newPhone);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void WrongCodeForCurrentNumber()
+        {
+            var host = AppDriver.Start(_server, firstLaunchOfVersion: false);
+            using var screen = new PhoneScreen();
+            try
+            {
+                var phone = SignUpToTabs(host, screen);
+                host.Tap(OpenProfile(host).Find<EditableTableItem>().Single(i => i.Title == "手机"));
+                var verify = host.WaitFor<BindNewMobilePhonePage>();
+                host.Tap(verify.Find<TrackingButton>().Single());
+                var code = _server.CodeSentTo(phone);
+                verify.Find<BorderlessEntry>().Single().Text = ((int.Parse(code) + 1) % 1000000).ToString("D6");
+                host.Tap(verify.Find<SfButton>().Single(b => b.Text == "下一步"));
+
+                screen.WaitFor(host, "[toast] 验证码错误");
+                Assert.IsType<BindNewMobilePhonePage>(host.CurrentPage);
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
+        public void LaterStartLogsInAgainByUuid()
+        {
+            var host = AppDriver.Start(_server, firstLaunchOfVersion: false);
+            string root, uuid, session;
+            using (var screen = new PhoneScreen())
+            {
+                try
+                {
+                    SignUpToTabs(host, screen);
+                    root = Android.Runtime.StandInSystem.DataRoot ?? Environment.GetEnvironmentVariable("ANDROID_STANDIN_ROOT");
+                    uuid = Settings.Instance.UUID;
+                    session = Settings.Instance.JSESSIONID;
+                }
+                finally { host.Stop(); }
+            }
+
+            // The same phone started again: the stored user lands on the tabs and signs in anew with its uuid.
+            host = AppDriver.Start(_server, Settings.Instance.User, firstLaunchOfVersion: false, root: root);
+            try
+            {
+                host.WaitFor<HomePage>();
+                Assert.True(host.RunUntil(() => !string.IsNullOrEmpty(Settings.Instance.JSESSIONID) && Settings.Instance.JSESSIONID != session, AppDriver.Timeout),
+                    "no new session");
+                Assert.Equal(uuid, Settings.Instance.UUID);
+                Assert.Equal("小明", Settings.Instance.User.NickName);
+            }
+            finally { host.Stop(); }
+        }
+    }
+}
