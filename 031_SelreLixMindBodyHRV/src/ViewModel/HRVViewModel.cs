@@ -52,23 +52,23 @@ namespace SelreLix.MindBody.HRV.ViewModel
         /// <summary>
         /// Length of the beat history used for SDNN and LF/HF.
         /// </summary>
-        public TimeSpan HRVWindow { get; set; } = TimeSpan.FromMinutes(2);
+        static readonly TimeSpan HRVWindow = TimeSpan.FromMinutes(2);
 
         /// <summary>
         /// Accepted beat intervals (ms); others are dropped as artefacts.
         /// </summary>
-        public int MinInterval { get; set; } = 250;
-        public int MaxInterval { get; set; } = 2500;
+        const int MinInterval = 250;
+        const int MaxInterval = 2500;
 
         /// <summary>
         /// Samples per second of the breathing wave.
         /// </summary>
-        public double BreathingSampleRate { get; set; } = 5;
+        const double BreathingSampleRate = 5;
 
         /// <summary>
         /// How far the wave must turn back before a peak or trough counts.
         /// </summary>
-        public double BreathingHysteresis { get; set; } = 1;
+        const double BreathingHysteresis = 1;
 
         public event EventHandler<DataUpdatedEventArgs> HeartRateDataUpdated;
 

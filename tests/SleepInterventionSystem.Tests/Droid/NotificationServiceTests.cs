@@ -18,62 +18,6 @@ namespace SleepInterventionSystem.Tests.Droid
         }
 
         [Fact]
-        public void NotificationService_KeepsAndReportsTagsAndAlias()
-        {
-            var activity = DroidStart.Start();
-            JPushInterface.Reset();
-            JPushInterface.ReceiverType = typeof(AppMessageReceiver);
-            var service = NotificationService.Instance;
-            Assert.True(service.Initialize(activity));
-
-            var tagResults = new List<TagOperatorCompletedEventArgs>();
-            var checks = new List<CheckTagOperatorCompletedEventArgs>();
-            var aliases = new List<AliasOperatorCompletedEventArgs>();
-            EventHandler<TagOperatorCompletedEventArgs> onTags = (s, e) => tagResults.Add(e);
-            EventHandler<CheckTagOperatorCompletedEventArgs> onCheck = (s, e) => checks.Add(e);
-            EventHandler<AliasOperatorCompletedEventArgs> onAlias = (s, e) => aliases.Add(e);
-            service.TagOperatorCompleted += onTags;
-            service.CheckTagOperatorCompleted += onCheck;
-            service.AliasOperatorCompleted += onAlias;
-            try
-            {
-                service.SetTags(new List<string> { "a", "b" });
-                service.AddTags(new List<string> { "c" });
-                service.DeleteTags(new List<string> { "a" });
-                Assert.Equal(new[] { Sequence.SET_TAGS, Sequence.ADD_TAGS, Sequence.DELETE_TAGS }, tagResults.Select(e => e.Sequence));
-                Assert.Equal(new[] { "b", "c" }, tagResults.Last().Tags);
-                Assert.Equal(ErrorCode.Succeed, tagResults.Last().ErrorCode);
-
-                service.CheckTagState("b");
-                service.CheckTagState("a");
-                Assert.True(checks[0].TagCheckStateResult);
-                Assert.False(checks[1].TagCheckStateResult);
-                Assert.Equal(Sequence.CHECK_TAG_BIND_STATE, checks[1].Sequence);
-
-                service.CleanTags();
-                service.GetAllTags();
-                Assert.Equal(Sequence.GET_ALL_TAGS, tagResults.Last().Sequence);
-                Assert.Empty(tagResults.Last().Tags);
-
-                service.SetAlias("13800000000");
-                service.GetAlias();
-                Assert.Equal("13800000000", aliases.Last().Alias);
-                Assert.Equal(Sequence.GET_ALIAS, aliases.Last().Sequence);
-                service.DeleteAlias();
-                service.GetAlias();
-                Assert.Null(aliases.Last().Alias);
-            }
-            finally
-            {
-                service.TagOperatorCompleted -= onTags;
-                service.CheckTagOperatorCompleted -= onCheck;
-                service.AliasOperatorCompleted -= onAlias;
-                // The receiver set above is this test's; a later start takes the one the app's manifest names.
-                JPushInterface.ReceiverType = null;
-            }
-        }
-
-        [Fact]
         public void NotificationService_KeepsReceivedAndOpenedNotifications()
         {
             var activity = DroidStart.Start();

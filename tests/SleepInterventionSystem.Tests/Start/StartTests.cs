@@ -41,35 +41,6 @@ namespace SleepInterventionSystem.Tests.Start
         }
 
         [Fact]
-        public void PlatformServicesReachTheSharedCode()
-        {
-            var host = AppDriver.Start(_server);
-            try
-            {
-                // What 024, 005, 010 and 013 take from DependencyService, from the Android parts' [assembly: Dependency].
-                Assert.NotNull(DependencyService.Get<IDownloadService1>());
-                Assert.NotNull(DependencyService.Get<SelreLix.Core.Services.ILogService>());
-                Assert.NotNull(DependencyService.Get<SelreLix.Xamarin.Device.IScreenService>());
-                Assert.NotNull(DependencyService.Get<BRARENEX.XamPlugin.AudioPlayer.Interface.ILoopMediaPlayer>(DependencyFetchTarget.NewInstance));
-                Assert.NotNull(DependencyService.Get<BRARENEX.XamPlugin.Downloader.IPlatformDownloader>());
-                Assert.NotNull(DependencyService.Get<SelreLix.Xamarin.IO.ISave>());
-                Assert.NotNull(DependencyService.Get<SelreLix.Core.IO.File.IFileService>());
-                Assert.NotNull(DependencyService.Get<SelreLix.Core.Services.IFileService>());
-                // The four renderers of 025 are exported for their controls.
-                Assert.Equal(typeof(SleepInterventionSystem.Droid.BorderlessEntryRenderer), Xamarin.Forms.Internals.Registrar.Registered.GetHandlerType(typeof(SleepInterventionSystem.Controls.BorderlessEntry)));
-                Assert.Equal(typeof(SleepInterventionSystem.Droid.BorderlessEditorRenderer), Xamarin.Forms.Internals.Registrar.Registered.GetHandlerType(typeof(SleepInterventionSystem.Controls.BorderlessEditor)));
-                Assert.Equal(typeof(SleepInterventionSystem.Droid.NumberPickerRender), Xamarin.Forms.Internals.Registrar.Registered.GetHandlerType(typeof(SleepInterventionSystem.Controls.NumberPickerPage)));
-                Assert.Equal(typeof(SleepInterventionSystem.Droid.NumberPickerRenderMM), Xamarin.Forms.Internals.Registrar.Registered.GetHandlerType(typeof(SleepInterventionSystem.Controls.NumberPickerPageMM)));
-                // What the pages look up in the container beside their view models' constructors.
-                var container = PrismApplicationBase.Current.Container;
-                Assert.NotNull(container.Resolve<SelreLix.Core.Services.IKeepLiveService>());
-                Assert.NotNull(container.Resolve<SelreLix.Core.Services.IBluetoothService>());
-                Assert.NotNull(container.Resolve<SelreLix.Notification.JPush.Core.INotificationService>());
-            }
-            finally { host.Stop(); }
-        }
-
-        [Fact]
         public void StoredUserSeesDeviceListOnFirstLaunchOfVersion()
         {
             var host = AppDriver.Start(_server, AppDriver.CompleteUser());

@@ -1,6 +1,6 @@
 // Missing part of this binding (the keep-alive SDK's com/velbeza/pelmedex/keeplive01/KeepLive, not the SDK
-// itself), written from its caller KeepLiveService_Droid: plain; it keeps whether work runs, shows the
-// foreground notification as one line, and tells the app's keep-live service it is working or stopped.
+// itself), written from its caller KeepLiveService_Droid: plain; it shows the foreground notification as one
+// line and tells the app's keep-live service it is working or stopped.
 using System;
 using Android.Runtime;
 
@@ -25,17 +25,9 @@ namespace Com.Velbeza.Pelmedex.Keeplive01 {
 
 		static global::Com.Velbeza.Pelmedex.Keeplive01.Config.IKeepLiveService keepLiveService;
 
-		public static bool IsWorking { get; private set; }
-
-		public static bool SilenceMusic { get; private set; }
-
-		public static RunMode CurrentRunMode { get; private set; }
-
 		public static void StartWork (global::Android.App.Application application, RunMode runMode, global::Com.Velbeza.Pelmedex.Keeplive01.Config.ForegroundNotification foregroundNotification, global::Com.Velbeza.Pelmedex.Keeplive01.Config.IKeepLiveService keepLiveService, bool isGalvoRioWithAndroidLevel22)
 		{
 			KeepLive.keepLiveService = keepLiveService;
-			CurrentRunMode = runMode;
-			IsWorking = true;
 			if (foregroundNotification != null)
 				global::Android.Runtime.StandInSystem.Show ("notification", foregroundNotification.Title + " " + foregroundNotification.Description);
 			keepLiveService?.OnWorking ();
@@ -43,15 +35,11 @@ namespace Com.Velbeza.Pelmedex.Keeplive01 {
 
 		public static void StopWork (global::Android.App.Application application)
 		{
-			if (!IsWorking)
-				return;
-			IsWorking = false;
 			keepLiveService?.OnStop ();
 		}
 
 		public static void UseSilenceMusice (bool useSilenceMusice)
 		{
-			SilenceMusic = useSilenceMusice;
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Missing part of this binding (the keep-alive SDK's com/velbeza/pelmedex/keeplive01/config/ForegroundNotification,
-// not the SDK itself), written from its caller KeepLiveService_Droid: the notification's texts, icon and click listener.
+// not the SDK itself), written from its caller KeepLiveService_Droid: the notification's texts and click listener.
 using System;
 using Android.Runtime;
 
@@ -12,15 +12,12 @@ namespace Com.Velbeza.Pelmedex.Keeplive01.Config {
 		{
 			Title = title;
 			Description = description;
-			IconRes = iconRes;
 			ForegroundNotificationClickListener = foregroundNotificationClickListener;
 		}
 
 		public string Title { get; set; }
 
 		public string Description { get; set; }
-
-		public int IconRes { get; set; }
 
 		public global::Com.Velbeza.Pelmedex.Keeplive01.Config.IForegroundNotificationClickListener ForegroundNotificationClickListener { get; set; }
 	}
