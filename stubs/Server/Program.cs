@@ -418,6 +418,39 @@ namespace Server
                 });
             }
 
+            // ---------- web pages the app opens in its web views ----------
+            // The history tab's report page: one line a night the user uploaded (its day and the figures the app sent).
+            app.MapGet("/report/index.html", (string uuid) =>
+            {
+                List<JsonElement> nights;
+                lock (store.Lock) nights = store.Reports.Where(r => r.Uuid == uuid).Select(r => JsonDocument.Parse(r.Json).RootElement).ToList();
+                string V(JsonElement r, string name) => r.TryGetProperty(name, out var v) ? v.ToString() : "";
+                string F(JsonElement r, string name) => System.Net.WebUtility.HtmlEncode(V(r, name));
+                DateTimeOffset T(JsonElement r, string name) => DateTimeOffset.TryParse(V(r, name), out var t) ? t : default;
+                var lines = nights.OrderBy(r => T(r, "startTime")).Select(r =>
+                    $"<li>{T(r, "startTime"):yyyy-MM-dd}：{T(r, "startTime"):HH:mm}-{T(r, "endTime"):HH:mm}，睡眠 {F(r, "sleepHour")} 小时，平均心率 {F(r, "heartAvg")}，" +
+                    $"平均呼吸 {F(r, "breathAvg")}，体动 {F(r, "moveAvg")}，翻身 {F(r, "transAvg")}，咳嗽 {F(r, "coughAvg")}</li>");
+                return Results.Content(Page("睡眠报告", nights.Count == 0 ? "<p>暂无睡眠报告</p>" : "<ul>" + string.Join("", lines) + "</ul>"), "text/html; charset=utf-8");
+            });
+            // The questionnaire and monthly test, the FAQ, the feedback page and the agreements: plain pages from data/pages/.
+            foreach (var (path, file) in new[]
+            {
+                ("/vue-xm-examine/index.html", "questionnaire.html"), ("/vue-xm-examine/faqinfo.html", "faq.html"), ("/vue-examine-backend/", "feedback.html"),
+                ("/UserAgreement.html", "user-agreement.html"), ("/vue-xm-examine/UserAgreement.html", "user-agreement.html"),
+                ("/privacyAgreement.html", "privacy-agreement.html"), ("/vue-xm-examine/privacyAgreement.html", "privacy-agreement.html")
+            })
+                app.MapGet(path, () => Results.File(Call.DataPath("pages", file), "text/html; charset=utf-8"));
+            // The two forms post back to their page; what they send is kept (GET /test/received lists it).
+            foreach (var path in new[] { "/vue-xm-examine/index.html", "/vue-examine-backend/" })
+            {
+                app.MapPost(path, async (HttpContext ctx) =>
+                {
+                    var form = await ctx.Request.ReadFormAsync();
+                    lock (store.Lock) store.Forms.Add(path + ctx.Request.QueryString + " " + string.Join("&", form.Select(f => f.Key + "=" + f.Value)));
+                    return Results.Content(Page("已提交", "<p>已收到，谢谢。</p>"), "text/html; charset=utf-8");
+                });
+            }
+
             // ---------- for tests only (the app never calls these) ----------
             // POST /test/grantMembership?uuid=..&days=30 : membership valid for `days` more days (checkFree then answers 1).
             Api("/test/grantMembership", c =>
@@ -467,11 +500,11 @@ namespace Server
             });
 
             // GET /test/received : what the app has sent that the server keeps (usage records, error logs, reports, opened
-            // pushes, popup calls), in arrival order.
+            // pushes, popup calls, forms sent from its web pages), in arrival order.
             Api("/test/received", c => Call.Ok(new
             {
                 userRecords = store.UserRecords.ToList(), errorLogs = store.ErrorLogs.ToList(), reports = store.Reports.Select(r => r.Json).ToList(),
-                pushOpens = store.PushOpens.ToList(), popupCalls = store.PopupCalls.ToList()
+                pushOpens = store.PushOpens.ToList(), popupCalls = store.PopupCalls.ToList(), forms = store.Forms.ToList()
             }));
 
             // GET /test/mattress?mattressId=.. : who owns and uses the mattress, the last monitor data sent for it and its firmware version.
@@ -486,6 +519,10 @@ namespace Server
             app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("Server listening on " + string.Join(", ", app.Urls)));
             app.Run();
         }
+
+        /// <summary>A plain page: a heading and the given body.</summary>
+        static string Page(string title, string body) =>
+            $"<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>{title}</title></head>\n<body><h3>{title}</h3>{body}</body></html>";
 
         /// <summary>Compares versions by their number groups ("V1.2.10" > "1.2.9"); texts without numbers compare ordinally.</summary>
         static int CompareVersions(string a, string b)

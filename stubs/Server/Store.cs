@@ -1,5 +1,5 @@
 // Stand-in for the app's backend (not the backend itself): the in-memory state of the small replacement server
-// (users, sessions, SMS codes, mattresses, reports, records, coupons, orders, plan progress).
+// (users, sessions, SMS codes, mattresses, reports, records, coupons, orders, plan progress, forms sent from its pages).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,6 +103,8 @@ namespace Server
         public readonly Dictionary<string, Order> Orders = new Dictionary<string, Order>();
         public readonly List<string> PushOpens = new List<string>();
         public readonly List<string> PopupCalls = new List<string>();
+        /// <summary>Forms sent from the questionnaire and feedback pages: path and query, then the fields.</summary>
+        public readonly List<string> Forms = new List<string>();
 
         public string NewCode() { lock (random) return random.Next(0, 1000000).ToString("D6"); }
 
