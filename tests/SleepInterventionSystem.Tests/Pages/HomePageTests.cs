@@ -33,10 +33,11 @@ namespace SleepInterventionSystem.Tests.Pages
                 host.Back();
                 var home = host.WaitFor<HomePage>();
                 var vm = (HomePageViewModel)home.BindingContext;
-                Assert.True(host.RunUntil(() => vm.Bans?.Count == 2 && home.FindByName<Grid>("grid2").Children.Count == 2, AppDriver.Timeout));
-                Assert.Equal(new[] { "七天睡眠改善", "减压放松" }, vm.PlanPageItems.Select(p => p.planName));
+                Assert.True(host.RunUntil(() => vm.Bans?.Count == 2 && home.FindByName<Grid>("grid2").Children.Count == 3, AppDriver.Timeout));
+                Assert.Equal(new[] { "七天睡眠改善", "减压放松", "规律作息" }, vm.PlanPageItems.Select(p => p.planName));
                 Assert.Equal(_server.Address + "/images/banner1.png", vm.Bans[0].imgage);
-                Assert.False(vm.HaveMorePlan);
+                // More than two plans: "更 多" shows.
+                Assert.True(vm.HaveMorePlan);
             }
             finally
             {
@@ -54,7 +55,7 @@ namespace SleepInterventionSystem.Tests.Pages
                 var home = host.WaitFor<HomePage>();
                 var vm = (HomePageViewModel)home.BindingContext;
                 var grid = home.FindByName<Grid>("grid2");
-                Assert.True(host.RunUntil(() => vm.Bans?.Count == 2 && grid.Children.Count == 2, AppDriver.Timeout));
+                Assert.True(host.RunUntil(() => vm.Bans?.Count == 2 && grid.Children.Count == 3, AppDriver.Timeout));
 
                 // The plan tile built in code-behind, tapped.
                 var tap = (TapGestureRecognizer)((Grid)((Frame)grid.Children[1]).Content).GestureRecognizers[0];

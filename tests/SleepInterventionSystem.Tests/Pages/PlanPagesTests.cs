@@ -27,7 +27,7 @@ namespace SleepInterventionSystem.Tests.Pages
                 var home = host.ViewModel<HomePageViewModel>();
                 host.Run(home.PlanPageCommand, null, () => host.CurrentPage is PlanPage);
                 var plans = host.ViewModel<PlanPageViewModel>();
-                Assert.True(host.RunUntil(() => plans.PlanPageItems.Count == 2, AppDriver.Timeout));
+                Assert.True(host.RunUntil(() => plans.PlanPageItems.Count == 3, AppDriver.Timeout));
                 host.Run(plans.PlanDetailsPageCommand, plans.PlanPageItems[0], () => host.CurrentPage is PlanDetailsPage);
 
                 var details = host.ViewModel<PlanDetailsPageViewModel>();
