@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using BRARENEX.Sleep.Feedback;
@@ -86,6 +87,37 @@ namespace SleepInterventionSystem.Tests.Core
             Assert.NotNull(firstAid);
             Assert.Equal(0, firstAid.PlanSeconds);
             Assert.Equal(0.28, firstAid.Volume, 2);
+        }
+    
+
+        [Fact]
+        public void NightEndPicksItsClosingClipsFromTheServerCatalogue()
+        {
+            // stubs/Server's catalogue (copied beside the tests), two earlier nights, and a night that went to bed and woke
+            // later, slept longer, with a faster heart and more movement, getting up and coughing than they did.
+            var earlier = Enumerable.Range(1, 2).Select(d => new SleepSummaryData
+            {
+                start_time = DateTime.Today.AddDays(-d).AddHours(22), end_time = DateTime.Today.AddDays(1 - d).AddHours(6),
+                sleep_hour = 6, heart_avg = 60, move_avg = 6, trans_avg = 6, cough_avg = 6
+            }).ToList();
+            var start = DateTime.Today.AddHours(-1);
+            var assessment = new FeedbackAssessment(new UserInfo { Sex = 1 }, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "sleep_audio.json")),
+                earlier, new SleepSummaryData { start_time = start });
+            List<AudioPlan> opening = null, closing = null;
+            assessment.Sleep_Feedback_Event += plans => opening ??= plans.ToList();
+            assessment.Sleep_Feedback_Event_Stop += (plans, seconds) => closing = plans.ToList();
+
+            assessment.Start(1);
+            // The bedtime, an hour past the usual, is voiced from the SSA group.
+            Assert.Contains(opening, p => p.AudioTrack == 5 && p.FileNameWithExtension == "ssa_a_2_h.ogg");
+            assessment.Sleep_Evaluate(new SleepSummaryData
+            {
+                start_time = start, end_time = DateTime.Today.AddHours(8), sleep_hour = 8, heart_avg = 70, move_avg = 16, trans_avg = 16, cough_avg = 16, out_of_bed_avg = 2
+            });
+            assessment.Dispose();
+
+            Assert.Equal(new[] { "esa_b_2_h.ogg", "esa_c_2_h.ogg", "esa_d_2_h.ogg", "esa_e_2_h.ogg", "esa_f_2_h.ogg", "esa_g_2_h.ogg" },
+                closing.Select(p => p.FileNameWithExtension));
         }
     }
 }
