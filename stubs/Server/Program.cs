@@ -55,6 +55,8 @@ namespace Server
                 });
             }
             void App(string path, Func<Call, object> handler) => Api("/cloud-app-springboot/" + path, handler);
+            // The /test/* calls that grant or make something are mapped only when the server is started with --testCalls true (the tests do).
+            void TestApi(string path, Func<Call, object> handler) { if (builder.Configuration["testCalls"] == "true") Api(path, handler); }
             // Calls that act for the signed-in user answer -1 without a valid session, as AccessWebAPIAsync expects.
             // A session ended by a sign-in elsewhere answers -2 instead.
             void UserApp(string path, Func<Call, User, object> handler) => App(path, c => c.User is User u ? handler(c, u) : c.Replaced ? Call.R(Call.KICKOUT, "账号已在其他设备登录") : Call.NoLogin());
@@ -453,7 +455,7 @@ namespace Server
 
             // ---------- for tests only (the app never calls these) ----------
             // POST /test/grantMembership?uuid=..&days=30 : membership valid for `days` more days (checkFree then answers 1).
-            Api("/test/grantMembership", c =>
+            TestApi("/test/grantMembership", c =>
             {
                 if (!store.Users.TryGetValue(c.P("uuid") ?? "", out var u)) return Call.R(Call.FAIL, "用户不存在");
                 var from = u.ValidDate.HasValue && u.ValidDate.Value >= DateTime.Today ? u.ValidDate.Value : DateTime.Today;
@@ -462,7 +464,7 @@ namespace Server
             });
             // POST /test/newUser?phone=..&wechat=1 : an account as WeChat sign-in makes one (no phone unless given; wechat=1 gives it an
             // openid); answers its uuid.
-            Api("/test/newUser", c =>
+            TestApi("/test/newUser", c =>
             {
                 var u = store.NewUser(c.P("phone"));
                 if (c.P("wechat") == "1") u.OpenId = "wx-" + Guid.NewGuid().ToString("N");
@@ -471,7 +473,7 @@ namespace Server
             // GET /test/userRecords?uuid=.. : the usage records (appUserRecord/insertAppUserRecord bodies) that name the user.
             Api("/test/userRecords", c => Call.Ok(new { list = store.UserRecords.Where(r => r.Contains(c.P("uuid") ?? "")).ToList() }));
             // POST /test/payOrder?out_trade_no=.. : the order counts as paid and its service's days are added.
-            Api("/test/payOrder", c =>
+            TestApi("/test/payOrder", c =>
             {
                 if (!store.Orders.TryGetValue(c.P("out_trade_no") ?? "", out var o)) return Call.R(Call.FAIL, "订单不存在");
                 if (!o.Paid && store.Users.TryGetValue(o.Uuid, out var u))
@@ -485,7 +487,7 @@ namespace Server
 
             // POST /test/addCoupon?uuid=..&type=2&days=30&validDays=7&memo=.. : gives the user a coupon (type 1 reduce-cash,
             // 2 exchange for `days` membership days) valid for `validDays` more days (negative: already expired); answers its code.
-            Api("/test/addCoupon", c =>
+            TestApi("/test/addCoupon", c =>
             {
                 if (!store.Users.TryGetValue(c.P("uuid") ?? "", out var u)) return Call.R(Call.FAIL, "用户不存在");
                 var now = DateTimeOffset.Now;

@@ -49,6 +49,8 @@ namespace SleepInterventionSystem.Tests.Backend
             info.ArgumentList.Add(ServerDll());
             info.ArgumentList.Add("--urls");
             info.ArgumentList.Add(Address);
+            info.ArgumentList.Add("--testCalls");
+            info.ArgumentList.Add("true");
             _process = Process.Start(info);
             _process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (_lines) { _lines.Add(e.Data); Monitor.PulseAll(_lines); } };
             _process.ErrorDataReceived += (s, e) => { };
