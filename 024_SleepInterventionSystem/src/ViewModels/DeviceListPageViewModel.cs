@@ -135,6 +135,7 @@ namespace SleepInterventionSystem.ViewModels
                 // UpdateAsync reports failure through a non-empty string; an empty one means the
                 // update finished.
                 errMessage = await appUpdateHelper.UpdateAsync(respData.update, deviceSettings);
+                Settings.Instance.UpdateDeviceSettings(deviceSettings, null);
 
                 if (!string.IsNullOrEmpty(errMessage))
                 {

@@ -137,6 +137,8 @@ namespace SleepInterventionSystem.Tests.Devices
             Assert.True(start.Saw("firmware update of 600 bytes answered 0"), start.Lines);
             Assert.True(start.Host.RunUntil(() => start.Mattress("0A0B0C0D0E0F101112131415").GetProperty("version").GetString() == "2.0.0", AppDriver.Timeout));
             Assert.False(start.Saw("固件升级失败"), start.Lines);
+            // Kept for the next start: the stored settings hold the new version.
+            Assert.True(start.Host.RunUntil(() => Plugin.Settings.CrossSettings.Current.GetValueOrDefault("DeviceSettings", string.Empty).Contains("\"CurrentVersion\": \"2.0.0\""), AppDriver.Timeout));
         }
 
         [Fact]
