@@ -210,6 +210,13 @@ namespace SleepInterventionSystem.ViewModels
             User = Helpers.Settings.Instance.User;
         }
 
+        public override void OnNavigatedTo(INavigationParameters parameters)
+        {
+            base.OnNavigatedTo(parameters);
+            // Returning from a page that signed the user in or out refreshes the user too.
+            User = Helpers.Settings.Instance.User;
+        }
+
         public override void Destroy()
         {
             base.Destroy();

@@ -163,6 +163,11 @@ namespace SleepInterventionSystem.Tests.Account
                 Assert.True(string.IsNullOrEmpty(Settings.Instance.UUID));
                 Assert.True(string.IsNullOrEmpty(Settings.Instance.JSESSIONID));
                 Assert.False(Settings.Instance.SetTagsSucceed);
+                // The tab shows the signed-out card, which leads to LoginPage.
+                var card = host.CurrentPage.Find<UserCard>().Single();
+                Assert.True(host.RunUntil(() => card.FindByName<Label>("LabelUserName").Text == "立即登录", AppDriver.Timeout), card.FindByName<Label>("LabelUserName").Text);
+                host.Tap(card);
+                host.WaitFor<LoginPage>();
             }
             finally { host.Stop(); }
         }
