@@ -1,7 +1,8 @@
 // Stands in for the part of Android that starts and runs the app (not Android itself): it creates the app's
 // [Application] class and calls OnCreate, starts the launcher activity and every activity started after it
 // (OnCreate, OnStart, OnResume with its intent; pause, stop and destroy as they are left or finish), pumps the
-// main-thread queue, and writes one line to standard output each time the page on screen changes.
+// main-thread queue, lays out the page shown at the screen's size, and writes one line to standard output each time the
+// page on screen changes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,10 +170,14 @@ namespace AndroidHost
             }
         }
 
-        /// <summary>Called between the queue's actions: finished activities go, a changed screen is written.</summary>
+        /// <summary>Called between the queue's actions: finished activities go, the page shown is laid out, a changed screen is written.</summary>
         void Tick()
         {
             Reap();
+            // As Android does, the page shown is laid out at the screen's size (in device-independent units).
+            var size = new Size(Android.Views.Display.WidthPixels / Android.Views.Display.Density, Android.Views.Display.HeightPixels / Android.Views.Display.Density);
+            if (CurrentPage is Page page && page.Bounds.Size != size)
+                page.Layout(new Rectangle(Point.Zero, size));
             var now = Screen;
             if (now != screen)
             {

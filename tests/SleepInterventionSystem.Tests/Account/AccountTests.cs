@@ -143,7 +143,6 @@ namespace SleepInterventionSystem.Tests.Account
 
                 host.Tap(page.Find<EditableTableItem>().Single(i => i.Title == "二维码"));
                 var qr = host.WaitFor<QRCoePage>();
-                qr.Layout(new Rectangle(0, 0, 1080, 1920)); // the screen gives the page its size
                 var code = qr.FindByName<ZXing.Net.Mobile.Forms.ZXingBarcodeImageView>("qrCodeView");
                 Assert.True(host.RunUntil(() => code.BarcodeValue == $"{_server.Address}/share/user?uuid={uuid}", AppDriver.Timeout), code.BarcodeValue);
                 host.Back();
