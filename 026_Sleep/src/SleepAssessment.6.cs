@@ -32,9 +32,9 @@ namespace Sleep
 
                     if (NumData_1 >= 40)//掉线
                     {
-                        // The stage from before the signal loss is kept so that the else branch
-                        // can restore it once valid data returns.
-                        _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages;
+                        // The stage from before the signal loss is kept (not the -1 of an earlier
+                        // lost block) so that the else branch can restore it once valid data returns.
+                        if (_Now_Sleep_Bed_Stages != -1) _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages;
                         _Now_Sleep_Bed_Stages = -1;
                     }
                     if (NumData_0 >= 40)//离床

@@ -90,6 +90,33 @@ namespace SleepInterventionSystem.Tests.Sleep
         }
 
         [Fact]
+        public void MattressStream_SignalLostForTwoBlocksResumesTheStageFromBefore()
+        {
+            var random = new Random(7);
+            var blocks = new List<List<SleepData>>();
+            for (int i = 0; i < 35; i++)
+            {
+                blocks.Add(Block(random, 62, 15));
+            }
+            // Two blocks of lost signal (heart rate -1), then good data again.
+            for (int i = 0; i < 2; i++)
+            {
+                var lost = Block(random, 62, 15);
+                lost.ForEach(d => d.BedData.BedHr = -1);
+                blocks.Add(lost);
+            }
+            blocks.Add(Block(random, 62, 15));
+
+            var seen = Run(new SleepAssessment(MattressMode), blocks);
+
+            Assert.InRange(seen[34].Stage, 0, 3);
+            Assert.All(seen.Skip(35).Take(2), s => { Assert.Equal(-1, s.Stage); Assert.Equal("掉线", s.Describe); });
+            // 掉线复原: the stage from before the loss comes back at once, not 掉线.
+            Assert.Equal(seen[34].Stage, seen[37].Stage);
+            Assert.Equal(seen[34].Describe, seen[37].Describe);
+        }
+
+        [Fact]
         public void MattressStream_StrongMovementForcesAwake()
         {
             var random = new Random(3);
