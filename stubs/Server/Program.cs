@@ -151,8 +151,25 @@ namespace Server
                 Call.Ok(new { eUser = new { uuid = me.Uuid, valid_date = me.ValidDate?.ToString("yyyy-MM-dd") } }));
             UserApp("login/checkFree", (c, me) =>
                 me.ValidDate.HasValue && me.ValidDate.Value >= DateTime.Today ? Call.Ok() : Call.R(Call.NEED_PAY, "请先开通智能助眠服务"));
-            // WeChat sign-in is not rebuilt, so its token calls refuse.
-            foreach (var path in new[] { "weixinapp/getAccessTokenByCode", "weixinapp/refreshAccessToken", "weixinapp/getBaseAccessToken" })
+            // WeChat sign-in: WeChat's own code exchange is not rebuilt; the WeChat stand-in's auth code ("<WeChat user>.<n>") names
+            // the WeChat user. The first sign-in of that user makes an account without a number, later ones (and a merge) find it;
+            // the app then signs in with login/login by its uuid.
+            App("weixinapp/getAccessTokenByCode", c =>
+            {
+                var code = c.P("code") ?? "";
+                if (code.IndexOf('.') <= 0) return Call.R(Call.FAIL, "微信授权码无效");
+                var openId = "wx-" + code.Substring(0, code.IndexOf('.'));
+                var user = store.Users.Values.FirstOrDefault(u => u.OpenId == openId);
+                if (user == null)
+                {
+                    user = store.NewUser(null);
+                    user.OpenId = openId;
+                }
+                return Call.Ok(new { openid = openId, unionid = openId, uuid = user.Uuid, expires_in = 7200,
+                    access_token = Guid.NewGuid().ToString("N"), refresh_token = Guid.NewGuid().ToString("N") });
+            });
+            // Its token refresh calls are not rebuilt and refuse.
+            foreach (var path in new[] { "weixinapp/refreshAccessToken", "weixinapp/getBaseAccessToken" })
                 App(path, c => Call.R(Call.FAIL, "微信服务不可用"));
 
             // ---------- membership, payment, coupons ----------
@@ -427,14 +444,8 @@ namespace Server
                 u.ValidDate = from.AddDays(c.PInt("days") ?? 30);
                 return Call.Ok(new { valid_date = u.ValidDate.Value.ToString("yyyy-MM-dd") });
             });
-            // POST /test/newUser?phone=..&wechat=1 : an account as WeChat sign-in makes one (no phone unless given; wechat=1 gives it an
-            // openid); answers its uuid.
-            Api("/test/newUser", c =>
-            {
-                var u = store.NewUser(c.P("phone"));
-                if (c.P("wechat") == "1") u.OpenId = "wx-" + Guid.NewGuid().ToString("N");
-                return Call.Ok(new { uuid = u.Uuid });
-            });
+            // POST /test/newUser?phone=.. : an account with that number, as SMS sign-in makes one; answers its uuid.
+            Api("/test/newUser", c => Call.Ok(new { uuid = store.NewUser(c.P("phone")).Uuid }));
             // GET /test/userRecords?uuid=.. : the usage records (appUserRecord/insertAppUserRecord bodies) that name the user.
             Api("/test/userRecords", c => Call.Ok(new { list = store.UserRecords.Where(r => r.Contains(c.P("uuid") ?? "")).ToList() }));
             // POST /test/payOrder?out_trade_no=.. : the order counts as paid and its service's days are added.

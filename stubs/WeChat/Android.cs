@@ -1,6 +1,7 @@
 // Stand-in for the WeChat SDK wrapper's WeChat.Android (not the package itself): WeChat is not installed
-// here (a test may say otherwise). Sign-in and share answer at once with ErrCommon; a pay request answers unpaid (ErrCommon) unless
-// a test called AnswerNextPayPaid first. Each request is one line on standard output.
+// here (a test may say otherwise). Installed, sign-in answers at once as WeChat does, with an auth code for the WeChat user
+// signed in to it; not installed, sign-in answers ErrCommon. Share answers ErrCommon; a pay request answers unpaid (ErrCommon)
+// unless a test called AnswerNextPayPaid first. Each request is one line on standard output.
 using System;
 using WeChat.Core;
 using WeChat.Core.Enums;
@@ -17,6 +18,8 @@ namespace WeChat.Android
 
         bool nextPayPaid;
         bool installed;
+        string weChatUser;
+        int codes;
 
         public string AppId { get; private set; }
 
@@ -30,8 +33,13 @@ namespace WeChat.Android
         /// <summary>For tests only: the next RequestPay answers SUCCESS instead of unpaid.</summary>
         public void AnswerNextPayPaid() => nextPayPaid = true;
 
-        /// <summary>For tests only: WeChat reports itself installed (or not again) from now on; requests still answer as above.</summary>
-        public void AnswerInstalled(bool value) => installed = value;
+        /// <summary>For tests only: WeChat reports itself installed (or not again) from now on. Each install is signed in to a
+        /// WeChat user of its own, for whom sign-in answers its auth codes.</summary>
+        public void AnswerInstalled(bool value)
+        {
+            installed = value;
+            weChatUser = value ? Guid.NewGuid().ToString("N") : null;
+        }
 
         /// <summary>For tests only: the reply WeChat sends back after the user answered a subscribe-message request.</summary>
         public void AnswerSubscribeMessage(SubscribeMessageResp resp)
@@ -44,6 +52,14 @@ namespace WeChat.Android
 
         public void RequestUserInfo()
         {
+            if (installed)
+            {
+                // A new code each time, for the backend to exchange; it names the WeChat user, as WeChat's own servers would tell the backend.
+                var code = weChatUser + "." + ++codes;
+                Console.WriteLine("WeChat: sign-in requested; answered with auth code " + code);
+                AuthorizationResponsed?.Invoke(this, new WeChatResponseEventArgs<AuthorizationResp>(new AuthorizationResp { ErrCode = ErrCode.SUCCESS, Code = code }));
+                return;
+            }
             Console.WriteLine("WeChat: sign-in requested; WeChat is not installed");
             AuthorizationResponsed?.Invoke(this, new WeChatResponseEventArgs<AuthorizationResp>(
                 new AuthorizationResp { ErrCode = ErrCode.ErrCommon, Message = "WeChat is not installed" }));

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
-using System.Text.Json;
-using System.Threading.Tasks;
 using AndroidHost;
 using SleepInterventionSystem.Controls;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Tests.Backend;
 using SleepInterventionSystem.Tests.Start;
-using SleepInterventionSystem.ViewModels;
 using SleepInterventionSystem.Views;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
@@ -18,7 +14,7 @@ using Xunit;
 
 namespace SleepInterventionSystem.Tests.Account
 {
-    /// <summary>Jobs 4, 18 and 20 and a later start: a number bound to a WeChat account (and the merge), the profile page
+    /// <summary>Jobs 4, 18 and 20 and a later start: WeChat sign-in and a number bound to its account (and the merge), the profile page
     /// with QR code and logout, the change of number, and the next start of a signed-in user.</summary>
     [Collection("App")]
     public sealed class AccountTests : IClassFixture<BackendServer>
@@ -28,14 +24,10 @@ namespace SleepInterventionSystem.Tests.Account
 
         public AccountTests(BackendServer server) { _server = server; }
 
-        /// <summary>An account on the server as WeChat sign-in makes one (no number unless given); its uuid.</summary>
-        private string ServerAccount(string phone = null, bool weChat = false)
-        {
-            var answer = Http.PostAsync($"{_server.Address}/test/newUser?wechat={(weChat ? 1 : 0)}" + (phone == null ? "" : "&phone=" + phone), null).Result;
-            return JsonDocument.Parse(answer.Content.ReadAsStringAsync().Result).RootElement.GetProperty("data").GetProperty("uuid").GetString();
-        }
+        private static WeChat.Android.WeChatHelper WeChat => global::WeChat.Android.WeChatHelper.GetInstance();
 
-        private static void Await(Host host, Task task) => Assert.True(host.RunUntil(() => task.IsCompleted, AppDriver.Timeout), "the call did not end");
+        /// <summary>An account on the server with that number.</summary>
+        private void ServerAccount(string phone) => Http.PostAsync($"{_server.Address}/test/newUser?phone={phone}", null).Result.EnsureSuccessStatusCode();
 
         /// <summary>Signs a new number in from LoginPage, fills the profile and finishes the questionnaire: on the tabs.</summary>
         private string SignUpToTabs(Host host, PhoneScreen screen)
@@ -58,25 +50,28 @@ namespace SleepInterventionSystem.Tests.Account
             return host.WaitFor<EditUserInfoPage>();
         }
 
-        /// <summary>What the WeChat sign-in runs once the server knows the account: login/login by uuid, then the page's own Login().</summary>
-        private static void SignedInByWeChat(Host host, string uuid)
+        /// <summary>On LoginPage, WeChat installed: taps the WeChat icon; WeChat answers with a code and the app signs in with it.</summary>
+        private static void SignInByWeChat(Host host)
         {
-            var vm = host.ViewModel<LoginPageViewModel>();
-            Await(host, WebAPIHelper.LoginAsync(uuid));
-            Await(host, (Task)typeof(LoginPageViewModel).GetMethod("Login", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null));
+            var wechat = host.WaitFor<LoginPage>().FindByName<Image>("wechat");
+            Assert.True(wechat.IsVisible);
+            host.Tap(wechat);
         }
 
         [Fact]
         public void BindNumberToWeChatAccount()
         {
+            WeChat.AnswerInstalled(true);
             var host = AppDriver.Start(_server);
             using var screen = new PhoneScreen();
             try
             {
-                host.WaitFor<LoginPage>();
-                var uuid = ServerAccount(weChat: true);
-                SignedInByWeChat(host, uuid);
+                // WeChat's first sign-in makes an account without a number.
+                SignInByWeChat(host);
                 var page = host.WaitFor<RegisterMobilePhonePage>();
+                screen.WaitFor(host, "[toast] 登录成功");
+                var uuid = Settings.Instance.UUID;
+                Assert.False(string.IsNullOrEmpty(Settings.Instance.OpenId));
 
                 var phone = AccountSteps.NewPhone();
                 page.Find<MobilePhoneEntry>().Single().Find<BorderlessEntry>().Single().Text = phone;
@@ -88,23 +83,31 @@ namespace SleepInterventionSystem.Tests.Account
                 host.WaitFor<UpdateUserInfoPage>();
                 Assert.Equal(uuid, Settings.Instance.UUID);
                 Assert.Equal(phone, Settings.Instance.User.MobilePhone);
+                host.Stop();
+
+                // A later WeChat sign-in on a new start finds that account, number and all.
+                host = AppDriver.Start(_server);
+                SignInByWeChat(host);
+                host.WaitFor<UpdateUserInfoPage>();
+                Assert.Equal(uuid, Settings.Instance.UUID);
+                Assert.Equal(phone, Settings.Instance.User.MobilePhone);
             }
-            finally { host.Stop(); }
+            finally { WeChat.AnswerInstalled(false); host.Stop(); }
         }
 
         [Fact]
         public void NumberTakenMergesAccountsWhenConfirmed()
         {
+            WeChat.AnswerInstalled(true);
             var host = AppDriver.Start(_server);
             using var screen = new PhoneScreen();
             try
             {
-                host.WaitFor<LoginPage>();
                 var phone = AccountSteps.NewPhone();
                 ServerAccount(phone);
-                var uuid = ServerAccount(weChat: true);
-                SignedInByWeChat(host, uuid);
+                SignInByWeChat(host);
                 var page = host.WaitFor<RegisterMobilePhonePage>();
+                var uuid = Settings.Instance.UUID;
                 page.Find<MobilePhoneEntry>().Single().Find<BorderlessEntry>().Single().Text = phone;
                 host.Tap(page.Find<TrackingButton>().Single());
                 page.FindByName<BorderlessEntry>("VCodeEntry").Text = _server.CodeSentTo(phone);
@@ -125,7 +128,7 @@ namespace SleepInterventionSystem.Tests.Account
                 Assert.Equal(uuid, Settings.Instance.UUID);
                 Assert.Equal(phone, Settings.Instance.User.MobilePhone);
             }
-            finally { host.Stop(); }
+            finally { WeChat.AnswerInstalled(false); host.Stop(); }
         }
 
         [Fact]
