@@ -1,7 +1,8 @@
 // Stands in for the part of Android that starts and runs the app (not Android itself): it creates the app's
 // [Application] class and calls OnCreate, starts the launcher activity and every activity started after it
 // (OnCreate, OnStart, OnResume with its intent; pause, stop and destroy as they are left or finish), pumps the
-// main-thread queue, and writes one line to standard output each time the page on screen changes.
+// main-thread queue, lays out the page shown at the screen's size, and writes one line to standard output each time the
+// page on screen changes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,10 +170,14 @@ namespace AndroidHost
             }
         }
 
-        /// <summary>Called between the queue's actions: finished activities go, a changed screen is written.</summary>
+        /// <summary>Called between the queue's actions: finished activities go, the page shown is laid out, a changed screen is written.</summary>
         void Tick()
         {
             Reap();
+            // As Android does, the page shown is laid out at the screen's size (in device-independent units).
+            var size = new Size(Android.Views.Display.WidthPixels / Android.Views.Display.Density, Android.Views.Display.HeightPixels / Android.Views.Display.Density);
+            if (CurrentPage is Page page && page.Bounds.Size != size)
+                page.Layout(new Rectangle(Point.Zero, size));
             var now = Screen;
             if (now != screen)
             {
@@ -231,12 +236,15 @@ namespace AndroidHost
 
         /// <summary>The app's process-wide singletons (created on first use, as in a new process): the settings with their
         /// cached user and devices, the push service with the handlers of its view models, the database connection, the
-        /// report being built, the data-validity watch.</summary>
+        /// report being built, the data-validity watch; and the handlers attached to the WeChat helper.</summary>
         public static void ResetSingletons()
         {
             foreach (var type in new[] { typeof(SleepInterventionSystem.Helpers.Settings), typeof(SelreLix.Notification.JPush.Droid.NotificationService),
                 typeof(SleepInterventionSystem.DAL.DbContext), typeof(SleepInterventionSystem.Helpers.MattressReportSaver), typeof(SleepInterventionSystem.Helpers.InvalidDataHelper) })
                 type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // The handlers its view models attached to the WeChat SDK's helper go with the process (WeChat, installed or not, stays).
+            foreach (var field in typeof(WeChat.Android.WeChatHelper).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                field.SetValue(WeChat.Android.WeChatHelper.GetInstance(), null);
         }
     }
 }
