@@ -1,11 +1,14 @@
 // Stand-in for the JPush (JiGuang push) Android SDK classes that the in-repo bindings 002/003 lack (not the
 // SDK itself): JPushInterface keeps the tags, alias and local notifications on the device and answers each
 // tag/alias operation to the app's JPushMessageReceiver as the SDK does; no push server is reached. A local
-// notification is one line on stdout.
+// notification is one line on stdout. ShowNotification, ReceiveMessage and OpenNotification deliver a push as
+// it reaches the phone: a notification arriving, a custom message, the user tapping a notification.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
+using Android.App;
 using Android.Content;
 using Android.Runtime;
 using CN.Jpush.Android.Data;
@@ -50,6 +53,7 @@ namespace CN.Jpush.Android.Api
         static readonly SortedSet<string> tags = new SortedSet<string>(StringComparer.Ordinal);
         static string alias;
         static readonly List<JPushLocalNotification> localNotifications = new List<JPushLocalNotification>();
+        static readonly Dictionary<int, (NotificationMessage Message, sbyte WhichPushSDK, string UriActivity)> shown = new Dictionary<int, (NotificationMessage, sbyte, string)>();
 
         public static bool DebugMode { get; private set; }
         public static bool IsInitialized { get; private set; }
@@ -64,7 +68,7 @@ namespace CN.Jpush.Android.Api
         /// <summary>Forgets every tag, the alias and the local notifications (a fresh install).</summary>
         public static void Reset()
         {
-            lock (gate) { tags.Clear(); alias = null; localNotifications.Clear(); }
+            lock (gate) { tags.Clear(); alias = null; localNotifications.Clear(); shown.Clear(); }
         }
 
         public static void SetDebugMode(bool debugEnalbed) { DebugMode = debugEnalbed; }
@@ -142,6 +146,49 @@ namespace CN.Jpush.Android.Api
             lock (gate) localNotifications.Clear();
         }
 
+        /// <summary>A notification pushed to the phone: one line on stdout, kept until tapped. On JPush's own channel
+        /// (<paramref name="whichPushSDK"/> 0) the SDK then calls the receiver's OnNotifyMessageArrived; a vendor channel's
+        /// (1 xiaomi, 2 huawei, ...) is shown by the phone's system without it, and opens the activity the push names
+        /// (<paramref name="uriActivity"/>, the activity's Name in the manifest) when tapped.</summary>
+        public static void ShowNotification(Context context, NotificationMessage message, sbyte whichPushSDK = 0, string uriActivity = null)
+        {
+            lock (gate) shown[message.NotificationId] = (message, whichPushSDK, uriActivity);
+            StandInSystem.Show("notification", message.NotificationTitle + " " + message.NotificationContent);
+            if (whichPushSDK == 0)
+                Deliver(context, r => r.OnNotifyMessageArrived(context, message));
+        }
+
+        /// <summary>A custom message pushed to the app (nothing is shown): the receiver's OnMessage.</summary>
+        public static void ReceiveMessage(Context context, CustomMessage message)
+        {
+            Deliver(context, r => r.OnMessage(context, message));
+        }
+
+        /// <summary>The user taps a notification shown. On JPush's channel the SDK calls the receiver's
+        /// OnNotifyMessageOpened; on a vendor channel the phone starts the activity the push names with the message in
+        /// the extra JMessageExtra, and that intent is answered (with no context, the app not running, it is not started
+        /// here: it is the intent that starts the app).</summary>
+        public static Intent OpenNotification(Context context, int notificationId)
+        {
+            (NotificationMessage Message, sbyte WhichPushSDK, string UriActivity) n;
+            lock (gate) if (!shown.Remove(notificationId, out n)) return null;
+            if (n.WhichPushSDK == 0)
+            {
+                Deliver(context, r => r.OnNotifyMessageOpened(context, n.Message));
+                return null;
+            }
+            var intent = new Intent(Intent.ActionView).AddFlags(ActivityFlags.NewTask).PutExtra("JMessageExtra", JsonSerializer.Serialize(new Dictionary<string, object>
+            {
+                ["msg_id"] = n.Message.MsgId, ["rom_type"] = n.WhichPushSDK, ["n_title"] = n.Message.NotificationTitle,
+                ["n_content"] = n.Message.NotificationContent, ["n_extras"] = n.Message.NotificationExtras
+            }));
+            var activity = FindType(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.Name == n.UriActivity);
+            if (activity != null)
+                intent.SetClass(context, activity);
+            context?.StartActivity(intent);
+            return intent;
+        }
+
         static void TagResult(Context context, int sequence)
         {
             List<string> now;
@@ -158,13 +205,13 @@ namespace CN.Jpush.Android.Api
 
         static void Deliver(Context context, Action<JPushMessageReceiver> call)
         {
-            var type = ReceiverType ?? FindReceiverType();
+            var type = ReceiverType ?? FindType(t => typeof(JPushMessageReceiver).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null);
             if (type == null) return;
             var receiver = (JPushMessageReceiver)Activator.CreateInstance(type, true);
             call(receiver);
         }
 
-        static Type FindReceiverType()
+        static Type FindType(Func<Type, bool> match)
         {
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
             {
@@ -172,7 +219,7 @@ namespace CN.Jpush.Android.Api
                 Type[] types;
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
                 foreach (var t in types)
-                    if (!t.IsAbstract && typeof(JPushMessageReceiver).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    if (!t.IsAbstract && match(t))
                         return t;
             }
             return null;

@@ -1,5 +1,6 @@
 // Stand-in for the Rg.Plugins.Popup package (not the package itself): the scale animation's settings as the
-// XAML gives them; nothing is drawn on this build, so the popup's content is left at its final scale.
+// XAML gives them; nothing is drawn on this build, so the popup's content is left at its final scale and the
+// page, which may be declared hidden until then, is shown as it appears.
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;
@@ -23,6 +24,11 @@ namespace Rg.Plugins.Popup.Animations
         {
             if (content != null)
                 content.Scale = 1;
+        }
+
+        public void Appearing(View content, PopupPage page)
+        {
+            page.IsVisible = true;
         }
 
         public void Disposing(View content, PopupPage page)

@@ -7,6 +7,7 @@ namespace Rg.Plugins.Popup.Contracts
     public interface IPopupAnimation
     {
         void Preparing(View content, PopupPage page);
+        void Appearing(View content, PopupPage page);
         void Disposing(View content, PopupPage page);
     }
 }

@@ -49,6 +49,7 @@ namespace Rg.Plugins.Popup.Services
             page.Animation?.Preparing(page.Content, page);
             Console.WriteLine("Popup: shown " + Describe(page));
             page.SendAppearing();
+            page.Animation?.Appearing(page.Content, page);
             Pushed?.Invoke(this, new PopupNavigationEventArgs(page, animate));
             return Task.CompletedTask;
         }
