@@ -130,23 +130,14 @@ namespace SleepInterventionSystem.ViewModels
                                                     }
                                                 }
                                             }
-                                            // If the tabbed page is already on the stack, go back
-                                            // to its root and select the intervention tab instead
-                                            // of pushing another copy.
+                                            // If the tabbed page is already on the stack, the
+                                            // intervention page is opened above it instead of
+                                            // pushing another tabbed page.
                                             var path = NavigationService.GetNavigationUriPath();
                                             var pathSegments = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                                             if (pathSegments.Any(p => p.Contains(nameof(MainPrismTabbedPage))))
                                             {
-                                                // When the tabbed page is already the top segment,
-                                                // no navigation is needed; the selected mode takes
-                                                // effect in place.
-                                                if (!pathSegments.Last().Contains(nameof(MainPrismTabbedPage)))
-                                                {
-                                                    await INavigationServiceExtensions.GoBackToRootAsync(NavigationService, new NavigationParameters()
-                                                    {
-                                                        { "Tab", nameof(InterventionPage) }
-                                                    });
-                                                }
+                                                await NavigationService.NavigateAsync(nameof(InterventionPage));
                                                 break;
                                             }
                                             else

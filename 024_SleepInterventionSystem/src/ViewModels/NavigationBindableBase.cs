@@ -326,19 +326,11 @@ namespace SleepInterventionSystem.ViewModels
                                     var path = NavigationService.GetNavigationUriPath();
                                     var names = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                                     // If the tabbed page is already somewhere in the stack, the
-                                    // code returns to it or selects the tab there. Otherwise it
+                                    // intervention page is opened above it. Otherwise it
                                     // builds a fresh tabbed page with its three tabs.
                                     if (names.Any(p => p.Contains(nameof(MainPrismTabbedPage))))
                                     {
-                                        if (!names.Last().Contains(nameof(MainPrismTabbedPage)))
-                                        {
-                                            await NavigationService.GoBackToRootAsync(new NavigationParameters { { "Tab", nameof(InterventionPage) } });
-                                        }
-                                        else
-                                        {
-                                            await NavigationService.SelectTabAsync(nameof(InterventionPage));
-                                        }
-
+                                        await NavigationService.NavigateAsync(nameof(InterventionPage));
                                     }
                                     else
                                     {
