@@ -1,8 +1,8 @@
-using System.Collections.Generic;
 using System.Linq;
 using CN.Jpush.Android.Api;
 using FFImageLoading.Forms;
 using SleepInterventionSystem.Droid;
+using SleepInterventionSystem.Enums;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Tests.Backend;
 using SleepInterventionSystem.Tests.Start;
@@ -14,9 +14,9 @@ using Xunit;
 
 namespace SleepInterventionSystem.Tests.Push
 {
-    /// <summary>Push notifications from the start: tags set for the signed-in user until they succeed, a notification opened
-    /// as the JPush SDK calls 025's receiver or OpenClickActivity, reaching the top view model, which opens what its type
-    /// says and reports it to the server.</summary>
+    /// <summary>Push notifications from the start: tags set for the signed-in user until they succeed, a notification delivered
+    /// and tapped through the JPush stand-in (025's receiver, or OpenClickActivity on a vendor channel), reaching the top view
+    /// model, which opens what its type says and reports it to the server.</summary>
     [Collection("App")]
     public sealed class NotificationTests : IClassFixture<BackendServer>
     {
@@ -46,11 +46,12 @@ namespace SleepInterventionSystem.Tests.Push
 
         private static void Open(AndroidHost.Host host, string extras)
         {
-            // As the JPush SDK calls the receiver the manifest names when the user taps a notification.
-            new MyMessageReceiver().OnNotifyMessageOpened(host.Application, new NotificationMessage
+            // A notification arrives on JPush's own channel and the user taps it.
+            JPushInterface.ShowNotification(host.Application, new NotificationMessage
             {
                 NotificationId = 1, MsgId = "m1", NotificationTitle = "e睡眠", NotificationContent = "通知", NotificationExtras = extras
             });
+            JPushInterface.OpenNotification(host.Application, 1);
         }
 
         [Fact]
@@ -99,12 +100,14 @@ namespace SleepInterventionSystem.Tests.Push
         {
             var signedIn = PushDriver.ServerUser(_server);
             var uuid = signedIn.Uuid;
+            using var output = new StandardOutput();
             var host = PushDriver.StartSignedIn(_server, signedIn);
             try
             {
                 host.WaitFor<HomePage>();
                 Open(host, PushDriver.Extras(41, 1, "睡眠知识", _server.Address + "/pages/sleep-knowledge.html?u={UUID}"));
 
+                Assert.Contains("[notification] e睡眠 通知", output.Lines);
                 var page = host.WaitFor<HybridWebViewPage>();
                 var vm = (HybridWebViewPageViewModel)page.BindingContext;
                 Assert.Equal("睡眠知识", vm.Title);
@@ -136,6 +139,7 @@ namespace SleepInterventionSystem.Tests.Push
                 var popup = host.WaitFor<NotificationPopupPage>();
                 var image = popup.FindByName<CachedImage>("cachedImage");
                 Assert.Equal(_server.Address + "/images/banner2.png", ((UriImageSource)image.Source).Uri.ToString());
+                Assert.True(popup.IsVisible);
                 Assert.False(popup.FindByName<StackLayout>("Root").IsVisible);
                 host.WaitReceived(_server, "pushOpens", r => r == "42");
 
@@ -201,6 +205,39 @@ namespace SleepInterventionSystem.Tests.Push
         }
 
         [Fact]
+        public void SleepTypeNotificationOpensInterventionPageWithThatType()
+        {
+            var signedIn = PushDriver.ServerUser(_server);
+            var host = PushDriver.StartSignedIn(_server, signedIn);
+            try
+            {
+                host.WaitFor<HomePage>();
+                Open(host, PushDriver.Extras(46, 2, "睡眠监测", nameof(SleepType.Monitor)));
+                host.WaitFor<InterventionPage>();
+                Assert.Equal(SleepType.Monitor, Settings.Instance.SleepType);
+                Assert.Equal("睡眠监测", host.ViewModel<InterventionPageViewModel>().Title);
+                host.WaitReceived(_server, "pushOpens", r => r == "46");
+            }
+            finally { host.Settle(); }
+        }
+
+        [Fact]
+        public void SleepTypeBannerOpensInterventionPageWithThatType()
+        {
+            var signedIn = PushDriver.ServerUser(_server);
+            var host = PushDriver.StartSignedIn(_server, signedIn);
+            try
+            {
+                host.WaitFor<HomePage>();
+                var banner = new NotificationPopupInfo { id = 10, type = 2, title = "提神", url = nameof(SleepType.Refresh) };
+                host.Run(host.ViewModel<HomePageViewModel>().BannerCommand, banner, () => host.CurrentPage is InterventionPage);
+                Assert.Equal(SleepType.Refresh, Settings.Instance.SleepType);
+                Assert.Equal("提神", host.ViewModel<InterventionPageViewModel>().Title);
+            }
+            finally { host.Settle(); }
+        }
+
+        [Fact]
         public void NotificationWithoutValidExtrasOpensNothing()
         {
             var signedIn = PushDriver.ServerUser(_server);
@@ -225,13 +262,12 @@ namespace SleepInterventionSystem.Tests.Push
         {
             var signedIn = PushDriver.ServerUser(_server);
             var uuid = signedIn.Uuid;
-            // A vendor channel's tap starts OpenClickActivity with the message in JMessageExtra.
-            var message = Newtonsoft.Json.JsonConvert.SerializeObject(new Dictionary<string, object>
+            // A vendor channel's notification, tapped while the app is not running: its intent for OpenClickActivity starts the app.
+            JPushInterface.ShowNotification(null, new NotificationMessage
             {
-                ["msg_id"] = "45", ["rom_type"] = 1, ["n_title"] = "e睡眠", ["n_content"] = "常见问题",
-                ["n_extras"] = PushDriver.Extras(45, 2, "常见问题", nameof(FAQPage))
-            });
-            var launch = new Android.Content.Intent(null, typeof(OpenClickActivity)).SetAction(Android.Content.Intent.ActionView).PutExtra("JMessageExtra", message);
+                NotificationId = 45, MsgId = "45", NotificationTitle = "e睡眠", NotificationContent = "常见问题", NotificationExtras = PushDriver.Extras(45, 2, "常见问题", nameof(FAQPage))
+            }, 1, "com.hc.sleepintervention.OpenClickActivity");
+            var launch = JPushInterface.OpenNotification(null, 45);
             var host = PushDriver.StartSignedIn(_server, signedIn, launch: launch);
             try
             {
