@@ -83,7 +83,7 @@ namespace SleepInterventionSystem.Tests.Pages
         }
 
         [Fact]
-        public void BannerNamingASleepTypeSetsItWithoutLeavingTheTabs()
+        public void BannerNamingASleepTypeOpensInterventionPageWithIt()
         {
             var host = SignedInStart.Start(_server);
             try
@@ -91,9 +91,10 @@ namespace SleepInterventionSystem.Tests.Pages
                 var vm = host.ViewModel<HomePageViewModel>();
                 Settings.Instance.SleepType = SleepType.Auto;
                 host.Run(vm.BannerCommand, new NotificationPopupInfo { type = (int)NotificationPageType.Page, url = nameof(SleepType.Sleep) },
-                    () => Settings.Instance.SleepType == SleepType.Sleep);
-                host.Pump(TimeSpan.FromMilliseconds(300));
-                Assert.Equal("MainNavigationPage > MainPrismTabbedPage > HomePage", host.Screen);
+                    () => host.CurrentPage is InterventionPage);
+                Assert.Equal(SleepType.Sleep, Settings.Instance.SleepType);
+                Assert.Equal("助眠", host.ViewModel<InterventionPageViewModel>().Title);
+                Assert.Equal("MainNavigationPage > InterventionPage", host.Screen);
             }
             finally { host.Stop(); }
         }

@@ -222,22 +222,6 @@ namespace SleepInterventionSystem.Tests.Push
         }
 
         [Fact]
-        public void SleepTypeBannerOpensInterventionPageWithThatType()
-        {
-            var signedIn = PushDriver.ServerUser(_server);
-            var host = PushDriver.StartSignedIn(_server, signedIn);
-            try
-            {
-                host.WaitFor<HomePage>();
-                var banner = new NotificationPopupInfo { id = 10, type = 2, title = "提神", url = nameof(SleepType.Refresh) };
-                host.Run(host.ViewModel<HomePageViewModel>().BannerCommand, banner, () => host.CurrentPage is InterventionPage);
-                Assert.Equal(SleepType.Refresh, Settings.Instance.SleepType);
-                Assert.Equal("提神", host.ViewModel<InterventionPageViewModel>().Title);
-            }
-            finally { host.Settle(); }
-        }
-
-        [Fact]
         public void NotificationWithoutValidExtrasOpensNothing()
         {
             var signedIn = PushDriver.ServerUser(_server);
