@@ -3,6 +3,7 @@ using System.Linq;
 using SleepInterventionSystem.Enums;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Tests.Backend;
+using SleepInterventionSystem.Tests.Push;
 using SleepInterventionSystem.Tests.Start;
 using SleepInterventionSystem.ViewModels;
 using SleepInterventionSystem.Views;
@@ -96,7 +97,7 @@ namespace SleepInterventionSystem.Tests.Pages
                 Assert.Equal("助眠", host.ViewModel<InterventionPageViewModel>().Title);
                 Assert.Equal("MainNavigationPage > InterventionPage", host.Screen);
             }
-            finally { host.Stop(); }
+            finally { host.Settle(); }
         }
 
         [Fact]
