@@ -65,7 +65,7 @@ namespace CN.Jpush.Android.Api
         /// <summary>Local notifications scheduled and not yet removed.</summary>
         public static IReadOnlyList<JPushLocalNotification> LocalNotifications { get { lock (gate) return localNotifications.ToList(); } }
 
-        /// <summary>Forgets every tag, the alias and the local notifications (a fresh install).</summary>
+        /// <summary>Forgets every tag, the alias, the local notifications and those shown (a fresh install).</summary>
         public static void Reset()
         {
             lock (gate) { tags.Clear(); alias = null; localNotifications.Clear(); shown.Clear(); }
