@@ -293,7 +293,7 @@ namespace SleepInterventionSystem
             containerRegistry.RegisterForNavigation<PlanDetailsPage, PlanDetailsPageViewModel>();
             containerRegistry.RegisterForNavigation<BindNewMobilePhonePage, BindNewMobilePhonePageViewModel>();
             containerRegistry.RegisterForNavigation<HomePage, HomePageViewModel>();
-            containerRegistry.RegisterForNavigation<RefreshPage, HelpSleepPageViewModel>();
+            containerRegistry.RegisterForNavigation<RefreshPage, RefreshPageViewModel>();
             containerRegistry.RegisterForNavigation<MonitorPage, MonitorPageViewModel>();
             containerRegistry.RegisterForNavigation<HelpSleepPage, HelpSleepPageViewModel>();
             containerRegistry.RegisterForNavigation<QRCoePage, QRCoePageViewModel>();

@@ -35,6 +35,11 @@ namespace SleepInterventionSystem.ViewModels
         /// </summary>
         public AudioPlanMode type;
 
+        /// <summary>
+        /// 播放的方案
+        /// </summary>
+        protected virtual AudioPlanMode PlanMode => AudioPlanMode.YJSM;
+
 
         public string CurrentItem
         {
@@ -177,9 +182,9 @@ namespace SleepInterventionSystem.ViewModels
                         // for CountDown.
                         ModelState = ModelState.CountDown;
                         MaxSecs = CurrentItemTT;
-                        // Audio always starts in YJSM mode here, whatever mode was picked from
+                        // Audio starts in PlanMode (YJSM here), whatever mode was picked from
                         // the plan title.
-                        await audio.StartAsync(AudioPlanMode.YJSM, CurrentItemTT / 60);
+                        await audio.StartAsync(PlanMode, CurrentItemTT / 60);
                         CountDown();
                         break;
                     default:

@@ -23,9 +23,9 @@ namespace SleepInterventionSystem.Tests.Programmes
         public FreeTimerTests(BackendServer server) { _server = server; }
 
         [Theory]
-        [InlineData("SleepCommand", "夜间助眠", typeof(HelpSleepPage))]
-        [InlineData("FocusCommand", "提神醒脑", typeof(RefreshPage))]
-        public void TimerPlaysTheFreeAudioCountsDownAndStopsOnLongPress(string tile, string plan, Type pageType)
+        [InlineData("SleepCommand", "夜间助眠", typeof(HelpSleepPage), "NonFeedbackFreeS")]
+        [InlineData("FocusCommand", "提神醒脑", typeof(RefreshPage), "NonFeedbackFreeT")]
+        public void TimerPlaysTheFreeAudioCountsDownAndStopsOnLongPress(string tile, string plan, Type pageType, string audioFolder)
         {
             var host = AppDriver.Start(_server, AppDriver.CompleteUser(), firstLaunchOfVersion: false);
             try
@@ -45,7 +45,7 @@ namespace SleepInterventionSystem.Tests.Programmes
                 Assert.Equal(120, vm.MaxSecs);
                 var root = Android.Runtime.StandInSystem.DataRoot;
                 Assert.True(host.RunUntil(() => ProgrammeSteps.Playing(root).Any(), AppDriver.Timeout), "the free audio does not play");
-                Assert.All(Android.Media.MediaPlayer.Live.Where(p => p.IsPlaying && p.DataSource.StartsWith(root)), p => Assert.Contains("NonFeedbackFreeS", p.DataSource));
+                Assert.All(Android.Media.MediaPlayer.Live.Where(p => p.IsPlaying && p.DataSource.StartsWith(root)), p => Assert.Contains(audioFolder, p.DataSource));
 
                 // The countdown runs.
                 Assert.True(host.RunUntil(() => vm.Times <= 118 && vm.CurrentProgress > 0, AppDriver.Timeout), "the countdown does not run");
