@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
 
 namespace SelreLix.MindBody.Core
@@ -6,9 +7,10 @@ namespace SelreLix.MindBody.Core
     /// <summary>
     /// Ticks on a timer thread. Each tick adds Interval to Position, so positions are whole
     /// multiples of the interval from the start position; the last tick stops at Duration, marks
-    /// the process completed, raises PositionChanged and then ProcessCompleted.
+    /// the process completed, raises PositionChanged and then ProcessCompleted. A view binds its
+    /// Position (PropertyChanged).
     /// </summary>
-    public class DefaultProcessController : IProcessController
+    public class DefaultProcessController : IProcessController, INotifyPropertyChanged
     {
         private readonly object _locker = new object();
         private Timer _timer;
@@ -25,7 +27,17 @@ namespace SelreLix.MindBody.Core
 
         public TimeSpan Duration { get; set; }
 
-        public TimeSpan Position { get; private set; }
+        private TimeSpan _position;
+
+        public TimeSpan Position
+        {
+            get => _position;
+            private set
+            {
+                _position = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Position)));
+            }
+        }
 
         public DateTime StartTime { get; private set; }
 
@@ -36,6 +48,8 @@ namespace SelreLix.MindBody.Core
         public event ProcessPositionChangedEventHandler PositionChanged;
 
         public event ProcessCompletedEventHandler ProcessCompleted;
+
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Starts from the current position; StartTime is now less that position.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Android.Media;
+using SleepInterventionSystem.Controls;
 using SleepInterventionSystem.Enums;
 using SleepInterventionSystem.Helpers;
 using SleepInterventionSystem.Tests.Backend;
@@ -37,9 +38,13 @@ namespace SleepInterventionSystem.Tests.Sessions
             try
             {
                 Assert.Equal("智能助眠", Night.Page(host).Title);
+                var control = Night.Control(host);
+                // 1 h 30 min on the control's pickers (the countdown is on by default).
+                control.FindByName<NumberPickerPage>("npk").CurrentItem = "1";
+                control.FindByName<NumberPickerPageMM>("npkMM").CurrentItem = "30";
                 Night.Tap(host, Night.Button(host, "btnStart"));
                 Night.WaitFor(host, ProcessStatus.IsStarted);
-                var control = Night.Control(host);
+                Assert.Equal(TimeSpan.FromMinutes(90), control.ProcessController.Duration);
 
                 // 007's first plan downloaded from the audio catalogue and played by 012 on the loop players.
                 Assert.NotEmpty(Directory.GetFiles(FeedbackAudioFolder));
@@ -52,6 +57,12 @@ namespace SleepInterventionSystem.Tests.Sessions
                 // 026 stages every 10 s of the session; each stage goes into the chart and the report.
                 Assert.True(host.RunUntil(() => control.SleepViewModel.InnerModel.PeriodCollection.Count > 0, TimeSpan.FromSeconds(30)), "no sleep stage");
                 Assert.True(host.RunUntil(() => MattressReportSaver.Instance.PeriodsJson.Count > 0, TimeSpan.FromSeconds(10)), "no stage in the report");
+                // The screen: the stages on the ring, the elapsed time, the live heart rate and breathing.
+                Assert.Same(control.SleepViewModel.InnerModel.PeriodCollection, control.FindByName<SleepPeriodCircle>("sleepPeriodCircle").DataPointCollection);
+                Assert.True(host.RunUntil(() => control.FindByName<Label>("lblPosition").Text == new PositionToStringConverter().Convert(control.ProcessController.Position, null, null, null) as string
+                    && control.ProcessController.Position >= TimeSpan.FromSeconds(10), TimeSpan.FromSeconds(5)), "the elapsed time is not shown");
+                Assert.Equal($"{Night.HeartRate} 次/分", control.FindByName<Label>("lblHeartRate").Text);
+                Assert.Equal($"{Night.Breathing} 次/分", control.FindByName<Label>("lblBreathing").Text);
                 // The server marks the mattress in use and has the monitor data of the first submit.
                 var mattress = night.ServerMattress();
                 Assert.Equal(night.Uuid, mattress.GetProperty("inUseBy").GetString());
@@ -59,6 +70,29 @@ namespace SleepInterventionSystem.Tests.Sessions
                 Assert.NotNull(Settings.Instance.CurrentProject);
                 Assert.False(Night.Button(host, "btnStart").IsVisible);
                 Assert.True(Night.Button(host, "btnStop").IsVisible);
+            }
+            finally { Night.Stop(host); }
+        }
+
+        [Fact]
+        public void CountdownOfAFewMinutesEndsTheNightByItself()
+        {
+            using var night = new Night(_server, member: true);
+            var host = night.StartAndOpenIntervention();
+            try
+            {
+                var control = Night.Control(host);
+                control.FindByName<NumberPickerPage>("npk").CurrentItem = "0";
+                control.FindByName<NumberPickerPageMM>("npkMM").CurrentItem = "2";
+                Night.Tap(host, Night.Button(host, "btnStart"));
+                Night.WaitFor(host, ProcessStatus.IsStarted);
+                Assert.Equal(TimeSpan.FromMinutes(2), control.ProcessController.Duration);
+                // The session clock is real time: it is moved on as a resumed night's is, to 15 s before the end.
+                var clock = control.ProcessController;
+                clock.Start(clock.StartTime, clock.Duration, clock.Duration - TimeSpan.FromSeconds(15));
+                Night.WaitFor(host, ProcessStatus.IsStoped, 60);
+                Assert.True(night.WaitShown(host, "睡眠数据不足，无法生成报告。"), "no short-night alert");
+                Assert.Equal(System.Text.Json.JsonValueKind.Null, night.ServerMattress().GetProperty("inUseBy").ValueKind);
             }
             finally { Night.Stop(host); }
         }
