@@ -236,12 +236,14 @@ namespace AndroidHost
 
         /// <summary>The app's process-wide singletons (created on first use, as in a new process): the settings with their
         /// cached user and devices, the push service with the handlers of its view models, the database connection, the
-        /// report being built, the data-validity watch; and the handlers attached to the WeChat helper.</summary>
+        /// report being built, the data-validity watch, the report upload's flag; and the handlers attached to the WeChat helper.</summary>
         public static void ResetSingletons()
         {
             foreach (var type in new[] { typeof(SleepInterventionSystem.Helpers.Settings), typeof(SelreLix.Notification.JPush.Droid.NotificationService),
                 typeof(SleepInterventionSystem.DAL.DbContext), typeof(SleepInterventionSystem.Helpers.MattressReportSaver), typeof(SleepInterventionSystem.Helpers.InvalidDataHelper) })
                 type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // The report upload's reentry flag is the process's too: a process ended mid-upload leaves it set.
+            typeof(SleepInterventionSystem.Helpers.WebAPIHelper).GetField("_isInsertMattressReport", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             // The handlers its view models attached to the WeChat SDK's helper go with the process (WeChat, installed or not, stays).
             foreach (var field in typeof(WeChat.Android.WeChatHelper).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
                 field.SetValue(WeChat.Android.WeChatHelper.GetInstance(), null);

@@ -32,7 +32,7 @@ namespace SleepInterventionSystem.Tests.Account
         /// <summary>Signs a new number in from LoginPage, fills the profile and finishes the questionnaire: on the tabs.</summary>
         private string SignUpToTabs(Host host, PhoneScreen screen)
         {
-            var phone = AccountSteps.NewPhone();
+            var phone = AppDriver.NewPhone();
             AccountSteps.SignIn(host, screen, _server, phone);
             AccountSteps.FillProfile(host, "小明");
             host.WaitFor<SimpleQAPage>().Find<SelreLix.Xamarin.Controls.HybridWebView>().Single().InvokeAction("finish");
@@ -43,11 +43,21 @@ namespace SleepInterventionSystem.Tests.Account
         /// <summary>From the tabs, the user card on the "my" tab.</summary>
         private static EditUserInfoPage OpenProfile(Host host)
         {
-            var tabs = host.Shown<MainPrismTabbedPage>();
-            tabs.CurrentPage = tabs.Children.OfType<UserPage>().Single();
+            host.UserTab();
             var userPage = host.WaitFor<UserPage>();
             host.Tap(userPage.Find<UserCard>().Single());
             return host.WaitFor<EditUserInfoPage>();
+        }
+
+        /// <summary>A new user on the tabs opens 手机 on the profile page and has a code sent to the current number.</summary>
+        private BindNewMobilePhonePage RequestCodeForCurrentNumber(Host host, PhoneScreen screen, out string phone)
+        {
+            phone = SignUpToTabs(host, screen);
+            host.Tap(OpenProfile(host).Find<EditableTableItem>().Single(i => i.Title == "手机"));
+            var verify = host.WaitFor<BindNewMobilePhonePage>();
+            host.Tap(verify.Find<TrackingButton>().Single());
+            screen.WaitFor(host, "[toast] 短信验证码已发送。");
+            return verify;
         }
 
         /// <summary>On LoginPage, WeChat installed: taps the WeChat icon; WeChat answers with a code and the app signs in with it.</summary>
@@ -73,7 +83,7 @@ namespace SleepInterventionSystem.Tests.Account
                 var uuid = Settings.Instance.UUID;
                 Assert.False(string.IsNullOrEmpty(Settings.Instance.OpenId));
 
-                var phone = AccountSteps.NewPhone();
+                var phone = AppDriver.NewPhone();
                 page.Find<MobilePhoneEntry>().Single().Find<BorderlessEntry>().Single().Text = phone;
                 host.Tap(page.Find<TrackingButton>().Single());
                 screen.WaitFor(host, "[toast] 短信验证码已发送。");
@@ -103,7 +113,7 @@ namespace SleepInterventionSystem.Tests.Account
             using var screen = new PhoneScreen();
             try
             {
-                var phone = AccountSteps.NewPhone();
+                var phone = AppDriver.NewPhone();
                 ServerAccount(phone);
                 SignInByWeChat(host);
                 var page = host.WaitFor<RegisterMobilePhonePage>();
@@ -181,20 +191,15 @@ namespace SleepInterventionSystem.Tests.Account
             using var screen = new PhoneScreen();
             try
             {
-                var phone = SignUpToTabs(host, screen);
-                host.Tap(OpenProfile(host).Find<EditableTableItem>().Single(i => i.Title == "手机"));
-
                 // The current number, masked, gets a code.
-                var verify = host.WaitFor<BindNewMobilePhonePage>();
+                var verify = RequestCodeForCurrentNumber(host, screen, out var phone);
                 Assert.Contains(verify.Find<Label>(), l => l.Text == $"请输入{phone.Substring(0, 3)}****{phone.Substring(7)}收到的验证码");
-                host.Tap(verify.Find<TrackingButton>().Single());
-                screen.WaitFor(host, "[toast] 短信验证码已发送。");
                 verify.Find<BorderlessEntry>().Single().Text = _server.CodeSentTo(phone);
                 host.Tap(verify.Find<SfButton>().Single(b => b.Text == "下一步"));
 
                 // Then the new number and its code.
                 var bind = host.WaitFor<BindMobilePhonePage>();
-                var newPhone = AccountSteps.NewPhone();
+                var newPhone = AppDriver.NewPhone();
                 var entries = bind.Find<BorderlessEntry>().ToList();
                 entries[0].Text = newPhone;
                 host.Tap(bind.Find<TrackingButton>().Single());
@@ -216,10 +221,7 @@ namespace SleepInterventionSystem.Tests.Account
             using var screen = new PhoneScreen();
             try
             {
-                var phone = SignUpToTabs(host, screen);
-                host.Tap(OpenProfile(host).Find<EditableTableItem>().Single(i => i.Title == "手机"));
-                var verify = host.WaitFor<BindNewMobilePhonePage>();
-                host.Tap(verify.Find<TrackingButton>().Single());
+                var verify = RequestCodeForCurrentNumber(host, screen, out var phone);
                 var code = _server.CodeSentTo(phone);
                 verify.Find<BorderlessEntry>().Single().Text = ((int.Parse(code) + 1) % 1000000).ToString("D6");
                 host.Tap(verify.Find<SfButton>().Single(b => b.Text == "下一步"));

@@ -35,7 +35,7 @@ namespace SleepInterventionSystem.Tests.Account
             try
             {
                 var page = host.WaitFor<LoginPage>();
-                var phone = AccountSteps.NewPhone();
+                var phone = AppDriver.NewPhone();
                 RequestCode(host, screen, page, phone);
 
                 // The agreement box is not ticked yet.
@@ -64,7 +64,7 @@ namespace SleepInterventionSystem.Tests.Account
             using var screen = new PhoneScreen();
             try
             {
-                AccountSteps.SignIn(host, screen, _server, AccountSteps.NewPhone());
+                AccountSteps.SignIn(host, screen, _server, AppDriver.NewPhone());
                 AccountSteps.FillProfile(host, "小明");
 
                 var qa = host.WaitFor<SimpleQAPage>();
@@ -93,7 +93,7 @@ namespace SleepInterventionSystem.Tests.Account
             using var screen = new PhoneScreen();
             try
             {
-                AccountSteps.SignIn(host, screen, _server, AccountSteps.NewPhone());
+                AccountSteps.SignIn(host, screen, _server, AppDriver.NewPhone());
                 var page = host.WaitFor<UpdateUserInfoPage>();
                 var save = page.Find<SfButton>().Single(b => b.Text == "保存");
                 var items = page.Find<EditableTableItem>().ToList();
@@ -137,7 +137,7 @@ namespace SleepInterventionSystem.Tests.Account
                     vm.VCode = "123456";
                     Assert.False(vm.VCodeLoginCommand.CanExecute(null));
                 }
-                entry.Text = AccountSteps.NewPhone();
+                entry.Text = AppDriver.NewPhone();
                 entry.FocusAndLeave();
                 Assert.False(warning.IsVisible);
                 Assert.True(vm.RequestVCodeCommand.CanExecute(null));
@@ -153,7 +153,7 @@ namespace SleepInterventionSystem.Tests.Account
             try
             {
                 var page = host.WaitFor<LoginPage>();
-                var code = RequestCode(host, screen, page, AccountSteps.NewPhone());
+                var code = RequestCode(host, screen, page, AppDriver.NewPhone());
                 page.FindByName<BorderlessEntry>("MobilePhone").Text = ((int.Parse(code) + 1) % 1000000).ToString("D6");
                 page.Find<CheckBox>().Single().IsChecked = true;
                 host.Tap(page.FindByName<SfButton>("btnLogin"));

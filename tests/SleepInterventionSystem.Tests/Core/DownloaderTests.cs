@@ -4,13 +4,19 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using BRARENEX.XamPlugin.Downloader;
+using SleepInterventionSystem.Tests.Backend;
 using Xunit;
 
 namespace SleepInterventionSystem.Tests.Core
 {
-    public class DownloaderTests : IDisposable
+    /// <summary>Downloads of the audio files that stubs/Server serves.</summary>
+    public class DownloaderTests : IDisposable, IClassFixture<BackendServer>
     {
+        private static readonly HttpClient Http = new HttpClient();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "sis-dl-" + Guid.NewGuid().ToString("N"));
+        private readonly string _audio;
+
+        public DownloaderTests(BackendServer server) { _audio = server.Address + "/audio/scheme1_bg.ogg"; }
 
         public void Dispose()
         {
@@ -20,15 +26,11 @@ namespace SleepInterventionSystem.Tests.Core
         [Fact]
         public async Task DownloadsToAFileInANewFolder()
         {
-            var audio = Encoding.ASCII.GetBytes("OggS fake audio");
-            using (var server = new LocalHttpServer("/audio/a.ogg", audio))
-            {
-                var path = Path.Combine(_dir, "audio", "a.ogg");
+            var path = Path.Combine(_dir, "audio", "a.ogg");
 
-                await HttpDownloader.DownloadFileAsync(server.BaseUri + "audio/a.ogg", path, 10);
+            await HttpDownloader.DownloadFileAsync(_audio, path, 10);
 
-                Assert.Equal(audio, File.ReadAllBytes(path));
-            }
+            Assert.Equal(await Http.GetByteArrayAsync(_audio), File.ReadAllBytes(path));
         }
 
         [Fact]
@@ -37,15 +39,12 @@ namespace SleepInterventionSystem.Tests.Core
             var path = Path.Combine(_dir, "a.ogg");
             Directory.CreateDirectory(_dir);
             File.WriteAllText(path, "old");
-            using (var server = new LocalHttpServer("/a.ogg", Encoding.ASCII.GetBytes("new")))
-            {
-                await HttpDownloader.DownloadFileAsync(server.BaseUri + "a.ogg", path, 10);
-                Assert.Equal("old", File.ReadAllText(path));
-                Assert.Equal(0, server.Requests);
+            // Without overwrite nothing is asked for: a missing file would throw.
+            await HttpDownloader.DownloadFileAsync(_audio + ".missing", path, 10);
+            Assert.Equal("old", File.ReadAllText(path));
 
-                await HttpDownloader.DownloadFileAsync(server.BaseUri + "a.ogg", path, 10, true);
-                Assert.Equal("new", File.ReadAllText(path));
-            }
+            await HttpDownloader.DownloadFileAsync(_audio, path, 10, true);
+            Assert.Equal(await Http.GetByteArrayAsync(_audio), File.ReadAllBytes(path));
         }
 
         [Fact]
@@ -54,12 +53,9 @@ namespace SleepInterventionSystem.Tests.Core
             var path = Path.Combine(_dir, "a.ogg");
             Directory.CreateDirectory(_dir);
             File.WriteAllText(path, "old");
-            using (var server = new LocalHttpServer("/a.ogg", new byte[] { 1 }))
-            {
-                await Assert.ThrowsAsync<HttpRequestException>(
-                    () => HttpDownloader.DownloadFileAsync(server.BaseUri + "missing.ogg", path, 10, true));
-                Assert.Equal("old", File.ReadAllText(path));
-            }
+            await Assert.ThrowsAsync<HttpRequestException>(
+                () => HttpDownloader.DownloadFileAsync(_audio + ".missing", path, 10, true));
+            Assert.Equal("old", File.ReadAllText(path));
         }
     }
 }

@@ -4,12 +4,17 @@ using System.Text;
 using System.Threading.Tasks;
 using BRARENEX.Standard.MattressUpdatePlugin;
 using Encoder = BRARENEX.Standard.MattressUpdatePlugin.Encoder;
+using SleepInterventionSystem.Tests.Backend;
 using Xunit;
 
 namespace SleepInterventionSystem.Tests.Core
 {
-    public class MattressUpdatePluginTests
+    public class MattressUpdatePluginTests : IClassFixture<BackendServer>
     {
+        private readonly string _firmware;
+
+        public MattressUpdatePluginTests(BackendServer server) { _firmware = server.Address + "/firmware/mattress_2.0.0.bin"; }
+
         [Fact]
         public void UpdateFrameHasHeaderLengthCrcAndChecksum()
         {
@@ -30,23 +35,17 @@ namespace SleepInterventionSystem.Tests.Core
         [Fact]
         public async Task DownloadsTheFirmwareFromTheServer()
         {
-            var firmware = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToArray();
-            using (var server = new LocalHttpServer("/firmware/mattress.bin", firmware))
-            {
-                var bytes = await Downloader.DownloadUpdatePackAsync(server.BaseUri + "firmware/mattress.bin", 10);
+            var bytes = await Downloader.DownloadUpdatePackAsync(_firmware, 10);
 
-                Assert.Equal(firmware, bytes);
-            }
+            using var http = new HttpClient();
+            Assert.Equal(await http.GetByteArrayAsync(_firmware), bytes);
         }
 
         [Fact]
         public async Task FailedFirmwareDownloadThrows()
         {
-            using (var server = new LocalHttpServer("/firmware/mattress.bin", new byte[] { 1 }))
-            {
-                await Assert.ThrowsAsync<HttpRequestException>(
-                    () => Downloader.DownloadUpdatePackAsync(server.BaseUri + "firmware/missing.bin", 10));
-            }
+            await Assert.ThrowsAsync<HttpRequestException>(
+                () => Downloader.DownloadUpdatePackAsync(_firmware + ".missing", 10));
         }
     }
 }

@@ -67,7 +67,7 @@ namespace SleepInterventionSystem.Tests.Devices
             Assert.Equal("DeviceList_Button_Mattress_UnBind", ((FileImageSource)list.FindByName<Image>("backgroundMattress").Source).File);
 
             // The band and EEG tiles only tell what is coming.
-            start.Host.Run(vm.SelectDeviceCommand, vm.SleepBandDS, () => start.Saw("[toast] 新品上市，敬请期待..."));
+            start.Host.Run(vm.SelectDeviceCommand, vm.SleepBandDS, () => start.Screen.Shows("[toast] 新品上市，敬请期待..."));
             Assert.IsType<DeviceListPage>(start.Host.CurrentPage);
 
             var skip = list.FindByName<Grid>("Root").Children.OfType<SfButton>().Last();
@@ -93,16 +93,16 @@ namespace SleepInterventionSystem.Tests.Devices
             Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("升级");
             Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("是");
             button.SendClicked();
-            Assert.True(start.WaitShown("设备搜索中"), start.Lines);
-            Assert.True(start.WaitShown("[toast] 成功添加设备", TimeSpan.FromSeconds(60)), start.Lines);
+            start.Screen.WaitFor(start.Host, "设备搜索中");
+            start.Screen.WaitFor(start.Host, "[toast] 成功添加设备", 60);
             start.Host.WaitFor<DeviceListPage>();
 
-            var sheet = start.Lines.Split('\n').Single(l => l.StartsWith("ActionSheet: 发现多个设备"));
+            var sheet = start.Screen.Lines.Single(l => l.StartsWith("ActionSheet: 发现多个设备"));
             Assert.Contains("EH-Mattress(C0:11:22:33:44:66)", sheet);
             Assert.DoesNotContain("Band-X", sheet);
-            Assert.True(start.Saw("firmware update of 600 bytes answered 0"), start.Lines);
+            Assert.True(start.Screen.Shows("firmware update of 600 bytes answered 0"), start.Screen.Text);
             // The server's voucher answer is shown; the binding stands.
-            Assert.True(start.Saw("[toast] 体验券活动已结束"), start.Lines);
+            Assert.True(start.Screen.Shows("[toast] 体验券活动已结束"), start.Screen.Text);
 
             var mattress = Settings.Instance.DeviceSettings.Single(d => d.DeviceType == DeviceType.Mattress);
             Assert.Equal("C0:11:22:33:44:55", ((BLEEndPoint)mattress.EndPoint).MacAddress);
@@ -133,10 +133,10 @@ namespace SleepInterventionSystem.Tests.Devices
             Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("升级");
             start.Host.Run(icon.ClickedCommand);
             // The new version comes from the update's worker; the icon hides as it is set.
-            Assert.True(start.Host.RunUntil(() => vm.MattressDS.CurrentVersion == "2.0.0" && !icon.IsVisible, AppDriver.Timeout), start.Lines);
-            Assert.True(start.Saw("firmware update of 600 bytes answered 0"), start.Lines);
+            Assert.True(start.Host.RunUntil(() => vm.MattressDS.CurrentVersion == "2.0.0" && !icon.IsVisible, AppDriver.Timeout), start.Screen.Text);
+            Assert.True(start.Screen.Shows("firmware update of 600 bytes answered 0"), start.Screen.Text);
             Assert.True(start.Host.RunUntil(() => start.Mattress("0A0B0C0D0E0F101112131415").GetProperty("version").GetString() == "2.0.0", AppDriver.Timeout));
-            Assert.False(start.Saw("固件升级失败"), start.Lines);
+            Assert.False(start.Screen.Shows("固件升级失败"), start.Screen.Text);
             // Kept for the next start: the stored settings hold the new version.
             Assert.True(start.Host.RunUntil(() => Plugin.Settings.CrossSettings.Current.GetValueOrDefault("DeviceSettings", string.Empty).Contains("\"CurrentVersion\": \"2.0.0\""), AppDriver.Timeout));
         }
@@ -152,7 +152,7 @@ namespace SleepInterventionSystem.Tests.Devices
 
             Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("升级");
             start.Host.Run(vm.UpgradeMattressCommand);
-            Assert.True(start.WaitShown("[toast] 固件升级失败，升级固件失败，请重新升级"), start.Lines);
+            start.Screen.WaitFor(start.Host, "[toast] 固件升级失败，升级固件失败，请重新升级");
             Assert.Equal("V1.0.3", vm.MattressDS.CurrentVersion);
             Assert.Equal("V1.0.3", start.Mattress("1A0B0C0D0E0F101112131415").GetProperty("version").GetString());
         }
@@ -164,7 +164,7 @@ namespace SleepInterventionSystem.Tests.Devices
             OpenBindPage(start);
             var button = ToSearch(start);
             button.SendClicked();
-            Assert.True(start.WaitShown("[toast] 未搜索到设备，请确认设备已开启"), start.Lines);
+            start.Screen.WaitFor(start.Host, "[toast] 未搜索到设备，请确认设备已开启");
             Assert.True(start.Host.RunUntil(() => button.IsEnabled, AppDriver.Timeout));
             Assert.IsType<BindDevicePage>(start.Host.CurrentPage);
             Assert.Null(Settings.Instance.DeviceSettings.Single(d => d.DeviceType == DeviceType.Mattress).EndPoint);
@@ -179,9 +179,9 @@ namespace SleepInterventionSystem.Tests.Devices
             Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Disable();
             Android.Bluetooth.BluetoothAdapter.DefaultAdapter.StaysOff = true;
             button.SendClicked();
-            Assert.True(start.WaitShown("[toast] 打开蓝牙失败，无法搜索到设备"), start.Lines);
+            start.Screen.WaitFor(start.Host, "[toast] 打开蓝牙失败，无法搜索到设备");
             Assert.True(start.Host.RunUntil(() => button.IsEnabled, AppDriver.Timeout));
-            Assert.False(start.Saw("设备搜索中"), start.Lines);
+            Assert.False(start.Screen.Shows("设备搜索中"), start.Screen.Text);
         }
     }
 }

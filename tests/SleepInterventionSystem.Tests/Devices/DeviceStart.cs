@@ -24,14 +24,12 @@ namespace SleepInterventionSystem.Tests.Devices
     /// </summary>
     internal sealed class DeviceStart : IDisposable
     {
-        private const string Devices = "SIS_BLE_DEVICES";
-        private static readonly Random Random = new Random();
-        private readonly TextWriter _stdout;
-        private readonly Shown _shown;
-        private readonly string _folder;
+        private readonly Ble.SimulatedMattress _devices;
 
         public Host Host { get; }
         public BackendServer Server { get; }
+        /// <summary>What the stand-ins show (toasts, dialogs, loading).</summary>
+        public PhoneScreen Screen { get; }
 
         /// <param name="devices">The simulated devices: Name, MacAddress, Version, DeviceId, ... as the README says;
         /// each gets the frame file.</param>
@@ -39,20 +37,14 @@ namespace SleepInterventionSystem.Tests.Devices
         public DeviceStart(BackendServer server, Dictionary<string, object>[] devices, Dictionary<string, object> boundMattress = null)
         {
             Server = server;
-            _folder = Path.Combine(Path.GetTempPath(), "sis-devices-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_folder);
-            File.WriteAllLines(Path.Combine(_folder, "frames.txt"), new[] { "# two mattress readings (AA 55, 15 values, XOR)",
-                Convert.ToHexString(Ble.SimulatedMattress.Reading(16, 62, 0)), Convert.ToHexString(Ble.SimulatedMattress.Reading(15, 60, 0)) });
+            // Two mattress readings each.
             foreach (var device in devices)
-                device["FrameFile"] = "frames.txt";
-            File.WriteAllText(Path.Combine(_folder, "devices.json"), JsonSerializer.Serialize(devices));
-            Environment.SetEnvironmentVariable(Devices, Path.Combine(_folder, "devices.json"));
+                device["Frames"] = new[] { Ble.SimulatedMattress.Reading(16, 62, 0), Ble.SimulatedMattress.Reading(15, 60, 0) };
+            _devices = new Ble.SimulatedMattress(devices);
             while (Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.TryDequeue(out _)) { }
             while (Acr.UserDialogs.UserDialogs.QueuedChoices.TryDequeue(out _)) { }
 
-            _stdout = Console.Out;
-            _shown = new Shown(_stdout);
-            Console.SetOut(_shown);
+            Screen = new PhoneScreen();
             string session = null;
             Host = AppDriver.Start(server, null, true, () => { SignIn(server, boundMattress); session = Settings.Instance.JSESSIONID; });
             // The start signs in again (login/login) in the background; a user taps once it has.
@@ -63,8 +55,7 @@ namespace SleepInterventionSystem.Tests.Devices
         private static void SignIn(BackendServer server, Dictionary<string, object> boundMattress)
         {
             ServerAddress.Apply();
-            string phone;
-            lock (Random) phone = "137" + Random.Next(0, 100000000).ToString("D8");
+            var phone = AppDriver.NewPhone();
             Settings.Instance.DeviceSettings = new List<DeviceSettings>();
             Settings.Instance.InitializeDeviceSettings();
             Task.Run(async () =>
@@ -97,13 +88,6 @@ namespace SleepInterventionSystem.Tests.Devices
             }
         }
 
-        /// <summary>Pumps until the stand-ins have shown <paramref name="text"/> (a toast, dialog or loading line).</summary>
-        public bool WaitShown(string text, TimeSpan? timeout = null) => Host.RunUntil(() => _shown.Saw(text), timeout ?? AppDriver.Timeout);
-
-        public bool Saw(string text) => _shown.Saw(text);
-
-        public string Lines => _shown.Text;
-
         /// <summary>The server's record of a mattress (GET /test/mattress): owner and firmware version.</summary>
         public JsonElement Mattress(string id)
         {
@@ -117,35 +101,13 @@ namespace SleepInterventionSystem.Tests.Devices
             try { Host.Stop(); }
             finally
             {
-                Console.SetOut(_stdout);
-                Environment.SetEnvironmentVariable(Devices, null);
+                Screen.Dispose();
+                _devices.Dispose();
                 Android.Bluetooth.BluetoothAdapter.DefaultAdapter.StaysOff = false;
                 Android.Bluetooth.BluetoothAdapter.DefaultAdapter.Enable();
                 // The next start begins without this one's devices.
                 Settings.Instance.DeviceSettings = new List<DeviceSettings>();
-                try { Directory.Delete(_folder, true); } catch (IOException) { }
             }
-        }
-
-        /// <summary>Standard output, kept as it is written through.</summary>
-        private sealed class Shown : TextWriter
-        {
-            private readonly TextWriter _out;
-            private readonly StringBuilder _text = new StringBuilder();
-
-            public Shown(TextWriter output) { _out = output; }
-
-            public override Encoding Encoding => Encoding.UTF8;
-
-            public override void Write(char value) { lock (_text) _text.Append(value); _out.Write(value); }
-
-            public override void Write(string value) { lock (_text) _text.Append(value); _out.Write(value); }
-
-            public override void WriteLine(string value) => Write(value + Environment.NewLine);
-
-            public bool Saw(string text) { lock (_text) return _text.ToString().Contains(text); }
-
-            public string Text { get { lock (_text) return _text.ToString(); } }
         }
     }
 }

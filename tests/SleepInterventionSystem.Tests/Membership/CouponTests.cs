@@ -22,7 +22,7 @@ namespace SleepInterventionSystem.Tests.Membership
 
         private static CouponPageViewModel OpenCoupons(AndroidHost.Host host)
         {
-            host.RunWhenAllowed(host.UserTab().GetCouponsCommand, until: () => host.CurrentPage is CouponPage);
+            host.Run(host.UserTab().GetCouponsCommand, until: () => host.CurrentPage is CouponPage);
             var vm = host.ViewModel<CouponPageViewModel>();
             Assert.True(host.RunUntil(() => vm.Coupons != null || vm.Description != null, AppDriver.Timeout), "the coupons did not come");
             return vm;
@@ -31,16 +31,16 @@ namespace SleepInterventionSystem.Tests.Membership
         private static void TapUse(AndroidHost.Host host, Coupon coupon)
         {
             ExchangeCouponViewCell cell = null;
-            Assert.True(host.RunUntil(() => (cell = host.CurrentPage.All<ExchangeCouponViewCell>().SingleOrDefault(c => c.BindingContext == coupon)) != null, AppDriver.Timeout), "no coupon row");
-            ((IButtonController)cell.All<ImageButton>().Single()).SendClicked();
+            Assert.True(host.RunUntil(() => (cell = host.CurrentPage.Find<ExchangeCouponViewCell>().SingleOrDefault(c => c.BindingContext == coupon)) != null, AppDriver.Timeout), "no coupon row");
+            host.Tap(cell.Find<ImageButton>().Single());
         }
 
         [Fact]
         public void ExchangeCouponIsListedAndUsedForMembershipDays()
         {
-            var (uuid, phone, client) = MemberSteps.SignUp(_server);
-            var code = client.Call($"/test/addCoupon?uuid={uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+            var account = AppDriver.SignUp(_server);
+            var code = account.Client.Call($"/test/addCoupon?uuid={account.Uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 var vm = OpenCoupons(host);
@@ -61,16 +61,16 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void OnlyUnusedUnexpiredExchangeCouponsAreListed()
         {
-            var (uuid, phone, client) = MemberSteps.SignUp(_server);
-            client.Call($"/test/addCoupon?uuid={uuid}&type=1&fee=10&validDays=5");
-            client.Call($"/test/addCoupon?uuid={uuid}&type=2&days=30&validDays=-1");
-            var used = client.Call($"/test/addCoupon?uuid={uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
-            client.Call("/cloud-app-springboot/coupon/useCoupon?couponCode=" + used);
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+            var account = AppDriver.SignUp(_server);
+            account.Client.Call($"/test/addCoupon?uuid={account.Uuid}&type=1&fee=10&validDays=5");
+            account.Client.Call($"/test/addCoupon?uuid={account.Uuid}&type=2&days=30&validDays=-1");
+            var used = account.Client.Call($"/test/addCoupon?uuid={account.Uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
+            account.Client.Call("/cloud-app-springboot/coupon/useCoupon?couponCode=" + used);
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 var vm = OpenCoupons(host);
-                Assert.True(host.RunUntil(() => Settings.Instance.User?.Coupons?.Count == 3, AppDriver.Timeout), "coupons not loaded");
+                Assert.True(host.RunUntil(() => Settings.Instance.User?.Coupons?.Count == 3 && vm.Description != null, AppDriver.Timeout), "coupons not loaded");
                 Assert.Empty(vm.Coupons);
                 Assert.Equal("账户中没有任何可用优惠券", vm.Description);
             }
@@ -80,10 +80,10 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void CouponUsedElsewhereMeanwhileIsRefused()
         {
-            var (uuid, phone, client) = MemberSteps.SignUp(_server);
-            var code = client.Call($"/test/addCoupon?uuid={uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
-            using var lines = new ShownLines();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+            var account = AppDriver.SignUp(_server);
+            var code = account.Client.Call($"/test/addCoupon?uuid={account.Uuid}&type=2&days=30&validDays=5").GetProperty("data").GetProperty("couponCode").GetString();
+            using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 var vm = OpenCoupons(host);

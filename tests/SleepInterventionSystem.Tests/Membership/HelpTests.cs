@@ -20,16 +20,15 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void HelpFeedbackAndCustomerServiceOpenFromTheUserTab()
         {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
-                host.RunWhenAllowed(host.UserTab().FAQCommand, until: () => host.CurrentPage is FAQPage);
+                host.Run(host.UserTab().FAQCommand, until: () => host.CurrentPage is FAQPage);
                 var faq = host.ViewModel<FAQPageViewModel>();
                 Assert.Equal("帮助反馈", host.CurrentPage.Title);
-                Assert.Equal("https://www.sleepcare.example/vue-xm-examine/faqinfo.html", ((UrlWebViewSource)host.CurrentPage.All<WebView>().Single().Source).Url);
+                Assert.Equal("https://www.sleepcare.example/vue-xm-examine/faqinfo.html", ((UrlWebViewSource)host.CurrentPage.Find<WebView>().Single().Source).Url);
 
-                host.RunWhenAllowed(faq.LiveChatCommand, until: () => host.CurrentPage is FeedbackPage);
+                host.Run(faq.LiveChatCommand, until: () => host.CurrentPage is FeedbackPage);
                 Assert.Equal("留言反馈", host.CurrentPage.Title);
                 Assert.Equal("https://www.sleepcare.example/vue-examine-backend/#/UpLoad", host.ViewModel<FeedbackPageViewModel>().WebViewSource);
 
@@ -37,9 +36,9 @@ namespace SleepInterventionSystem.Tests.Membership
                 host.WaitFor<FAQPage>();
                 host.Back();
                 host.WaitFor<UserPage>();
-                host.RunWhenAllowed(host.UserTab().CustomerServiceCommand, until: () => host.CurrentPage is CustomerService);
+                host.Run(host.UserTab().CustomerServiceCommand, until: () => host.CurrentPage is CustomerService);
                 Assert.Equal("联系我们", host.CurrentPage.Title);
-                Assert.Contains(host.CurrentPage.All<Label>(), l => l.Text == "客服邮箱:service@support.example");
+                Assert.Contains(host.CurrentPage.Find<Label>(), l => l.Text == "客服邮箱:service@support.example");
             }
             finally { host.Stop(); }
         }
@@ -47,13 +46,12 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void SubscribeMessageReplyOnTheHelpPage()
         {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            using var lines = new ShownLines();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+                        using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             var weChat = WeChat.Android.WeChatHelper.GetInstance();
             try
             {
-                host.RunWhenAllowed(host.UserTab().FAQCommand, until: () => host.CurrentPage is FAQPage);
+                host.Run(host.UserTab().FAQCommand, until: () => host.CurrentPage is FAQPage);
                 // Declined: nothing is sent on.
                 weChat.AnswerSubscribeMessage(new SubscribeMessageResp { IsConfirm = false, OpenId = "o1", TemplateId = "t1" });
                 host.Pump(System.TimeSpan.FromMilliseconds(500));

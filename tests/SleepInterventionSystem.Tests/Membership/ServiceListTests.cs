@@ -24,7 +24,7 @@ namespace SleepInterventionSystem.Tests.Membership
         /// <summary>Opens the membership page from the VIP card and waits for the server's price list.</summary>
         private static ServiceListPageViewModel OpenServiceList(AndroidHost.Host host)
         {
-            host.RunWhenAllowed(host.UserTab().VIPCommand, until: () => host.CurrentPage is ServiceListPage);
+            host.Run(host.UserTab().VIPCommand, until: () => host.CurrentPage is ServiceListPage);
             var vm = host.ViewModel<ServiceListPageViewModel>();
             Assert.True(host.RunUntil(() => vm.HCServiceListRespCollection?.Count > 0, AppDriver.Timeout), "no price list");
             return vm;
@@ -34,19 +34,18 @@ namespace SleepInterventionSystem.Tests.Membership
         {
             var page = (ServiceListPage)host.CurrentPage;
             ContentView row = null;
-            Assert.True(host.RunUntil(() => (row = page.All<ContentView>().Where(v => v.BindingContext is HCServiceItem && v.GestureRecognizers.Count > 0).ElementAtOrDefault(index)) != null, AppDriver.Timeout), "no row");
+            Assert.True(host.RunUntil(() => (row = page.Find<ContentView>().Where(v => v.BindingContext is HCServiceItem && v.GestureRecognizers.Count > 0).ElementAtOrDefault(index)) != null, AppDriver.Timeout), "no row");
             host.Tap(row);
         }
 
         private static void TapPay(AndroidHost.Host host) =>
-            ((IButtonController)((ServiceListPage)host.CurrentPage).All<Button>().Single(b => b.Text == "微信支付")).SendClicked();
+            ((IButtonController)((ServiceListPage)host.CurrentPage).Find<Button>().Single(b => b.Text == "微信支付")).SendClicked();
 
         [Fact]
         public void PriceListFromServerAndWeChatPayStaysUnpaid()
         {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            using var lines = new ShownLines();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+                        using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             WeChat.AnswerInstalled(true);
             try
             {
@@ -69,9 +68,8 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void WeChatSayingPaidIsNotEnoughWhileTheServerHasNoPayment()
         {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            using var lines = new ShownLines();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+                        using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             WeChat.AnswerInstalled(true);
             try
             {
@@ -89,9 +87,8 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void PayWithoutAChoiceOrWithoutWeChatIsRefused()
         {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            using var lines = new ShownLines();
-            var host = MemberSteps.StartSignedIn(_server, uuid, phone);
+                        using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 OpenServiceList(host);

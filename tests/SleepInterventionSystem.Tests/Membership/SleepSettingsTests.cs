@@ -26,12 +26,6 @@ namespace SleepInterventionSystem.Tests.Membership
 
         public SleepSettingsTests(BackendServer server) { _server = server; }
 
-        private AndroidHost.Host Start()
-        {
-            var (uuid, phone, _) = MemberSteps.SignUp(_server);
-            return MemberSteps.StartSignedIn(_server, uuid, phone);
-        }
-
         private static void Open<TPage>(AndroidHost.Host host) where TPage : Page
         {
             _ = host.UserTab().NavigationService.NavigateAsync(typeof(TPage).Name);
@@ -49,15 +43,15 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void AutoSleepAlarmInsteadOfCountdownIsSavedOnLeaving()
         {
-            var host = Start();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 Settings.Instance.SleepType = SleepType.Auto;
                 Open<AutoSleepSettingsPage>(host);
                 Assert.Equal("智能助眠设置", host.CurrentPage.Title);
-                var alarm = host.CurrentPage.All<Switch>().Single(s => ((SleepTimeMode)s.BindingContext).Type == SleepTimeType.Alarm);
+                var alarm = host.CurrentPage.Find<Switch>().Single(s => ((SleepTimeMode)s.BindingContext).Type == SleepTimeType.Alarm);
                 alarm.IsToggled = true;
-                PickTime(host, host.CurrentPage.All<Label>().Single(l => l.BindingContext == alarm.BindingContext && l.GestureRecognizers.Count > 0), "6", "30");
+                PickTime(host, host.CurrentPage.Find<Label>().Single(l => l.BindingContext == alarm.BindingContext && l.GestureRecognizers.Count > 0), "6", "30");
 
                 _ = ((ViewModelBase)host.CurrentPage.BindingContext).NavigationService.GoBackAsync();
                 host.WaitFor<UserPage>();
@@ -72,13 +66,13 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void CountdownOfNothingOrOverTwelveHoursIsRefused()
         {
-            using var lines = new ShownLines();
-            var host = Start();
+            using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 Settings.Instance.SleepType = SleepType.Monitor;
                 Open<AutoSleepSettingsPage>(host);
-                var countdown = host.CurrentPage.All<Label>().Single(l => l.BindingContext is SleepTimeMode { Type: SleepTimeType.Countdown } && l.GestureRecognizers.Count > 0);
+                var countdown = host.CurrentPage.Find<Label>().Single(l => l.BindingContext is SleepTimeMode { Type: SleepTimeType.Countdown } && l.GestureRecognizers.Count > 0);
                 var before = ((SleepTimeMode)countdown.BindingContext).Time;
                 PickTime(host, countdown, "0", "0");
                 lines.WaitFor(host, "[toast] 倒计时时间过短");
@@ -92,13 +86,13 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void ManualSleepDurationIsSavedOnLeaving()
         {
-            var host = Start();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 Settings.Instance.SleepType = SleepType.Sleep;
                 Open<ManualSleepSettingsPage>(host);
                 Assert.Equal("助眠设置", host.CurrentPage.Title);
-                var labels = host.CurrentPage.All<Label>().Where(l => l.GestureRecognizers.Count > 0).ToList();
+                var labels = host.CurrentPage.Find<Label>().Where(l => l.GestureRecognizers.Count > 0).ToList();
                 PickTime(host, labels[0], "1", "30");   // 夜间睡眠 (YJSM)
                 PickTime(host, labels[2], "0", "45");   // 强力助眠 (QLZM)
 
@@ -113,12 +107,12 @@ namespace SleepInterventionSystem.Tests.Membership
         }
 
         private static Image SleepTypeImage(AndroidHost.Host host, SleepType type) =>
-            host.CurrentPage.All<Image>().Single(i => (string)i.GestureRecognizers.OfType<TapGestureRecognizer>().Single().CommandParameter == ((int)type).ToString());
+            host.CurrentPage.Find<Image>().Single(i => (string)i.GestureRecognizers.OfType<TapGestureRecognizer>().Single().CommandParameter == ((int)type).ToString());
 
         [Fact]
         public void ChoosingASleepTypeSetsItAndGoesBack()
         {
-            var host = Start();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 Open<ChooseSleepTypePage>(host);
@@ -132,8 +126,8 @@ namespace SleepInterventionSystem.Tests.Membership
         [Fact]
         public void MattressSleepTypesNeedABoundMattress()
         {
-            using var lines = new ShownLines();
-            var host = Start();
+            using var lines = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 Settings.Instance.SleepType = SleepType.Sleep;

@@ -33,7 +33,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void ReportPageOfTheUserListsUploadedNightsAndGetsTheThemeCall()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 host.WaitFor<HomePage>();

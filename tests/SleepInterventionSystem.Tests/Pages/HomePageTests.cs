@@ -25,7 +25,7 @@ namespace SleepInterventionSystem.Tests.Pages
         {
             // The server has an activity for "esleep1.8.0" only.
             Environment.SetEnvironmentVariable("SIS_APP_VERSION", "1.8.0");
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var activity = host.ViewModel<HybridWebViewPageViewModel>();
@@ -50,7 +50,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void EachTileAndBannerLeadsWhereItsCommandSays()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var home = host.WaitFor<HomePage>();
@@ -87,7 +87,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void BannerNamingASleepTypeOpensInterventionPageWithIt()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var vm = host.ViewModel<HomePageViewModel>();

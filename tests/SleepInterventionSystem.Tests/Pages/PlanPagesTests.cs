@@ -21,7 +21,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void JoinAPlanAndPlayItsFirstTaskToTheEnd()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var home = host.ViewModel<HomePageViewModel>();
@@ -64,7 +64,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void UnknownPlanShowsTheServerMessage()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var home = host.ViewModel<HomePageViewModel>();

@@ -22,7 +22,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void SwitchOnUserTabLoadsTheOtherThemeAndTellsTheReportPage()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 host.WaitFor<HomePage>();
@@ -39,7 +39,7 @@ namespace SleepInterventionSystem.Tests.Pages
                 tabs.CurrentPage = userPage;
                 host.WaitFor<UserPage>();
                 lock (scripts) scripts.Clear();
-                host.Tap(((UserPageViewModel)userPage.BindingContext).AnimationCommand, null,
+                host.Run(((UserPageViewModel)userPage.BindingContext).AnimationCommand, null,
                     () => { lock (scripts) return scripts.Contains(dark ? "appChangeNight()" : "appChangeDay()"); });
 
                 Assert.Equal(dark ? "Dark" : "Light", Settings.Instance.CurrentTheme);

@@ -40,37 +40,37 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void EachRowLeadsWhereItsCommandSays()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var vm = OpenUserTab(host);
                 Assert.Equal("测试", vm.User.NickName);
                 Assert.Equal(Settings.Instance.User.MobilePhone, vm.User.MobilePhone);
 
-                host.Tap(vm.LoginCommand, null, () => host.CurrentPage is EditUserInfoPage);
+                host.Run(vm.LoginCommand, null, () => host.CurrentPage is EditUserInfoPage);
                 BackToUserTab(host);
-                host.Tap(vm.VIPCommand, null, () => host.CurrentPage is ServiceListPage);
+                host.Run(vm.VIPCommand, null, () => host.CurrentPage is ServiceListPage);
                 BackToUserTab(host);
-                host.Tap(vm.DeviceListCommand, null, () => host.CurrentPage is DeviceListPage);
+                host.Run(vm.DeviceListCommand, null, () => host.CurrentPage is DeviceListPage);
                 BackToUserTab(host);
-                host.Tap(vm.XJCommand, null, () => host.CurrentPage is QuestionInfoPage);
-                host.Tap(host.ViewModel<QuestionInfoPageViewModel>().GoBackCommand, null, () => host.CurrentPage is UserPage);
-                host.Tap(vm.GetCouponsCommand, null, () => host.CurrentPage is CouponPage);
+                host.Run(vm.XJCommand, null, () => host.CurrentPage is QuestionInfoPage);
+                host.Run(host.ViewModel<QuestionInfoPageViewModel>().GoBackCommand, null, () => host.CurrentPage is UserPage);
+                host.Run(vm.GetCouponsCommand, null, () => host.CurrentPage is CouponPage);
                 BackToUserTab(host);
-                host.Tap(vm.FAQCommand, null, () => host.CurrentPage is FAQPage);
+                host.Run(vm.FAQCommand, null, () => host.CurrentPage is FAQPage);
                 BackToUserTab(host);
-                host.Tap(vm.CustomerServiceCommand, null, () => host.CurrentPage is CustomerService);
+                host.Run(vm.CustomerServiceCommand, null, () => host.CurrentPage is CustomerService);
                 BackToUserTab(host);
 
                 // About, with its two agreement links.
-                host.Tap(vm.AboutCommand, null, () => host.CurrentPage is AboutPage);
+                host.Run(vm.AboutCommand, null, () => host.CurrentPage is AboutPage);
                 var about = host.ViewModel<AboutPageViewModel>();
                 Assert.Equal("1.0", about.Version);
-                host.Tap(about.ShowUserAgreementCommand, null, () => host.CurrentPage is WebViewPage);
+                host.Run(about.ShowUserAgreementCommand, null, () => host.CurrentPage is WebViewPage);
                 Assert.Equal("https://www.sleep-docs.example/UserAgreement.html", host.ViewModel<WebViewPageViewModel>().Source);
                 host.Back();
                 host.WaitFor<AboutPage>();
-                host.Tap(about.ShowPrivacyAgreementCommand, null, () => host.CurrentPage is WebViewPage);
+                host.Run(about.ShowPrivacyAgreementCommand, null, () => host.CurrentPage is WebViewPage);
                 Assert.Equal("e睡眠隐私政策", host.ViewModel<WebViewPageViewModel>().Title);
                 Assert.Equal("https://www.sleep-docs.example/privacyAgreement.html", host.ViewModel<WebViewPageViewModel>().Source);
                 host.Back();
@@ -83,7 +83,7 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void SignedOutUserSeesTheSignInCardAndRowsLeadToLogin()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 host.WaitFor<HomePage>();
@@ -94,11 +94,11 @@ namespace SleepInterventionSystem.Tests.Pages
                 Assert.True(host.RunUntil(() => card.Text == "立即登录", AppDriver.Timeout), card.Text);
                 Assert.False(host.CurrentPage.Find<VIPCard>().Single().IsVisible);
 
-                host.Tap(vm.LoginCommand, null, () => host.CurrentPage is LoginPage);
+                host.Run(vm.LoginCommand, null, () => host.CurrentPage is LoginPage);
                 BackToUserTab(host);
-                host.Tap(vm.XJCommand, null, () => host.CurrentPage is LoginPage);
+                host.Run(vm.XJCommand, null, () => host.CurrentPage is LoginPage);
                 BackToUserTab(host);
-                host.Tap(vm.DeviceListCommand, null, () => host.CurrentPage is LoginPage);
+                host.Run(vm.DeviceListCommand, null, () => host.CurrentPage is LoginPage);
                 BackToUserTab(host);
             }
             finally { host.Stop(); }
@@ -107,14 +107,14 @@ namespace SleepInterventionSystem.Tests.Pages
         [Fact]
         public void ShareAnswersThatWeChatIsNotInstalled()
         {
-            var host = SignedInStart.Start(_server);
+            var host = AppDriver.StartSignedIn(_server);
             var console = Console.Out;
             var lines = new StringWriter();
             try
             {
                 var vm = OpenUserTab(host);
                 Console.SetOut(lines);
-                host.Tap(vm.ShareMiniprogramCommand);
+                host.Run(vm.ShareMiniprogramCommand);
                 Console.SetOut(console);
                 Assert.Contains("请先安装微信再分享e关怀", lines.ToString());
                 Assert.Equal("MainNavigationPage > MainPrismTabbedPage > UserPage", host.Screen);

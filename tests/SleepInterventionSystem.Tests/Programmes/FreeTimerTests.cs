@@ -44,7 +44,7 @@ namespace SleepInterventionSystem.Tests.Programmes
                 host.Run(vm.CountdownCommand, null, () => vm.ModelState == ModelState.CountDown);
                 Assert.Equal(120, vm.MaxSecs);
                 var root = Android.Runtime.StandInSystem.DataRoot;
-                Assert.True(host.RunUntil(() => ProgrammeSteps.Playing(root).Any(), AppDriver.Timeout), "the free audio does not play");
+                Assert.True(host.RunUntil(() => ProgrammeSteps.Playing().Any(), AppDriver.Timeout), "the free audio does not play");
                 Assert.All(Android.Media.MediaPlayer.Live.Where(p => p.IsPlaying && p.DataSource.StartsWith(root)), p => Assert.Contains(audioFolder, p.DataSource));
 
                 // The countdown runs.
@@ -52,7 +52,7 @@ namespace SleepInterventionSystem.Tests.Programmes
 
                 // The long press on "长按结束" runs the progress bar's command.
                 var bar = page.FindByName<CustomProgressBar>("fg");
-                host.Run(bar.Command, null, () => vm.ModelState == ModelState.Picker && !ProgrammeSteps.Playing(root).Any());
+                host.Run(bar.Command, null, () => vm.ModelState == ModelState.Picker && !ProgrammeSteps.Playing().Any());
                 Assert.Equal(0, vm.CurrentProgress);
                 var times = vm.Times;
                 host.Pump(TimeSpan.FromSeconds(1.5));
@@ -78,7 +78,7 @@ namespace SleepInterventionSystem.Tests.Programmes
 
                 screen.WaitFor(host, "[toast] 请选择正确的时间");
                 Assert.Equal(ModelState.Picker, vm.ModelState);
-                Assert.Empty(ProgrammeSteps.Playing(Android.Runtime.StandInSystem.DataRoot));
+                Assert.Empty(ProgrammeSteps.Playing());
             }
             finally { host.Stop(); }
         }

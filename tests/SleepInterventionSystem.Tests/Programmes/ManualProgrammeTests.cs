@@ -31,18 +31,18 @@ namespace SleepInterventionSystem.Tests.Programmes
         [Fact]
         public void SleepProgrammePlaysCountsDownAndSendsItsUsageOnStop()
         {
-            var host = ProgrammeSteps.StartSignedIn(_server, out var root);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 var control = ProgrammeSteps.OpenManualPanel(host, SleepType.Sleep);
-                ProgrammeSteps.Tap(host, control, AudioPlanMode.YJSM);
+                host.Tap(ProgrammeSteps.Button(control, AudioPlanMode.YJSM));
 
                 // The scheme of flag 1 downloaded and playing; YJSM takes its length from the manual settings (1 h).
                 Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStarted, AppDriver.Timeout), "the programme did not start");
                 Assert.Equal(TimeSpan.FromHours(1), control.ProcessController.Duration);
                 Assert.Equal("一键睡眠：在舒缓的背景音中放松身心，30分钟后逐渐减弱。", control.ProgramDescription);
                 Assert.True(control.FindByName<Grid>("AudioContainer").IsVisible);
-                Assert.True(host.RunUntil(() => ProgrammeSteps.Playing(root).Contains("scheme1_bg.ogg"), AppDriver.Timeout), "the background track does not play");
+                Assert.True(host.RunUntil(() => ProgrammeSteps.Playing().Contains("scheme1_bg.ogg"), AppDriver.Timeout), "the background track does not play");
                 Assert.Equal(AudioPlanMode.YJSM, Settings.Instance.AudioPlanMode);
                 Assert.NotNull(Settings.Instance.CurrentProject);
 
@@ -61,7 +61,7 @@ namespace SleepInterventionSystem.Tests.Programmes
                 // The stop button, confirmed: players released, buttons back, the record sent and removed here.
                 Dialogs.QueuedChoices.Enqueue("确定");
                 ((IButtonController)control.FindByName<ImageButton>("btnStop")).SendClicked();
-                Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped && ProgrammeSteps.Playing(root).Length == 0, AppDriver.Timeout), "the programme did not stop");
+                Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped && ProgrammeSteps.Playing().Length == 0, AppDriver.Timeout), "the programme did not stop");
                 Assert.True(control.FindByName<StackLayout>("ButtonContainer").IsVisible);
                 Assert.Null(Settings.Instance.CurrentProject);
                 Assert.True(host.RunUntil(() => KeptRecords().Count == 0, AppDriver.Timeout), "the record stays on the phone");
@@ -77,7 +77,7 @@ namespace SleepInterventionSystem.Tests.Programmes
         [Fact]
         public void EachOfTheEightProgrammesPlaysItsOwnScheme()
         {
-            var host = ProgrammeSteps.StartSignedIn(_server, out var root);
+            var host = AppDriver.StartSignedIn(_server);
             try
             {
                 foreach (var type in new[] { SleepType.Sleep, SleepType.Refresh })
@@ -85,16 +85,16 @@ namespace SleepInterventionSystem.Tests.Programmes
                     var control = ProgrammeSteps.OpenManualPanel(host, type);
                     foreach (var mode in ProgrammeSteps.Buttons(control).Select(b => (AudioPlanMode)b.CommandParameter).ToList())
                     {
-                        ProgrammeSteps.Tap(host, control, mode);
+                        host.Tap(ProgrammeSteps.Button(control, mode));
                         Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStarted, AppDriver.Timeout), $"{mode} did not start");
                         var file = $"scheme{(int)mode}_bg.ogg";
-                        Assert.True(host.RunUntil(() => ProgrammeSteps.Playing(root).Contains(file), AppDriver.Timeout), $"{mode}: {file} does not play");
+                        Assert.True(host.RunUntil(() => ProgrammeSteps.Playing().Contains(file), AppDriver.Timeout), $"{mode}: {file} does not play");
                         // WSXQ, YJSM and QLZM last as the manual settings say (30 min, 1 h, 1 h); the others as the scheme says (30 min).
                         var expected = mode == AudioPlanMode.YJSM || mode == AudioPlanMode.QLZM ? TimeSpan.FromHours(1) : TimeSpan.FromMinutes(30);
                         Assert.Equal(expected, control.ProcessController.Duration);
                         Dialogs.QueuedChoices.Enqueue("确定");
                         ((IButtonController)control.FindByName<ImageButton>("btnStop")).SendClicked();
-                        Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped && ProgrammeSteps.Playing(root).Length == 0, AppDriver.Timeout), $"{mode} did not stop");
+                        Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped && ProgrammeSteps.Playing().Length == 0, AppDriver.Timeout), $"{mode} did not stop");
                     }
                     host.Back();
                     host.WaitFor<HomePage>();
@@ -108,21 +108,21 @@ namespace SleepInterventionSystem.Tests.Programmes
         [Fact]
         public void SessionTheServerNoLongerKnowsLeadsToLogin()
         {
-            var host = ProgrammeSteps.StartSignedIn(_server, out var root);
+            var host = AppDriver.StartSignedIn(_server);
             using var screen = new PhoneScreen();
             try
             {
                 var control = ProgrammeSteps.OpenManualPanel(host, SleepType.Refresh);
                 _server.Restart(); // the server forgets its sessions and users
 
-                ProgrammeSteps.Tap(host, control, AudioPlanMode.PLHF);
+                host.Tap(ProgrammeSteps.Button(control, AudioPlanMode.PLHF));
 
                 host.WaitFor<LoginPage>();
                 Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped, AppDriver.Timeout));
                 Assert.Contains(screen.Lines, l => l.Contains("获取疲劳恢复方案失败."));
                 Assert.Null(Settings.Instance.User);
                 Assert.Null(Settings.Instance.CurrentProject);
-                Assert.Empty(ProgrammeSteps.Playing(root));
+                Assert.Empty(ProgrammeSteps.Playing());
             }
             finally { host.Stop(); }
         }
@@ -130,7 +130,7 @@ namespace SleepInterventionSystem.Tests.Programmes
         [Fact]
         public void DownloadThatFailsPlaysNothing()
         {
-            var host = ProgrammeSteps.StartSignedIn(_server, out var root);
+            var host = AppDriver.StartSignedIn(_server);
             using var screen = new PhoneScreen();
             try
             {
@@ -139,14 +139,14 @@ namespace SleepInterventionSystem.Tests.Programmes
                 Directory.CreateDirectory(Xamarin.Essentials.FileSystem.CacheDirectory);
                 File.WriteAllText(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "audio"), "");
 
-                ProgrammeSteps.Tap(host, control, AudioPlanMode.QLZM);
+                host.Tap(ProgrammeSteps.Button(control, AudioPlanMode.QLZM));
 
                 Assert.True(host.RunUntil(() => screen.Lines.Any(l => l.Contains("下载音频文件“scheme8_voice.ogg”失败")), AppDriver.Timeout),
                     "no download failure shown; shown: " + string.Join(" | ", screen.Lines));
                 Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped, AppDriver.Timeout));
                 Assert.True(control.FindByName<StackLayout>("ButtonContainer").IsVisible);
                 Assert.False(control.ProcessController.IsStarted);
-                Assert.Empty(ProgrammeSteps.Playing(root));
+                Assert.Empty(ProgrammeSteps.Playing());
                 Assert.Null(Settings.Instance.CurrentProject);
                 Assert.IsType<InterventionPage>(host.CurrentPage);
             }

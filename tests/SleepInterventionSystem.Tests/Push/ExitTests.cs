@@ -19,9 +19,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void BackTwiceShowsTheHintThenLeavesAndDestroysTheViewModels()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            using var output = new StandardOutput();
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            using var output = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -44,9 +44,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void BackOnAPushedPageGoesBackWithoutTheHint()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            using var output = new StandardOutput();
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            using var output = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();

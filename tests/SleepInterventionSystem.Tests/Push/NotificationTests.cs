@@ -57,9 +57,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void StartSetsTheUserTagUntilItSucceeds()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -72,9 +72,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void TagsThatFailAreSetAgainAtTheNextStart()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn, () => CN.Jpush.Android.Api.JPushInterface.ReceiverType = typeof(TimingOutReceiver));
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account, () => CN.Jpush.Android.Api.JPushInterface.ReceiverType = typeof(TimingOutReceiver));
             try
             {
                 host.WaitFor<HomePage>();
@@ -85,7 +85,7 @@ namespace SleepInterventionSystem.Tests.Push
             finally { host.Settle(); }
 
             // Once they succeeded, a start leaves them alone.
-            host = PushDriver.StartSignedIn(_server, signedIn, () => Settings.Instance.SetTagsSucceed = true);
+            host = AppDriver.StartSignedIn(_server, account, () => Settings.Instance.SetTagsSucceed = true);
             try
             {
                 host.WaitFor<HomePage>();
@@ -98,10 +98,10 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void OpenedNotificationOpensItsWebPageAndIsReported()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            using var output = new StandardOutput();
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            using var output = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -123,9 +123,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void OpenedPopupNotificationRunsItsMethodOnImageTapAndCloses()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -154,9 +154,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void FeedbackPopupButtonsSendTheRatingOrZeroAndClose()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -191,9 +191,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void OpenedPageNotificationOpensThePage()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -207,8 +207,8 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void SleepTypeNotificationOpensInterventionPageWithThatType()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -224,9 +224,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void NotificationWithoutValidExtrasOpensNothing()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             try
             {
                 host.WaitFor<HomePage>();
@@ -244,15 +244,15 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void NotificationThatLaunchedTheAppOpensOnceTheFirstPageIsUp()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
             // A vendor channel's notification, tapped while the app is not running: its intent for OpenClickActivity starts the app.
             JPushInterface.ShowNotification(null, new NotificationMessage
             {
                 NotificationId = 45, MsgId = "45", NotificationTitle = "e睡眠", NotificationContent = "常见问题", NotificationExtras = PushDriver.Extras(45, 2, "常见问题", nameof(FAQPage))
             }, 1, "com.hc.sleepintervention.OpenClickActivity");
             var launch = JPushInterface.OpenNotification(null, 45);
-            var host = PushDriver.StartSignedIn(_server, signedIn, launch: launch);
+            var host = AppDriver.StartSignedIn(_server, account, launch: launch);
             try
             {
                 host.WaitFor<FAQPage>();

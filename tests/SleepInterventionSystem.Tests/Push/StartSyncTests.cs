@@ -33,9 +33,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void StartSendsWhatWasKeptChecksForUpdatesAndDownloadsANewerBuild()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            var uuid = signedIn.Uuid;
-            var host = PushDriver.StartSignedIn(_server, signedIn);
+            var account = AppDriver.SignUp(_server);
+            var uuid = account.Uuid;
+            var host = AppDriver.StartSignedIn(_server, account);
             string root;
             try
             {
@@ -52,8 +52,8 @@ namespace SleepInterventionSystem.Tests.Push
 
             // The next start on the same phone, with an older build than the server's and a mattress on older firmware.
             Environment.SetEnvironmentVariable("SIS_APP_BUILD", "0");
-            using var output = new StandardOutput();
-            host = PushDriver.StartSignedIn(_server, signedIn, () => BindMattress("V1.0.3"), root: root);
+            using var output = new PhoneScreen();
+            host = AppDriver.StartSignedIn(_server, account, () => BindMattress("V1.0.3"), root: root);
             try
             {
                 host.WaitFor<HomePage>();
@@ -81,9 +81,9 @@ namespace SleepInterventionSystem.Tests.Push
         [Fact]
         public void SameBuildAsTheServersStartsNoDownload()
         {
-            var signedIn = PushDriver.ServerUser(_server);
-            using var output = new StandardOutput();
-            var host = PushDriver.StartSignedIn(_server, signedIn, () => Environment.SetEnvironmentVariable("SIS_APP_BUILD", "1"));
+            var account = AppDriver.SignUp(_server);
+            using var output = new PhoneScreen();
+            var host = AppDriver.StartSignedIn(_server, account, () => Environment.SetEnvironmentVariable("SIS_APP_BUILD", "1"));
             try
             {
                 host.WaitFor<HomePage>();

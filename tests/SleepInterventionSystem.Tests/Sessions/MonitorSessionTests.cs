@@ -32,10 +32,10 @@ namespace SleepInterventionSystem.Tests.Sessions
         {
             var page = Night.Page(host);
             var toggle = page.FindByName<Grid>("Root").Children.OfType<ImageButton>().Single(b => b.Source is FileImageSource f && f.File == "but_smartsleep_switch");
-            Night.Tap(host, toggle);
+            host.Tap(toggle);
             Assert.Equal("睡眠监测", page.Title);
             Assert.Equal("健康监测", Night.Button(host, "btnStart").Text);
-            Night.Tap(host, Night.Button(host, "btnStart"));
+            host.Tap(Night.Button(host, "btnStart"));
             Night.WaitFor(host, ProcessStatus.IsStarted);
         }
 
@@ -104,7 +104,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                 Assert.Equal(Night.HeartRate, report.heart_avg);
                 Assert.Equal(Night.Breathing, report.breath_avg);
                 Assert.Contains("," + Night.HeartRate, report.heart_points);
-                Assert.True(night.WaitShown(host, "睡眠数据不足，无法生成报告。"), "no short-night alert");
+                night.Screen.WaitFor(host, "睡眠数据不足，无法生成报告。");
                 Assert.True(Night.Button(host, "btnStart").IsVisible);
                 // stopUseMattress, and the waiting report uploaded with its file.
                 Assert.Equal(System.Text.Json.JsonValueKind.Null, night.ServerMattress().GetProperty("inUseBy").ValueKind);
@@ -169,7 +169,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                 StartMonitoring(host);
                 // The same account signs in on another phone; the next submitMonitorData answers -2.
                 night.SignIn();
-                Assert.True(night.WaitShown(host, "用户已在其他设备登录", 80), "no alert");
+                night.Screen.WaitFor(host, "用户已在其他设备登录", 80);
                 Night.WaitFor(host, ProcessStatus.IsStoped, 60);
                 Assert.Null(Settings.Instance.User);
                 Assert.Null(Night.Control(host).MattressDP);

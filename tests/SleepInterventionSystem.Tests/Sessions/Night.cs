@@ -29,16 +29,15 @@ namespace SleepInterventionSystem.Tests.Sessions
     internal sealed class Night : IDisposable
     {
         public const int HeartRate = 64, Breathing = 15;
-        private static readonly Random Random = new Random();
 
         private readonly BackendServer _server;
-        private readonly HttpClient _http;
+        private readonly AppDriver.ServerAccount _account;
         private readonly SimulatedMattress _mattress;
-        private readonly TextWriter _console;
-        private readonly StringWriter _lines = new StringWriter();
 
-        public string Phone { get; }
-        public string Uuid { get; private set; }
+        public string Phone => _account.Phone;
+        public string Uuid => _account.Uuid;
+        /// <summary>What the stand-ins write for toasts and alerts during the night.</summary>
+        public PhoneScreen Screen { get; } = new PhoneScreen();
         public string MattressId { get; }
         /// <summary>The night's own mattress (each test binds its own, as each phone pairs its own mattress).</summary>
         public string Mac { get; }
@@ -47,11 +46,9 @@ namespace SleepInterventionSystem.Tests.Sessions
         public Night(BackendServer server, bool member)
         {
             _server = server;
-            lock (Random) Phone = "139" + Random.Next(0, 100000000).ToString("D8");
+            _account = AppDriver.SignUp(server);
             MattressId = "M" + Phone;
             Mac = "C0:" + string.Join(":", Enumerable.Range(0, 5).Select(i => Phone.Substring(1 + 2 * i, 2)));
-            _http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(server.Address) };
-            Uuid = SignIn();
             Assert.Equal(1, Call($"cloud-app-springboot/mattress/checkAndBindMattress?mattressId={MattressId}&macAddress={Mac}&version=2.0.0").GetProperty("code").GetInt32());
             if (member)
                 Assert.Equal(1, Call($"test/grantMembership?uuid={Uuid}&days=30").GetProperty("code").GetInt32());
@@ -62,23 +59,16 @@ namespace SleepInterventionSystem.Tests.Sessions
                 ["Name"] = "TV-Mattress", ["MacAddress"] = Mac, ["Version"] = "V2.0.0", ["DeviceId"] = "0102030405060708090A0B0C",
                 ["Frames"] = frames, ["IntervalMs"] = 200
             });
-            _console = Console.Out;
-            Console.SetOut(TextWriter.Synchronized(new Tee(_console, _lines)));
         }
 
-        /// <summary>Signs the user in (again) with an SMS code, as on a phone; the uuid of the account.</summary>
-        public string SignIn()
+        /// <summary>Signs the user in again with an SMS code, as on another phone.</summary>
+        public void SignIn()
         {
             Assert.Equal(1, Call($"cloud-app-springboot/login/sendVcode?mobilePhone={Phone}").GetProperty("code").GetInt32());
-            var login = Call($"cloud-app-springboot/login/vcodelogin?mobilePhone={Phone}&vcode={_server.CodeSentTo(Phone)}");
-            return login.GetProperty("data").GetProperty("user").GetProperty("uuid").GetString();
+            Assert.Equal(1, Call($"cloud-app-springboot/login/vcodelogin?mobilePhone={Phone}&vcode={_server.CodeSentTo(Phone)}").GetProperty("code").GetInt32());
         }
 
-        public JsonElement Call(string pathAndQuery)
-        {
-            var response = _http.PostAsync(pathAndQuery, null).GetAwaiter().GetResult();
-            return JsonDocument.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult()).RootElement;
-        }
+        public JsonElement Call(string pathAndQuery) => _account.Client.Call(pathAndQuery);
 
         /// <summary>The server's record of the mattress: owner, inUseBy, lastMonitor.</summary>
         public JsonElement ServerMattress() => Call($"test/mattress?mattressId={MattressId}").GetProperty("data");
@@ -130,13 +120,6 @@ namespace SleepInterventionSystem.Tests.Sessions
         public static AutoSleepControl Control(Host host) => Page(host).FindByName<AutoSleepControl>("AutoSleepControl");
         public static Button Button(Host host, string name) => Page(host).FindByName<Button>(name);
 
-        /// <summary>Taps a button or image button as a finger would.</summary>
-        public static void Tap(Host host, IButtonController button)
-        {
-            button.SendClicked();
-            host.Pump(TimeSpan.FromMilliseconds(200));
-        }
-
         /// <summary>Pumps until the session's control is in the given state.</summary>
         public static void WaitFor(Host host, ProcessStatus status, int seconds = 40)
         {
@@ -165,32 +148,12 @@ namespace SleepInterventionSystem.Tests.Sessions
             }
         }
 
-        /// <summary>True once a stand-in wrote a line holding <paramref name="text"/> (a toast, an alert).</summary>
-        public bool Shown(string text)
-        {
-            lock (_lines) return _lines.ToString().Contains(text);
-        }
-
-        public string Lines { get { lock (_lines) return _lines.ToString(); } }
-
-        public bool WaitShown(Host host, string text, int seconds = 30) => host.RunUntil(() => Shown(text), TimeSpan.FromSeconds(seconds));
-
         public void Dispose()
         {
-            Console.SetOut(_console);
+            Screen.Dispose();
             _mattress.Dispose();
-            _http.Dispose();
+            _account.Client.Dispose();
             Settings.Instance.CurrentProject = null;
-        }
-
-        private sealed class Tee : TextWriter
-        {
-            private readonly TextWriter _a, _b;
-            public Tee(TextWriter a, TextWriter b) { _a = a; _b = b; }
-            public override Encoding Encoding => Encoding.UTF8;
-            public override void Write(char value) { _a.Write(value); lock (_b) _b.Write(value); }
-            public override void Write(string value) { _a.Write(value); lock (_b) _b.Write(value); }
-            public override void WriteLine(string value) { _a.WriteLine(value); lock (_b) _b.WriteLine(value); }
         }
     }
 }

@@ -42,7 +42,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                 // 1 h 30 min on the control's pickers (the countdown is on by default).
                 control.FindByName<NumberPickerPage>("npk").CurrentItem = "1";
                 control.FindByName<NumberPickerPageMM>("npkMM").CurrentItem = "30";
-                Night.Tap(host, Night.Button(host, "btnStart"));
+                host.Tap(Night.Button(host, "btnStart"));
                 Night.WaitFor(host, ProcessStatus.IsStarted);
                 Assert.Equal(TimeSpan.FromMinutes(90), control.ProcessController.Duration);
 
@@ -84,14 +84,14 @@ namespace SleepInterventionSystem.Tests.Sessions
                 var control = Night.Control(host);
                 control.FindByName<NumberPickerPage>("npk").CurrentItem = "0";
                 control.FindByName<NumberPickerPageMM>("npkMM").CurrentItem = "2";
-                Night.Tap(host, Night.Button(host, "btnStart"));
+                host.Tap(Night.Button(host, "btnStart"));
                 Night.WaitFor(host, ProcessStatus.IsStarted);
                 Assert.Equal(TimeSpan.FromMinutes(2), control.ProcessController.Duration);
                 // The session clock is real time: it is moved on as a resumed night's is, to 15 s before the end.
                 var clock = control.ProcessController;
                 clock.Start(clock.StartTime, clock.Duration, clock.Duration - TimeSpan.FromSeconds(15));
                 Night.WaitFor(host, ProcessStatus.IsStoped, 60);
-                Assert.True(night.WaitShown(host, "睡眠数据不足，无法生成报告。"), "no short-night alert");
+                night.Screen.WaitFor(host, "睡眠数据不足，无法生成报告。");
                 Assert.Equal(System.Text.Json.JsonValueKind.Null, night.ServerMattress().GetProperty("inUseBy").ValueKind);
             }
             finally { Night.Stop(host); }
@@ -104,7 +104,7 @@ namespace SleepInterventionSystem.Tests.Sessions
             var host = night.StartAndOpenIntervention();
             try
             {
-                Night.Tap(host, Night.Button(host, "btnStart"));
+                host.Tap(Night.Button(host, "btnStart"));
                 Night.WaitFor(host, ProcessStatus.IsStarted);
                 Assert.True(host.RunUntil(FeedbackAudioPlays, TimeSpan.FromSeconds(20)));
                 // The app goes to the background and the system stops its sound meanwhile.
@@ -149,7 +149,7 @@ namespace SleepInterventionSystem.Tests.Sessions
             try
             {
                 _ = Night.Control(host).Start(false);
-                Assert.True(night.WaitShown(host, "请先添加监测垫"), "no toast: " + night.Lines + " status " + Night.Control(host).Status);
+                night.Screen.WaitFor(host, "请先添加监测垫");
                 Night.WaitFor(host, ProcessStatus.IsStoped);
                 Assert.IsType<InterventionPage>(host.CurrentPage);
             }
@@ -171,7 +171,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                 Settings.Instance.Logout();
                 Assert.Null(Settings.Instance.User);
                 _ = Night.Control(host).Start(false);
-                Assert.True(night.WaitShown(host, "请先登录账号"), "no toast: " + night.Lines + " status " + Night.Control(host).Status);
+                night.Screen.WaitFor(host, "请先登录账号");
                 host.WaitFor<LoginPage>();
                 Night.WaitFor(host, ProcessStatus.IsStoped);
             }
@@ -191,7 +191,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                     Directory.Delete(FeedbackAudioFolder, true);
                 File.WriteAllText(FeedbackAudioFolder, "");
                 _ = Night.Control(host).Start(false);
-                Assert.True(night.WaitShown(host, "下载音频文件"), "no message of the failed download");
+                night.Screen.WaitFor(host, "下载音频文件");
                 Night.WaitFor(host, ProcessStatus.IsStoped);
                 Assert.Null(Night.Control(host).MattressDP);
                 Assert.False(FeedbackAudioPlays());
