@@ -5,6 +5,7 @@ using NordaRio.Core.DAL;
 using NordaRio.Core.Enums;
 using NordaRio.Core.Net;
 using SleepInterventionSystem.Helpers;
+using SleepInterventionSystem.Tests.Start;
 using Xunit;
 
 namespace SleepInterventionSystem.Tests.Backend
@@ -18,7 +19,6 @@ namespace SleepInterventionSystem.Tests.Backend
     public sealed class NordaRioAccountTests : IClassFixture<BackendServer>
     {
         private readonly BackendServer _server;
-        private static readonly Random Random = new Random();
 
         public NordaRioAccountTests(BackendServer server)
         {
@@ -28,8 +28,6 @@ namespace SleepInterventionSystem.Tests.Backend
             DbContext.Instance.InitializeAsync().Wait();
             UserController.LogoutAsync().Wait();
         }
-
-        private static string NewPhone() { lock (Random) return "139" + Random.Next(0, 100000000).ToString("D8"); }
 
         private async Task<string> SendCode(string phone)
         {
@@ -41,7 +39,7 @@ namespace SleepInterventionSystem.Tests.Backend
         [Fact]
         public async Task CodeLoginStoresSessionAndUser()
         {
-            var phone = NewPhone();
+            var phone = AppDriver.NewPhone();
             var response = await UserController.VCodeLoginAsync(phone, await SendCode(phone), AppType.Sleep);
 
             Assert.Equal(ErrorCode.SUCCEED, response.Code);
@@ -61,7 +59,7 @@ namespace SleepInterventionSystem.Tests.Backend
         [Fact]
         public async Task WrongCodeGivesServerMessageAndNoLogin()
         {
-            var phone = NewPhone();
+            var phone = AppDriver.NewPhone();
             var code = await SendCode(phone);
             var wrong = ((int.Parse(code) + 1) % 1000000).ToString("D6");
 
@@ -75,7 +73,7 @@ namespace SleepInterventionSystem.Tests.Backend
         [Fact]
         public async Task CallAfterSessionIsDroppedLogsOut()
         {
-            var phone = NewPhone();
+            var phone = AppDriver.NewPhone();
             await UserController.VCodeLoginAsync(phone, await SendCode(phone), AppType.Sleep);
             Assert.NotNull(await UserController.GetCurrentUserAsync());
 
