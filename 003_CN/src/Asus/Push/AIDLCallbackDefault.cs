@@ -37,9 +37,9 @@ namespace CN.Asus.Push {
 		[Register (".ctor", "(Lcn/asus/push/a;)V", "")]
         public unsafe AIDLCallbackDefault (global::CN.Asus.Push.DataBufferCreator __self) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
-			// The constructor signature is built from the declaring type's JNI name. It is
+			// The constructor signature matches the registered Java constructor. It is
 			// computed before the handle check, so it is built even when that check returns early.
-			string __id = "(L" + JNIEnv.GetJniName (GetType ().DeclaringType) + ";)V";
+			string __id = "(Lcn/asus/push/a;)V";
 
 			if (Handle != IntPtr.Zero)
 				return;
