@@ -220,7 +220,9 @@ namespace SelreLix.Core.Buffer {
 			}
 			else {
 				var bytes = new byte[Capacity - Position];
-				Get(bytes, 0, bytes.Length);
+				if (bytes.Length > 0) {
+					Get(bytes, 0, bytes.Length);
+				}
 				s = encoding.GetString(bytes);
 			}
 			Position = Capacity;
@@ -244,7 +246,7 @@ namespace SelreLix.Core.Buffer {
 			int skip; // 字符串结束标志长度
 
 			// Looks for two zero bytes in a row, checking them in aligned pairs from start: a pair
-			// whose second byte is non-zero is skipped whole.
+			// with any non-zero byte is skipped whole.
 			if (zeroByteStop) {
 				var i = start;
 				while (true) {
@@ -253,7 +255,7 @@ namespace SelreLix.Core.Buffer {
 					if (i >= limit) {
 						break;
 					}
-					if (Get(i) != 0) {
+					if (!zero || Get(i) != 0) {
 						i++;
 						if (i < limit) {
 							continue;
