@@ -34,7 +34,7 @@ namespace SelreLix.Droid
             // area still reach the windows below it.
             WindowManagerLayoutParams param = new WindowManagerLayoutParams()
             {
-                Type = WindowManagerTypes.SystemError,
+                Type = Build.VERSION.SdkInt >= BuildVersionCodes.O ? WindowManagerTypes.ApplicationOverlay : WindowManagerTypes.SystemError,
                 Gravity = gravity,
                 Flags = WindowManagerFlags.LayoutInScreen | WindowManagerFlags.NotTouchModal | WindowManagerFlags.NotFocusable,
                 Width = ViewGroup.LayoutParams.MatchParent,
