@@ -43,9 +43,9 @@ namespace SelreLix.Droid.Device
                         // Only on KitKat and below does screen-on lead to an unlock check; later
                         // versions ignore screen-on.
                         KeyguardManager mKeyguardManager = (KeyguardManager)context.GetSystemService(Context.KeyguardService);
-                        // Raises unlock while the keyguard is still showing, or when no keyguard
+                        // Raises unlock when the keyguard is not showing, or when no keyguard
                         // manager is available.
-                        if(mKeyguardManager == null || mKeyguardManager.InKeyguardRestrictedInputMode())
+                        if(mKeyguardManager == null || !mKeyguardManager.InKeyguardRestrictedInputMode())
                         {
                             mScreenListener.OnScreenUnlock();
                         }
