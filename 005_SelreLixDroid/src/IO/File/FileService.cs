@@ -152,6 +152,7 @@ namespace SelreLix.Droid.IO.File
                 // them.
                 var mounts = procMounts.Split('\n', '\r').ToList();
                 mounts.RemoveAll(s => s.IndexOf("storage", StringComparison.OrdinalIgnoreCase) < 0);
+                mounts.RemoveAll(s => s.IndexOf("emulated", StringComparison.OrdinalIgnoreCase) >= 0);
 
                 // The first line containing both "storage" and "sd" counts as the SD card mount.
                 var sdPath = mounts.FirstOrDefault(s => s.IndexOf("sd", StringComparison.OrdinalIgnoreCase) >= 0);
@@ -181,13 +182,13 @@ namespace SelreLix.Droid.IO.File
             // Index 0 is primary storage; index 1 is taken as the removable card.
             var folders = Android.App.Application.Context.GetExternalFilesDirs(null);
             // GetExternalFilesDirs can return null entries, such as an unmounted card; folders[1]
-            // is then null and this throws.
+            // is then null and an empty string is returned.
             if (folders.Any())
             {
                 if (folders.Length <= 1)
                     return string.Empty;
                 else
-                    return folders[1].AbsolutePath;
+                    return folders[1]?.AbsolutePath ?? string.Empty;
             }
             return string.Empty;
         }
