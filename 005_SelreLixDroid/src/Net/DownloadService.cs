@@ -25,8 +25,8 @@ namespace SelreLix.Droid.Net
         {
             get
             {
-                // TotalBytes is never assigned here, so it stays 0 and the division gives NaN or
-                // infinity.
+                // TotalBytes is -1 until the server reports a size, so the result is only meaningful
+                // once the total is known.
                 return (float)BytesReceived / (float)TotalBytes;
             }
         }
@@ -37,14 +37,13 @@ namespace SelreLix.Droid.Net
         {
             get
             {
-                // With both properties left at 0, this reports true.
+                // Reports true once the received count matches the reported total.
                 return BytesReceived == TotalBytes;
             }
         }
 
         /// <summary>
-        /// Returns the final byte count; the loop runs until the download succeeds and never stops
-        /// on a failed status.
+        /// Returns the final byte count; the loop runs until the download succeeds or fails.
         /// </summary>
         public async Task<long> StartDownload(string urlToDownload, string file, IProgress<DownloadBytesProgress> progressReporter, bool overwrite, string directory = "")
         {
@@ -54,6 +53,8 @@ namespace SelreLix.Droid.Net
             {
                 bool isDownloaded = false;
                 long bytesReceived = 0;
+                BytesReceived = 0;
+                TotalBytes = -1;
 
                 // use Android's download manager                
                 var downloadManager = (DownloadManager)Platform.CurrentActivity.GetSystemService(Android.Content.Context.DownloadService);
@@ -94,6 +95,8 @@ namespace SelreLix.Droid.Net
 
                             // get the total byte count
                             var totalbyte = cursor.GetInt(cursor.GetColumnIndex(DownloadManager.ColumnTotalSizeBytes));
+                            TotalBytes = totalbyte;
+                            BytesReceived = bytesReceived;
 
                             // calculate progress
                             if (progressReporter != null)
@@ -105,11 +108,17 @@ namespace SelreLix.Droid.Net
                             }
 
                             // if it's done break
-                            if (cursor.GetInt(cursor.GetColumnIndex(DownloadManager.ColumnStatus)) == (int)DownloadStatus.Successful)
+                            var status = cursor.GetInt(cursor.GetColumnIndex(DownloadManager.ColumnStatus));
+                            if (status == (int)DownloadStatus.Successful)
                             {
                                 // On success the received count is set to the total so the result
                                 // reflects the full size.
                                 bytesReceived = totalbyte;
+                                BytesReceived = totalbyte;
+                                isDownloaded = true;
+                            }
+                            else if (status == (int)DownloadStatus.Failed)
+                            {
                                 isDownloaded = true;
                             }
                         }
