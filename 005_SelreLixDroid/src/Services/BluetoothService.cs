@@ -41,8 +41,8 @@ namespace SelreLix.Droid.Services
         {
             BluetoothAdapter _adapter = BluetoothAdapter.DefaultAdapter;
 
-            // When there is no adapter, _adapter is null and this line throws.
-            if (_adapter.IsEnabled == false)
+            // When there is no adapter, _adapter is null and Bluetooth counts as already off.
+            if (_adapter == null || _adapter.IsEnabled == false)
             {
                 return true;
             }
