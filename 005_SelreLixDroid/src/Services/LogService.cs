@@ -99,13 +99,13 @@ namespace SelreLix.Droid.Services
 
             string header = GetHeader(logLevel);
 
-            // sb carries over between files, so the last entry of each file is added once more at
-            // the start of the next.
+            // sb is started afresh for each file, so each entry is added once.
             StringBuilder sb = new StringBuilder();
 
             DirectoryInfo di = new DirectoryInfo(folderPath);
             foreach (FileInfo fi in di.GetFiles("*.txt"))
             {
+                sb = new StringBuilder();
                 try
                 {
                     using (StreamReader reader = fi.OpenText())

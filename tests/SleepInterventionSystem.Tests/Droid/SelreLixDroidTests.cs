@@ -33,6 +33,23 @@ namespace SleepInterventionSystem.Tests.Droid
         }
 
         [Fact]
+        public void LogService_ReadsEachEntryOnce_WhenTheErrorLogsSpanTwoDays()
+        {
+            DroidStart.Start();
+            var logService = DependencyService.Get<ILogService>();
+            var folder = Path.Combine(DependencyService.Get<IFileService>().PublicAppDataDirectory, "Log", "Error");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "20240101.txt"), "---------- Error ----------\nfirst day\n\n");
+            File.WriteAllText(Path.Combine(folder, "20240102.txt"), "---------- Error ----------\nsecond day\n\n");
+
+            var logs = logService.GetLogs(LogLevel.Error).ToList();
+
+            Assert.Equal(2, logs.Count);
+            Assert.Single(logs, l => l.Contains("first day"));
+            Assert.Single(logs, l => l.Contains("second day"));
+        }
+
+        [Fact]
         public void FileService_GivesTheAppsFoldersAndCopiesFiles()
         {
             DroidStart.Start();
