@@ -45,6 +45,8 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
 
         private ILoopMediaPlayer player;
 
+        private readonly object playerLock = new object();
+
         private ObservableCollection<Audio> audios = new ObservableCollection<Audio>();
         public ObservableCollection<Audio> Audios
         {
@@ -63,20 +65,26 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
         {
             get
             {
-                if (hasDispose || player == null)
+                lock (playerLock)
                 {
-                    return 0;
+                    if (hasDispose || player == null)
+                    {
+                        return 0;
+                    }
+                    return player.Volume;
                 }
-                return player.Volume;
             }
             set
             {
-                if (hasDispose || player == null)
+                lock (playerLock)
                 {
-                    return;
-                }
+                    if (hasDispose || player == null)
+                    {
+                        return;
+                    }
 
-                player.Volume = value;
+                    player.Volume = value;
+                }
                 RaisePropertyChanged();
             }
         }
@@ -150,7 +158,7 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
 
             // Tracks are matched by lower-cased file name without extension, so the same name in
             // another folder or with another extension counts as already playing.
-            if (CurrentAudio.FileName == newAudio.FileName)
+            if (CurrentAudio != null && CurrentAudio.FileName == newAudio.FileName)
             {
                 return;
             }
@@ -167,19 +175,22 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
             await FadeOutAudioAsync(false);
 
             // The old player is released only after it has faded to zero, so the switch is silent.
-            player?.Release();
-            player = null;
-
-            // Dispose may have run during the fade; stop here rather than create a player that
-            // would never be released.
-            if (hasDispose)
+            lock (playerLock)
             {
-                return;
-            }
+                player?.Release();
+                player = null;
 
-            CurrentAudio = newAudio;
-            player = DependencyService.Get<ILoopMediaPlayer>(DependencyFetchTarget.NewInstance);
-            player?.Load(CurrentAudio.FilePath);
+                // Dispose may have run during the fade; stop here rather than create a player that
+                // would never be released.
+                if (hasDispose)
+                {
+                    return;
+                }
+
+                CurrentAudio = newAudio;
+                player = DependencyService.Get<ILoopMediaPlayer>(DependencyFetchTarget.NewInstance);
+                player?.Load(CurrentAudio.FilePath);
+            }
 
             // Start silent so the fade-in begins from zero instead of jumping to full volume.
             Volume = 0;
@@ -282,8 +293,11 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
             // Set before releasing so any running fade loop or pending change sees it and stops.
             hasDispose = true;
 
-            player?.Release();
-            player = null;
+            lock (playerLock)
+            {
+                player?.Release();
+                player = null;
+            }
         }
     }
 }
