@@ -147,7 +147,7 @@ namespace BRARENEX.XamPlugin.AudioPlayer.ViewModel
 
             // Choosing the current track again resumes it instead of reloading, so playback does
             // not restart from the beginning.
-            if (CurrentAudio.FileName == newAudio.FileName)
+            if (CurrentAudio != null && CurrentAudio.FileName == newAudio.FileName)
             {
                 Play();
                 return;
