@@ -153,6 +153,7 @@ namespace BRARENEX.XamPlugin.Solution
                 // half-replaced list or counter.
                 timer1?.Stop();
                 while (LoopPlayer1 != null && LoopPlayer1.IsChangingAudio) await Task.Delay(1000);
+                if (hasDispose) return;
                 // This waits in one-second steps until any change in progress finishes, so a new
                 // Change plan does not overlap it.
                 CurrentAudioPlans1 = audioPlansTrack1;
@@ -167,6 +168,7 @@ namespace BRARENEX.XamPlugin.Solution
             {
                 timer2?.Stop();
                 while (LoopPlayer2 != null && LoopPlayer2.IsChangingAudio) await Task.Delay(1000);
+                if (hasDispose) return;
                 CurrentAudioPlans2 = audioPlansTrack2;
                 CurrentSeconds2 = 0;
                 DoCurrentAudioPlan2();
@@ -177,6 +179,7 @@ namespace BRARENEX.XamPlugin.Solution
             {
                 timer3?.Stop();
                 while (LoopPlayer3 != null && LoopPlayer3.IsChangingAudio) await Task.Delay(1000);
+                if (hasDispose) return;
                 CurrentAudioPlans3 = audioPlansTrack3;
                 CurrentSeconds3 = 0;
                 DoCurrentAudioPlan3();
@@ -187,6 +190,7 @@ namespace BRARENEX.XamPlugin.Solution
             {
                 timer4?.Stop();
                 while (LoopPlayer4 != null && LoopPlayer4.IsChangingAudio) await Task.Delay(1000);
+                if (hasDispose) return;
                 CurrentAudioPlans4 = audioPlansTrack4;
                 CurrentSeconds4 = 0;
                 DoCurrentAudioPlan4();
