@@ -403,7 +403,7 @@ namespace SelreLix.MindBody.CES.Process
             // K, L, M and N are floored at 0 because their tables can give negative values; J is
             // not floored and can be -1.
             _kValue = _kValue < 0 ? 0 : _kValue;
-            _lValue = GetValue(_prevBreathing, _currentBreathing, _breathingDifferentRVCollection) * _jToLRangeValueCollection.GetValue(_jValue);
+            _lValue = (_prevBreathing == 0 ? 0 : _breathingDifferentRVCollection.GetValue((_currentBreathing - _prevBreathing) / _prevBreathing)) * _jToLRangeValueCollection.GetValue(_jValue);
             _lValue = _lValue < 0 ? 0 : _lValue;
             _prevIERate = _currentIERate;
             _currentIERate = ieRate;
