@@ -150,43 +150,44 @@ namespace SelreLix.Notification.JPush.Droid
             {
                 // Repeats are driven by an alarm instead of JPush, and stored so boot can re-arm
                 // them; each call appends, so adding the same item twice stores it twice.
-                SetRepeatAlarm(_context, localNotificationInfo, AlarmReceiverType, NotificationReceiver.AlarmActionName);
                 var collection = JsonConvert.DeserializeObject<List<Core.LocalNotificationInfo>>(LocalNotificationCollection);
                 if (collection == null)
                 {
                     collection = new List<Core.LocalNotificationInfo>();
                 }
 
+                SetRepeatAlarm(_context, localNotificationInfo, AlarmReceiverType, NotificationReceiver.AlarmActionName, collection.Count);
                 collection.Add(localNotificationInfo);
                 LocalNotificationCollection = JsonConvert.SerializeObject(collection);
             }
         }
 
-        private void SetRepeatAlarm(Context context, Core.LocalNotificationInfo localNotificationInfo, Type alarmReceiverType, string actionName)
+        private void SetRepeatAlarm(Context context, Core.LocalNotificationInfo localNotificationInfo, Type alarmReceiverType, string actionName, int requestCode)
         {
             Intent alertIntent = new Intent(context, alarmReceiverType);
             alertIntent.SetPackage(context.PackageName);
             alertIntent.SetAction(actionName);
             alertIntent.PutExtra("LocalNotificationInfo", JsonConvert.SerializeObject(localNotificationInfo));
-            // Request code 0 with no flags every time, so all repeating alarms share one pending
-            // intent and the latest schedule replaces earlier ones.
-            PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, 0, alertIntent, 0);
+            // The request code is the item's place in the stored list, so each repeating item
+            // keeps its own pending intent and alarm.
+            PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, requestCode, alertIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             Android.Icu.Util.Calendar calendar = Android.Icu.Util.Calendar.Instance;
             calendar.TimeInMillis = JavaSystem.CurrentTimeMillis();
             var now = DateTime.Now;
             if (localNotificationInfo.Time < now)
             {
                 // A start time in the past is moved forward by the leftover interval. Example:
-                // start 10:00, now 10:25, interval 60 min gives 25 min left, so the time becomes
-                // 10:50. A zero interval makes this NaN.
+                // start 10:00, now 10:25, interval 60 min gives 35 min left, so the time becomes
+                // 11:00. A zero interval makes this NaN.
                 var diff = now.Subtract(localNotificationInfo.Time).TotalMilliseconds % localNotificationInfo.RepeatInterval.TotalMilliseconds;
                 if (diff > 0)
                 {
-                    localNotificationInfo.Time = now.AddMilliseconds(diff);
+                    localNotificationInfo.Time = now.AddMilliseconds(localNotificationInfo.RepeatInterval.TotalMilliseconds - diff);
                 }
             }
-            // Only hour and minute from the adjusted time are applied to the current date; seconds
-            // and the day are kept from now.
+            // Date, hour and minute from the adjusted time are applied; seconds are kept from
+            // now.
+            calendar.Set(localNotificationInfo.Time.Year, localNotificationInfo.Time.Month - 1, localNotificationInfo.Time.Day);
             calendar.Set(CalendarField.HourOfDay, localNotificationInfo.Time.Hour);
             calendar.Set(CalendarField.Minute, localNotificationInfo.Time.Minute);
             AlarmManager manager = (AlarmManager)context.GetSystemService(Context.AlarmService);
@@ -205,7 +206,7 @@ namespace SelreLix.Notification.JPush.Droid
 
             foreach (var item in collection)
             {
-                SetRepeatAlarm(context, item, alarmReceiverType, actionName);
+                SetRepeatAlarm(context, item, alarmReceiverType, actionName, collection.IndexOf(item));
             }
         }
 
@@ -214,7 +215,7 @@ namespace SelreLix.Notification.JPush.Droid
             // Converts to local time, then counts whole seconds from the Unix epoch (the constant
             // is 1970-01-01 in ticks) and returns them as milliseconds, so sub-second parts are
             // dropped. Example: 1970-01-01 00:00:01.7 gives 1000.
-            var dt = (long)TimeSpan.FromTicks((time.ToLocalTime().Ticks - 621355968000000000) / 10000000L).TotalMilliseconds;
+            var dt = (long)TimeSpan.FromSeconds((time.ToLocalTime().Ticks - 621355968000000000) / 10000000L).TotalMilliseconds;
 
             return dt;
         }

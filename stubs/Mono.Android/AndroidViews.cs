@@ -420,6 +420,14 @@ namespace Android.Icu.Util
         public abstract long TimeInMillis { get; set; }
         public abstract void Set([GeneratedEnum] CalendarField field, int value);
         public abstract int Get([GeneratedEnum] CalendarField field);
+
+        public void Set(int year, int month, int date)
+        {
+            Set(CalendarField.DayOfMonth, 1);
+            Set(CalendarField.Year, year);
+            Set(CalendarField.Month, month);
+            Set(CalendarField.DayOfMonth, date);
+        }
     }
 
     public class GregorianCalendar : Calendar
