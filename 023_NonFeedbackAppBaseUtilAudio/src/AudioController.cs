@@ -55,6 +55,11 @@ namespace NonFeedbackAppBase.Util.Audio
             // PLHF uses the NonFeedbackFreeT folder and the other two modes use NonFeedbackFreeS,
             // both for the download URI and the cache path.
             string subDirectory = "audio/" + (mode == AudioPlanMode.PLHF ? "NonFeedbackFreeT" : "NonFeedbackFreeS") + "/";
+            if (audioHelper != null)
+            {
+                await audioHelper.DisposeAsync();
+                audioHelper = null;
+            }
             audioHelper = new AudioHelper(
                 WebController.IXSATRO_URI_HTTP + subDirectory,
                 Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, subDirectory));
@@ -77,8 +82,9 @@ namespace NonFeedbackAppBase.Util.Audio
         {
             if (audioHelper != null)
             {
-                await audioHelper.DisposeAsync();
+                var helper = audioHelper;
                 audioHelper = null;
+                await helper.DisposeAsync();
             }
         }
 
