@@ -10,7 +10,7 @@ namespace SleepInterventionSystem.Controls
     /// </summary>
     public class AutoCarouselView : CarouselView
     {
-        static System.Timers.Timer aTimer;
+        System.Timers.Timer aTimer;
 
         public AutoCarouselView()
         {
@@ -21,13 +21,19 @@ namespace SleepInterventionSystem.Controls
 
         /// <summary>
         /// Advances only while Loop is set. The modulo wraps past the last item back to the first,
-        /// e.g. Position 4 with 5 items gives 0. ItemsSource must be an
-        /// IList&lt;NotificationPopupInfo&gt;.
+        /// e.g. Position 4 with 5 items gives 0. Without an IList&lt;NotificationPopupInfo&gt;
+        /// of at least one item (e.g. no banners loaded) it stays put.
         /// </summary>
         private void ATimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            if (Loop)
-                this.Position = (Position + 1) % (((IList<NotificationPopupInfo>)ItemsSource).Count);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                if (!Loop)
+                    return;
+                var count = (ItemsSource as IList<NotificationPopupInfo>)?.Count ?? 0;
+                if (count > 0)
+                    this.Position = (Position + 1) % count;
+            });
         }
 
         public static readonly BindableProperty AutoScrollProperty = BindableProperty.Create(nameof(AutoScroll), typeof(bool), typeof(AutoCarouselView), null, BindingMode.TwoWay, propertyChanged: OnAutoScrollPropertyChanged);
@@ -39,12 +45,12 @@ namespace SleepInterventionSystem.Controls
                 if ((bool)newValue)
                 {
                     // The interval is reapplied on start, so the current ScrolInterval is used.
-                    aTimer.Interval = view.ScrolInterval;
-                    aTimer.Start();
+                    view.aTimer.Interval = view.ScrolInterval;
+                    view.aTimer.Start();
                 }
                 else
                 {
-                    aTimer.Stop();
+                    view.aTimer.Stop();
                 }
             }
         }
@@ -65,7 +71,7 @@ namespace SleepInterventionSystem.Controls
             var view = bindable as AutoCarouselView;
             if (view != null && oldValue != newValue)
             {
-                aTimer.Interval = view.ScrolInterval;
+                view.aTimer.Interval = view.ScrolInterval;
             }
         }
 
