@@ -373,8 +373,11 @@ namespace SleepInterventionSystem.Controls
                             // the session is stopped and the user is told.
                             case -2:
                             case -1:
-                                Stop();
-                                pageDialogService?.DisplayAlertAsync("提示", "用户已在其他设备登录，本次" + StringHelper.GetSleepTypeString() + "停止。", "确定");
+                                Device.BeginInvokeOnMainThread(() =>
+                                {
+                                    Stop();
+                                    pageDialogService?.DisplayAlertAsync("提示", "用户已在其他设备登录，本次" + StringHelper.GetSleepTypeString() + "停止。", "确定");
+                                });
                                 break;
                             case 1:
                                 // The server returns the duration in seconds; it is stored in
