@@ -262,6 +262,7 @@ namespace SleepInterventionSystem.Controls
                             this.custom_processbar.InvalidateSurface();
                         });
                     }
+                    timeThread?.Interrupt();
                     timeThread = new Thread(() =>
                      {
                          // While the touch id is still tracked, each pass adds the same path to
@@ -271,10 +272,12 @@ namespace SleepInterventionSystem.Controls
                          {
                              if (inProgressPaths.ContainsKey(args.Id))
                              {
-                                 completedPaths.Add(inProgressPaths[args.Id]);
-
                                  Device.InvokeOnMainThreadAsync(() =>
                                  {
+                                     if (inProgressPaths.TryGetValue(args.Id, out SKPath donePath))
+                                     {
+                                         completedPaths.Add(donePath);
+                                     }
                                      // 让其重新绘图，调用方法OnPaintSurface
 
                                      this.custom_processbar.InvalidateSurface();
