@@ -222,24 +222,27 @@ namespace SleepInterventionSystem.Helpers
                         if (_versionData.Version != update.version)
                         {
                             await DownloadAndSendUpdateDataPackAsync(dataProducer, update);
-                            await Task.Run(async () =>
+                            if (string.IsNullOrEmpty(_errMessage))
                             {
-                                watch.Restart();
-                                while (watch.ElapsedMilliseconds <= 60000 && _updateData == null)
+                                await Task.Run(async () =>
                                 {
-                                    await Task.Delay(5000);
-                                }
-                                watch.Stop();
-                            });
+                                    watch.Restart();
+                                    while (watch.ElapsedMilliseconds <= 60000 && _updateData == null)
+                                    {
+                                        await Task.Delay(5000);
+                                    }
+                                    watch.Stop();
+                                });
 
-                            if (_updateData == null)
-                                _errMessage = "获取不到固件升级结果，请稍后再试";
-                            else if (!_updateData.IsSucceed)
-                                _errMessage = "升级固件失败，请重新升级";
-                            else
-                            {
-                                deviceSettings.CurrentVersion = update.version;
-                                WebAPIHelper.UpdateMattressDevice(deviceSettings.UUID, deviceSettings.CurrentVersion);
+                                if (_updateData == null)
+                                    _errMessage = "获取不到固件升级结果，请稍后再试";
+                                else if (!_updateData.IsSucceed)
+                                    _errMessage = "升级固件失败，请重新升级";
+                                else
+                                {
+                                    deviceSettings.CurrentVersion = update.version;
+                                    WebAPIHelper.UpdateMattressDevice(deviceSettings.UUID, deviceSettings.CurrentVersion);
+                                }
                             }
                         }
                     }
