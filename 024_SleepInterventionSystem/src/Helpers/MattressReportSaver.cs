@@ -521,7 +521,7 @@ namespace SleepInterventionSystem.Helpers
                                     // neighbours. The first and last periods always count as
                                     // sleep.
                                     if (!(i > 0 && i < periodsJson.Count - 1 &&
-                                        periodsJson[i - 1].status == 4 && periodsJson[i + 1].status == 4 && periodsJson[i].time[1].Subtract(periodsJson[i].time[0]) < TimeSpan.FromMinutes(10)))
+                                        periodsJson[i - 1].status == 4 && periodsJson[i + 1].status == 4 && interval < TimeSpan.FromMinutes(10)))
                                     {
                                         sleepTime = sleepTime.Add(interval);
                                     }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.Media;
 using AndroidHost;
+using ESleep.DAL;
+using Newtonsoft.Json;
 using SleepInterventionSystem.DAL;
 using SleepInterventionSystem.Effects;
 using SleepInterventionSystem.Enums;
@@ -155,6 +158,33 @@ namespace SleepInterventionSystem.Tests.Sessions
             {
                 Environment.SetEnvironmentVariable("SIS_NETWORK_ACCESS", null);
                 DbContext.Instance.DeleteMattressReports(new[] { earlier }).Wait();
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void FinalSaveCountsASleepPeriodAcrossMidnight()
+        {
+            var host = AppDriver.Start(_server, AppDriver.CompleteUser(), false, prepare: () => DbContext.Instance.Initialize().Wait());
+            var saver = MattressReportSaver.Instance;
+            try
+            {
+                saver.Start("midnight", new DeviceSettings { UUID = "M-midnight", CurrentVersion = "2.0.0" },
+                    DateTime.Today.AddDays(-1).AddHours(23.5), TimeSpan.FromSeconds(10));
+                // Awake 23:30-23:50, asleep 23:50-00:30 (40 min, across midnight), awake 00:30-00:40.
+                var periods = new List<StatusData1>
+                {
+                    new StatusData1 { status = 4, time = new List<TimeSpan> { new TimeSpan(23, 30, 0), new TimeSpan(23, 50, 0) } },
+                    new StatusData1 { status = 2, time = new List<TimeSpan> { new TimeSpan(23, 50, 0), new TimeSpan(0, 30, 0) } },
+                    new StatusData1 { status = 4, time = new List<TimeSpan> { new TimeSpan(0, 30, 0), new TimeSpan(0, 40, 0) } },
+                };
+                System.Threading.Tasks.Task.Run(() => saver.SaveFinal(TimeSpan.FromMinutes(70),
+                    new MattressReportBase { period_json = JsonConvert.SerializeObject(periods) })).Wait();
+                Assert.Equal(40 / 60.0, saver.Report.sleep_hour, 3);
+            }
+            finally
+            {
+                if (saver.Report != null) DbContext.Instance.DeleteMattressReports(new[] { saver.Report }).Wait();
                 host.Stop();
             }
         }
