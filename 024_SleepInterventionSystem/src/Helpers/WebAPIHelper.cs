@@ -743,7 +743,7 @@ namespace SleepInterventionSystem.Helpers
                                     if (i > 0 && i < periodsJson.Count - 1 &&
                                         periodsJson[i - 1].status == 4 &&
                                         periodsJson[i + 1].status == 4 &&
-                                        (periodsJson[i].time[1] - periodsJson[i].time[0]) < TimeSpan.FromMinutes(10))
+                                        totalSpan < TimeSpan.FromMinutes(10))
                                     {
                                     }
                                     else
@@ -851,10 +851,9 @@ namespace SleepInterventionSystem.Helpers
                             response = await SubmitMattressData(mattressReports[i]);
                             if (response.Code == SUCCEED && response.Exception == null)
                             {
-                                // end_time minus now is positive only for a future end time, so in
-                                // practice uploaded reports are kept and marked HasUpload rather
-                                // than deleted here.
-                                if (mattressReports[i].end_time.Subtract(DateTime.Now).TotalDays >= 7)
+                                // A report that ended 7 or more days ago is deleted once uploaded;
+                                // a newer one is kept and marked HasUpload.
+                                if (DateTime.Now.Subtract(mattressReports[i].end_time).TotalDays >= 7)
                                 {
                                     deleteMattressReports.Add(mattressReports[i]);
                                 }
@@ -914,10 +913,9 @@ namespace SleepInterventionSystem.Helpers
                     }
                     else
                     {
-                        // Already uploaded reports are pruned with the same end-time-minus-now
-                        // test, so here too a report is removed only when its end time is more
-                        // than 7 days ahead.
-                        if (mattressReports[i].end_time.Subtract(DateTime.Now).TotalDays > 7)
+                        // Already uploaded reports are pruned once their end time is more than
+                        // 7 days in the past.
+                        if (DateTime.Now.Subtract(mattressReports[i].end_time).TotalDays > 7)
                         {
                             deleteMattressReports.Add(mattressReports[i]);
                         }
