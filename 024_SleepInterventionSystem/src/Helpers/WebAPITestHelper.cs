@@ -68,10 +68,10 @@ namespace SleepInterventionSystem.Helpers
             // The id must exist on the device; otherwise FindSystemTimeZoneById throws.
             var timeZone = TimeZoneInfo.FindSystemTimeZoneById("GMT+8");
             //上传的数据为东八区时间，需要转换时间
-            startTime=startTime.Add(TimeZoneInfo.Local.BaseUtcOffset);
-            startTime = startTime.Subtract(timeZone.BaseUtcOffset);
-            endTime=endTime.Add(TimeZoneInfo.Local.BaseUtcOffset);
-            endTime = endTime.Subtract(timeZone.BaseUtcOffset);
+            startTime=startTime.Subtract(TimeZoneInfo.Local.BaseUtcOffset);
+            startTime = startTime.Add(timeZone.BaseUtcOffset);
+            endTime=endTime.Subtract(TimeZoneInfo.Local.BaseUtcOffset);
+            endTime = endTime.Add(timeZone.BaseUtcOffset);
             var report = new MattressReport()
             {
                 user_uuid = Settings.Instance.UUID,
