@@ -36,7 +36,7 @@ namespace SleepInterventionSystem.ViewModels
 
                         userDialogs.ShowLoading("验证手机号中...");
 
-                        WebAPIResponse response = await WebAPIHelper.VcodeCheck(MobilePhone, VCode);
+                        WebAPIResponse response = await WebAPIHelper.VcodeCheck(Settings.Instance.User.MobilePhone, VCode);
 
                         if (response.Code == 1)
                         {
@@ -74,8 +74,7 @@ namespace SleepInterventionSystem.ViewModels
             // shorter stored number makes Substring throw.
             if (mode == NavigationMode.New && Settings.Instance.User != null)
             {
-                // The shown value is masked, yet it is also what VcodeCheck receives, so the
-                // server is sent the masked form.
+                // The shown value is masked; VcodeCheck is given the stored number instead.
                 this.MobilePhone = Settings.Instance.User.MobilePhone.Substring(0, 3) + "****" + Settings.Instance.User.MobilePhone.Substring(7, 4);
             }
         }
