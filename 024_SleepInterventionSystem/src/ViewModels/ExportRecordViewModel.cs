@@ -106,10 +106,18 @@ namespace SleepInterventionSystem.ViewModels
             MattressRecord[] listMaterss = _listMattress.ToArray();
             _listMattress.RemoveRange(0, listMaterss.Length);
 
-            await Task.Run(() =>
+            try
             {
-                SaveToExcel(reportId, listHR, listMaterss);
-            });
+                await Task.Run(() =>
+                {
+                    SaveToExcel(reportId, listHR, listMaterss);
+                });
+            }
+            catch (Exception)
+            {
+                _listHR.InsertRange(0, listHR);
+                _listMattress.InsertRange(0, listMaterss);
+            }
         }
 
         private void SaveToExcel(long reportId,HRRecord[] listHR, MattressRecord[] listMattress)
@@ -197,6 +205,7 @@ namespace SleepInterventionSystem.ViewModels
                              $"\r\nStackTrace: {e.StackTrace}", "确定");
                     });
                 }
+                throw;
             }
         }
     }
