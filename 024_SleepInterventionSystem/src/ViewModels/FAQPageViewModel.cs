@@ -76,5 +76,12 @@ namespace SleepInterventionSystem.ViewModels
             base.OnNavigatedFrom(parameters);
             _wxChatHelper.MessageSubscribed -= _wxChatHelper_MessageSubscribed;
         }
+
+        public override void OnNavigatedTo(INavigationParameters parameters)
+        {
+            base.OnNavigatedTo(parameters);
+            _wxChatHelper.MessageSubscribed -= _wxChatHelper_MessageSubscribed;
+            _wxChatHelper.MessageSubscribed += _wxChatHelper_MessageSubscribed;
+        }
     }
 }
