@@ -213,6 +213,7 @@ namespace SleepInterventionSystem.ViewModels
             base.OnNavigatedFrom(parameters);
             CurrentProgress = 0;
             audio.StopAsync();
+            ModelState = ModelState.Picker;
         }
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
