@@ -91,6 +91,10 @@ namespace SleepInterventionSystem.ViewModels
                     {
                         notifyService.Long($"登录失败。{response.Message}");
                     }
+                    else
+                    {
+                        await Login();
+                    }
                 }
             }, () => ValidationHelper.CheckMobilePhone(this.MobilePhone) && !string.IsNullOrEmpty(Password))
             .ObservesProperty(() => MobilePhone)
