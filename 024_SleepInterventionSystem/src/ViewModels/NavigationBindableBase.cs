@@ -96,8 +96,7 @@ namespace SleepInterventionSystem.ViewModels
         /// <summary>
         /// Runs a task while setting IsBusy, and by default locks navigation until it ends. A token
         /// that is already cancelled skips the task entirely, with no busy flicker. A task
-        /// cancellation is swallowed and leaves IsBusy and CanNavigate as they were set at the
-        /// start.
+        /// cancellation is swallowed and clears IsBusy and unlocks navigation again.
         /// </summary>
         protected async Task RunTask(Task task, bool handleException = true, bool lockNavigation = true,
             CancellationTokenSource token = null,
@@ -123,7 +122,7 @@ namespace SleepInterventionSystem.ViewModels
             }
             catch (TaskCanceledException)
             {
-
+                UpdateIsBusy(false, false);
             }
             catch (AggregateException aex)
             {
