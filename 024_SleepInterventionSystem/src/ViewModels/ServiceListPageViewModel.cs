@@ -189,9 +189,8 @@ namespace SleepInterventionSystem.ViewModels
         {
             base.OnNavigatedFrom(parameters);
 
-            // Unsubscribes on every navigation away, but the subscription is made only in the
-            // constructor, so a view model that is navigated back to no longer receives pay
-            // results.
+            // Unsubscribes on every navigation away; OnNavigatedTo subscribes again, so a view
+            // model that is navigated back to still receives pay results.
             _wxChatHelper.Paid -= _wxChatHelper_Paid;
         }
 
@@ -202,6 +201,9 @@ namespace SleepInterventionSystem.ViewModels
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             base.OnNavigatedTo(parameters);
+
+            _wxChatHelper.Paid -= _wxChatHelper_Paid;
+            _wxChatHelper.Paid += _wxChatHelper_Paid;
 
             // The list is loaded only on first arrival, not when returning from another page, so a
             // back navigation keeps the current list.
