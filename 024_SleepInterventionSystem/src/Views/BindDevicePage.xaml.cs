@@ -17,6 +17,7 @@ namespace SleepInterventionSystem.Views
         BindDevicePageViewModel _vm;
         List<SettingsItem> settingsItems = new List<SettingsItem>();
         List<BLEEndPoint> sessions = new List<BLEEndPoint>();
+        bool scanStepReached;
 
         public BindDevicePage()
         {
@@ -57,6 +58,7 @@ namespace SleepInterventionSystem.Views
             {
                 _vm.DataProducerManager.SessionUpdated += DataProducerManager_SessionUpdated;
                 _vm.DataProducerManager.ScanTimeoutElapsed += DataProducerManager_ScanTimeoutElapsed;
+                scanStepReached = true;
                 Title = "连接设备";
                 btn.Text = "开始搜索";
                 // Swapping the handler stops further clicks from re-entering DoNextAction, which
@@ -141,6 +143,11 @@ namespace SleepInterventionSystem.Views
 
         public void OnNavigatedTo(INavigationParameters parameters)
         {
+            if (scanStepReached)
+            {
+                _vm.DataProducerManager.SessionUpdated += DataProducerManager_SessionUpdated;
+                _vm.DataProducerManager.ScanTimeoutElapsed += DataProducerManager_ScanTimeoutElapsed;
+            }
         }
     }
 

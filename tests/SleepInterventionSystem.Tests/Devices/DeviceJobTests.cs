@@ -121,6 +121,31 @@ namespace SleepInterventionSystem.Tests.Devices
         }
 
         [Fact]
+        public void SearchAfterLeavingAndComingBackStillBinds()
+        {
+            const string id = "2A0B0C0D0E0F101112131415";
+            using var start = new DeviceStart(_server, new[] { Device("TV-Mattress", "C0:11:22:33:49:55", id) });
+            OpenBindPage(start);
+            var button = ToSearch(start);
+            // A notification opened on the search step shows its page; back returns to the search.
+            CN.Jpush.Android.Api.JPushInterface.ShowNotification(start.Host.Application, new CN.Jpush.Android.Api.NotificationMessage
+            {
+                NotificationId = 1, MsgId = "m1", NotificationTitle = "e睡眠", NotificationContent = "通知",
+                NotificationExtras = Push.PushDriver.Extras(47, 2, "常见问题", nameof(FAQPage)),
+            });
+            CN.Jpush.Android.Api.JPushInterface.OpenNotification(start.Host.Application, 1);
+            start.Host.WaitFor<FAQPage>();
+            start.Host.Back();
+            start.Host.WaitFor<BindDevicePage>();
+
+            Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("升级");
+            Xamarin.Forms.Platform.Android.Dialogs.QueuedChoices.Enqueue("是");
+            button.SendClicked();
+            start.Screen.WaitFor(start.Host, "[toast] 成功添加设备", 60);
+            Assert.Equal(id, Settings.Instance.DeviceSettings.Single(d => d.DeviceType == DeviceType.Mattress).UUID);
+        }
+
+        [Fact]
         public void UpdateIconUpdatesTheBoundMattressAndReportsTheNewVersion()
         {
             var device = Device("TV-Mattress", "C0:11:22:33:45:55", "0A0B0C0D0E0F101112131415");
