@@ -191,8 +191,8 @@ namespace SleepInterventionSystem.Views
 
         async void ImageButton_Clicked(object sender, EventArgs e)
         {
-            // Only the automatic control's status is checked, so a running manual session is
-            // stopped here without a confirmation prompt.
+            // Only a running automatic session asks for confirmation; a running manual session is
+            // stopped here without a prompt.
             if (AutoSleepControl.Status == ProcessStatus.IsStarted)
             {
                 if (!await _vm.PageDialogService.DisplayAlertAsync("提示", $"是否要结束{StringHelper.GetSleepTypeString()}", "确定", "取消"))
@@ -201,6 +201,10 @@ namespace SleepInterventionSystem.Views
                 }
                 // Leaving the page ends the running session once the user confirms.
                 await SleepControl.Stop();
+            }
+            else if (ManualSleepControl != null && ManualSleepControl.Status == ProcessStatus.IsStarted)
+            {
+                await ManualSleepControl.Stop();
             }
             if (_vm.ChooseSleepTypeCommand.CanExecute(null))
             {

@@ -75,6 +75,25 @@ namespace SleepInterventionSystem.Tests.Programmes
         }
 
         [Fact]
+        public void BackArrowEndsTheRunningProgramme()
+        {
+            var host = AppDriver.StartSignedIn(_server);
+            try
+            {
+                var control = ProgrammeSteps.OpenManualPanel(host, SleepType.Sleep);
+                host.Tap(ProgrammeSteps.Button(control, AudioPlanMode.YJSM));
+                Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStarted && ProgrammeSteps.Playing().Length > 0, AppDriver.Timeout), "the programme did not start");
+
+                // The page's own back arrow (top left), not the system back.
+                var page = (InterventionPage)host.CurrentPage;
+                host.Tap(page.FindByName<Grid>("Root").Children.OfType<ImageButton>().Single(b => b.Source is FileImageSource f && f.File == "back.png"));
+                host.WaitFor<HomePage>();
+                Assert.True(host.RunUntil(() => control.Status == ProcessStatus.IsStoped && ProgrammeSteps.Playing().Length == 0, AppDriver.Timeout), "the programme plays on after leaving");
+            }
+            finally { host.Stop(); }
+        }
+
+        [Fact]
         public void EachOfTheEightProgrammesPlaysItsOwnScheme()
         {
             var host = AppDriver.StartSignedIn(_server);
