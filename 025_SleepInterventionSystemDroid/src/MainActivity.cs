@@ -80,6 +80,8 @@ namespace SleepInterventionSystem.Droid
         protected override void OnNewIntent(Android.Content.Intent intent)
         {
             base.OnNewIntent(intent);
+            Intent = intent;
+            InitDataFromWeb();
         }
 
 
