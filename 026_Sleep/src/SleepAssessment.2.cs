@@ -80,7 +80,7 @@ namespace Sleep
                 #region 咳嗽
                 timearray = vMattressReportBase.cough_json;
                 pList = new List<StatusData1>();
-                pList = JsonConvert.DeserializeObject<List<StatusData1>>(timearray);
+                pList = string.IsNullOrEmpty(timearray) ? new List<StatusData1>() : (JsonConvert.DeserializeObject<List<StatusData1>>(timearray) ?? new List<StatusData1>());
                 Bed_Cough bcough = new Bed_Cough();
                 for (i = 0; i < pList.Count; i++)
                 {
@@ -97,7 +97,7 @@ namespace Sleep
                 #region 翻身
                 timearray = vMattressReportBase.position_json;
                 pList1 = new List<StatusData2>();
-                pList1 = JsonConvert.DeserializeObject<List<StatusData2>>(timearray);
+                pList1 = string.IsNullOrEmpty(timearray) ? new List<StatusData2>() : (JsonConvert.DeserializeObject<List<StatusData2>>(timearray) ?? new List<StatusData2>());
                 Bed_Turn_Over bturn_over = new Bed_Turn_Over();
                 for (i = 0; i < pList1.Count; i++)
                 {
@@ -111,7 +111,7 @@ namespace Sleep
                 #region 体动
                 timearray = vMattressReportBase.move_points;
                 pList1 = new List<StatusData2>();
-                pList1 = JsonConvert.DeserializeObject<List<StatusData2>>(timearray);
+                pList1 = string.IsNullOrEmpty(timearray) ? new List<StatusData2>() : (JsonConvert.DeserializeObject<List<StatusData2>>(timearray) ?? new List<StatusData2>());
                 Bed_Body_Movement bbody_movement = new Bed_Body_Movement();
                 for (i = 0; i < pList1.Count; i++)
                 {
@@ -125,7 +125,7 @@ namespace Sleep
                 #region 先获取未调整心律时间
                 timearray = vMattressReportBase.breath_warn;
                 List<StatusData1> bw_ls = new List<StatusData1>();
-                bw_ls = JsonConvert.DeserializeObject<List<StatusData1>>(timearray);
+                bw_ls = string.IsNullOrEmpty(timearray) ? new List<StatusData1>() : (JsonConvert.DeserializeObject<List<StatusData1>>(timearray) ?? new List<StatusData1>());
                 for (i = 0; i < bw_ls.Count; i++)
                 {
                     // Warning times move onto the unwrapped timeline so they can be compared with
@@ -136,7 +136,7 @@ namespace Sleep
 
                 timearray = vMattressReportBase.heart_warn;
                 List<HeartWarnStatusData> hw_ls = new List<HeartWarnStatusData>();
-                hw_ls = JsonConvert.DeserializeObject<List<HeartWarnStatusData>>(timearray);
+                hw_ls = string.IsNullOrEmpty(timearray) ? new List<HeartWarnStatusData>() : (JsonConvert.DeserializeObject<List<HeartWarnStatusData>>(timearray) ?? new List<HeartWarnStatusData>());
                 for (i = 0; i < hw_ls.Count; i++)
                 {
                     hw_ls[i].time[0] = hw_ls[i].time[0] >= starttime0 ? hw_ls[i].time[0] : hw_ls[i].time[0] + oneday;
@@ -697,7 +697,7 @@ namespace Sleep
                             // l is the length of the run of 2s, since that run now starts at index
                             // 0 and the sentinel ends the search.
                             l = vsleepstages_adjustment.FindIndex(x => x != 2);
-                            Sleep_Stages_Last = vsleepstages[vsleepstages.Count - 1];
+                            Sleep_Stages_Last = vsleepstages.Count > 0 ? vsleepstages[vsleepstages.Count - 1] : 2;
                             if (Sleep_Stages_Last != 0 && Sleep_Stages_Last != 1)
                             {
                                 vsleepstages.AddRange(vsleepstages_adjustment.GetRange(0, l));
@@ -901,10 +901,11 @@ namespace Sleep
                     }
 
                     // A period closes only when the stage changes: its end equals the next
-                    // period's start, and xx is folded below one day only at these boundaries.
+                    // period's start, and xx is kept below one day.
                     if (vstage == vsleepstages[m])
                     {
                         xx += TimeSpan.Parse("00:00:10");
+                        if (xx >= oneday) { xx = xx - oneday; }
                     }
                     else
                     {
@@ -924,6 +925,7 @@ namespace Sleep
                             break;
                         }
                         xx += TimeSpan.Parse("00:00:10");
+                        if (xx >= oneday) { xx = xx - oneday; }
                     }
                 }
                 #endregion
@@ -957,6 +959,10 @@ namespace Sleep
                     else
                     {
                         r_index = r_index + 3;//多取后三波，避免呼吸异常边缘错判
+                    }
+                    if (l_index > r_index)
+                    {
+                        l_index = r_index;
                     }
                     lst_tempindex = new List<int>();
                     lst_tempindex.Add(l_index);
