@@ -180,11 +180,11 @@ namespace Sleep
                     _A.Add((_Hand_lstData[_Hand_lstData.Count - 1] - _Hand_lstData[0]) > 1 ? 1 : 0);
                     _B.Add((_Hand_lstData[_Hand_lstData.Count - 1] - _Hand_lstData[0]) < -1 ? -1 : 0);
 
-                    // _A_Temp refers to the same list as _A, so RemoveRange here also shortens _A.
-                    _A_Temp = _A;
+                    // _A_Temp is a copy of _A, so RemoveRange here leaves _A intact.
+                    _A_Temp = _A.ToList();
                     _A_Temp.RemoveRange(0, 1);
                     _A_Mean.Add(_A_Temp.Average());
-                    _B_Temp = _B;
+                    _B_Temp = _B.ToList();
                     _B_Temp.RemoveRange(0, 1);
                     _B_Mean.Add(_B_Temp.Average());
 
