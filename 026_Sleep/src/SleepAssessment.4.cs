@@ -66,10 +66,10 @@ namespace Sleep
                         _A.Add(_Hand_lstData[_Hand_lstData.Count - 1] - _Hand_lstData[0] > 1 ? 1 : 0);
                         _B.Add(_Hand_lstData[_Hand_lstData.Count - 1] - _Hand_lstData[0] < -1 ? -1 : 0);
 
-                        _A_Temp = _A;
+                        _A_Temp = _A.ToList();
                         _A_Temp.RemoveRange(0, 1);
                         _A_Mean.Add(_A_Temp.Average());
-                        _B_Temp = _B;
+                        _B_Temp = _B.ToList();
                         _B_Temp.RemoveRange(0, 1);
                         _B_Mean.Add(_B_Temp.Average());
                         _Change_Rate_1.Add(_A_Mean.Average() > 0.7 ? 1 : 0);
@@ -574,6 +574,8 @@ namespace Sleep
                 {
                     _Hand_Sleep_Stages.Add(_Hand_Sleep_Stages[_Hand_Sleep_Stages.Count - 1]);
                 }
+                _return.Hand_Sleep_Stages = _Hand_Sleep_Stages[_Hand_Sleep_Stages.Count - 1];
+                _return.Sleep_Stages = _return.Hand_Sleep_Stages;
             }
 
             _return.IsChange = false;
@@ -587,8 +589,6 @@ namespace Sleep
             _return.Energy = 0;
             _return.Awaken = 0;
             _return.Be_Lost = 0;
-            _return.Hand_Sleep_Stages = _Hand_Sleep_Stages[_Hand_Sleep_Stages.Count - 1];
-            _return.Sleep_Stages = _return.Hand_Sleep_Stages;
         }
         #endregion
 
