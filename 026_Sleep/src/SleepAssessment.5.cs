@@ -38,7 +38,7 @@ namespace Sleep
                     {
                         // Saves the stage held before the dropout, so the next good block can
                         // resume it instead of starting from awake.
-                        _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages;
+                        _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages == -1 ? _Now_Sleep_Bed_Stages_Interrupt : _Now_Sleep_Bed_Stages;
                         _Now_Sleep_Bed_Stages = -1;
                     }
                     if (nobodyNum >= 40)
@@ -119,14 +119,14 @@ namespace Sleep
                     _Bed_lst_hr_all.AddRange(_Bed_lst_hr_temp.GetRange(0, 50));
                     _Bed_lst_br_all.AddRange(_Bed_lst_br_temp.GetRange(0, 50));
                     _Bed_lst_bm_all.AddRange(_Bed_lst_bm_temp.GetRange(0, 50));
-                    _Bed_lst_bs_all.AddRange(_Bed_lst_bm_temp.GetRange(0, 50));
+                    _Bed_lst_bs_all.AddRange(_Bed_lst_bs_temp.GetRange(0, 50));
 
                     // These lists form the staging window. They are cleared after each 1500-sample
                     // classification or out-of-bed block.
                     _Bed_lst_hr.AddRange(_Bed_lst_hr_temp.GetRange(0, 50));
                     _Bed_lst_br.AddRange(_Bed_lst_br_temp.GetRange(0, 50));
                     _Bed_lst_bm.AddRange(_Bed_lst_bm_temp.GetRange(0, 50));
-                    _Bed_lst_bs.AddRange(_Bed_lst_bm_temp.GetRange(0, 50));
+                    _Bed_lst_bs.AddRange(_Bed_lst_bs_temp.GetRange(0, 50));
 
 
                     // The detector buffers can keep unfinished samples from earlier blocks. The
@@ -233,7 +233,7 @@ namespace Sleep
                                     {
                                         #region   体动结束
                                         is_Start_Turn_Over = false;
-                                        dou_Turn_Over_Max = _Bed_lst_Turn_Over_Bs.GetRange(0, icheck).Max();
+                                        dou_Turn_Over_Max = icheck > 0 ? _Bed_lst_Turn_Over_Bs.GetRange(0, icheck).Max() : 0;
                                         if (dou_Turn_Over_Max >= 1500)
                                         {
                                             //产生体动信号
@@ -362,6 +362,7 @@ namespace Sleep
 
                                             lngAllNum_Bm = lngAllNum_Bm + j;
                                             _Bed_lst_Body_Movement_Bm.RemoveRange(0, j);
+                                            break;
                                         }
                                     }
                                 }
@@ -536,7 +537,7 @@ namespace Sleep
                                     {
                                         #region   咳嗽结束
                                         is_Start_Cough = false;
-                                        dou_Cough_Max = _Bed_lst_Cough_Bs.GetRange(0, icheck).Max();
+                                        dou_Cough_Max = icheck > 0 ? _Bed_lst_Cough_Bs.GetRange(0, icheck).Max() : 0;
                                         if (dou_Cough_Max >= 1500)
                                         {
                                             #region   咳嗽峰值处理
@@ -552,7 +553,7 @@ namespace Sleep
                                                     }
                                                     else
                                                     {
-                                                        if (i_Peak_Num >= 3)
+                                                        if (i_Peak_Num >= 2)
                                                         {
                                                             ip++;
                                                         }
@@ -941,7 +942,7 @@ namespace Sleep
                         _base_bed_hr = _Bed_lst_hr_all.Average();
                         _base_bed_br = _Bed_lst_br_all.Average();
                         _base_bed_bm = _Bed_lst_bm_all.Average();
-                        _base_bed_bs = _Bed_lst_bm_all.Average();
+                        _base_bed_bs = _Bed_lst_bs_all.Average();
                     }
                     #endregion
 
