@@ -67,6 +67,8 @@ namespace Sleep
                     _Bed_lst_Turn_Over_Bs.Clear();
                     _Bed_lst_Body_Movement_Bm.Clear();
                     _Bed_lst_Cough_Bs.Clear();
+                    is_Start_Turn_Over = false;
+                    is_Start_Cough = false;
                     _return.Bed_Turn_Over = _Bed_Turn_Overs;
                     _return.Bed_Body_Movement = _Bed_Body_Movement;
                     _return.Bed_Cough = _Bed_Cough;
@@ -341,6 +343,7 @@ namespace Sleep
                                             lngAllNum_Bm += ip_t1_1;
 
                                             _Bed_lst_Body_Movement_Bm.RemoveRange(0, ip_t1_1);
+                                            break;
                                         }
 
                                     }
@@ -531,7 +534,7 @@ namespace Sleep
                                                     }
                                                     else
                                                     {
-                                                        if (ip1 >= 3)
+                                                        if (ip1 >= 2)
                                                         {
                                                             ip2++;
                                                         }

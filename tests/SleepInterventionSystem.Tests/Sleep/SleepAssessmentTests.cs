@@ -197,6 +197,38 @@ namespace SleepInterventionSystem.Tests.Sleep
         }
 
         [Fact]
+        public void MattressStream_TurnOverOpenWhenBedEmpties_StagingGoesOnAfterReturn()
+        {
+            var random = new Random(5);
+            var blocks = new List<List<SleepData>>();
+            for (int i = 0; i < 3; i++)
+            {
+                blocks.Add(Block(random, 62, 15));
+            }
+            // A turn-over still under way when the block ends, then an empty bed.
+            blocks.Add(Block(random, 62, 15, shake: 2000));
+            blocks.Add(Block(random, 0, 0));
+            // Back in bed: each block opens still, then short shakes.
+            for (int i = 0; i < 2; i++)
+            {
+                var block = Block(random, 62, 15);
+                for (int k = 0; k < block.Count; k++)
+                {
+                    block[k].BedData.BedShake = k % 2 == 1 ? 3000 : 0;
+                }
+                blocks.Add(block);
+            }
+
+            var seen = Run(new SleepAssessment(MattressMode), blocks);
+
+            Assert.Equal(7, seen.Count);
+            Assert.All(seen, s => Assert.Null(s.Error));
+            Assert.Equal(5, seen[4].Stage);
+            Assert.All(seen.Skip(5), s => { Assert.Equal(4, s.Stage); Assert.Equal("清醒", s.Describe); });
+            Assert.Equal(TimeSpan.FromSeconds(70), seen[6].ModelTime);
+        }
+
+        [Fact]
         public void Stop_RecomputesTheNightReport()
         {
             var report = Night();
@@ -250,6 +282,42 @@ namespace SleepInterventionSystem.Tests.Sleep
             Assert.NotNull(result);
             Assert.Null(result.period_json);
             Assert.Null(result.heart_points);
+        }
+
+        [Fact]
+        public void Stop_PeriodAcrossMidnight_PointTimesStayWithinTheDay()
+        {
+            var start = new TimeSpan(23, 50, 0);
+            var inBed = new TimeSpan(23, 55, 0);
+            var end = new TimeSpan(0, 10, 0);
+            var times = Enumerable.Range(0, 121).Select(i => TimeSpan.FromTicks((start + TimeSpan.FromSeconds(10 * i)).Ticks % TimeSpan.TicksPerDay)).ToList();
+            var report = new MattressReportBase
+            {
+                start_time = new DateTime(2024, 3, 1, 23, 50, 0),
+                end_time = new DateTime(2024, 3, 2, 0, 10, 0),
+                period_json = JsonConvert.SerializeObject(new List<StatusData1>
+                {
+                    new StatusData1 { status = 4, time = new List<TimeSpan> { start, inBed } },
+                    new StatusData1 { status = 5, time = new List<TimeSpan> { inBed, end } },
+                }),
+                cough_json = "[]",
+                position_json = "[]",
+                move_points = "[]",
+                breath_warn = "[]",
+                heart_warn = "[]",
+                heart_points = string.Join(",", times) + ";" + string.Join(",", times.Select(_ => 60)),
+                breath_points = string.Join(",", times) + ";" + string.Join(",", times.Select(_ => 15)),
+            };
+            var assessment = new SleepAssessment(MattressMode);
+            MattressReportBase result = null;
+            assessment.Sleep_Stop_Event += r => result = r;
+
+            assessment.Stop(report, Enumerable.Repeat(30.0, 120).ToList());
+
+            var heartTimes = result.heart_points.Split(';')[0].Split(',');
+            Assert.Equal(120, heartTimes.Length);
+            Assert.Equal("23:59:50", heartTimes[59]);
+            Assert.Equal("00:00:00", heartTimes[60]);
         }
     }
 }
