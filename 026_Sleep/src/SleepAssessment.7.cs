@@ -33,7 +33,7 @@ namespace Sleep
                     // restore it once readings come back.
                     if (joinnum >= 40) //关-凌晨到早晨
                     {
-                        _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages;
+                        if (_Now_Sleep_Bed_Stages != -1) _Now_Sleep_Bed_Stages_Interrupt = _Now_Sleep_Bed_Stages;
                         _Now_Sleep_Bed_Stages = -1;
                     }
                     if (outnum >= 40)//床上无人-晚上到凌晨
@@ -66,6 +66,8 @@ namespace Sleep
                     _Bed_lst_Turn_Over_Bs.Clear();
                     _Bed_lst_Body_Movement_Bm.Clear();
                     _Bed_lst_Cough_Bs.Clear();
+                    is_Start_Turn_Over = false;
+                    is_Start_Cough = false;
                     _return.Bed_Turn_Over = _Bed_Turn_Overs;
                     _return.Bed_Body_Movement = _Bed_Body_Movement;
                     _return.Bed_Cough = _Bed_Cough;
@@ -76,6 +78,8 @@ namespace Sleep
                     _Bed_Sinus_Bradycardia.Clear();
                     _Bed_lst_Sinus_Tachycardia_hr.Clear();
                     _Bed_lst_Sinus_Bradycardia_hr.Clear();
+                    is_Sinus_Tachycardia = false;
+                    is_Sinus_Bradycardia = false;
                     _return.Bed_Sinus_Tachycardia = _Bed_Sinus_Tachycardia;
                     _return.Bed_Sinus_Bradycardia = _Bed_Sinus_Bradycardia;
 
@@ -302,6 +306,7 @@ namespace Sleep
                                         }
                                         lngAllNum_Bm = lngAllNum_Bm + j;
                                         _Bed_lst_Body_Movement_Bm.RemoveRange(0, j);
+                                        break;
                                     }
                                 }
                                 if (is_Start_Body_Movement == false)
@@ -468,7 +473,7 @@ namespace Sleep
                                                     }
                                                     else
                                                     {
-                                                        if (joinNumber >= 3)
+                                                        if (joinNumber >= 2)
                                                         {
                                                             jointNumber = jointNumber + 1;
                                                         }
