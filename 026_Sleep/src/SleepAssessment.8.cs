@@ -120,8 +120,8 @@ namespace Sleep
                 //用户体动较大状态识别
                 if (lst_Move_In_Result[i].status == 100 && lst_Move_In_Result[i].time > 20)
                 {
-                    // There is no break here, so later runs are still counted. The counting below
-                    // then replaces this 4 in every branch.
+                    // There is no break here, so later runs are still counted. A later state-200
+                    // run over 20 seconds can still raise this 4 to 5.
                     int_Hand_BM_Result = 4;
                 }
 
@@ -144,7 +144,7 @@ namespace Sleep
                 }
             }// for (int i = 0; i < lst_Move_In_Result.Count; i++)
 
-            if (int_Hand_BM_Result == 5)
+            if (int_Hand_BM_Result == 5 || int_Hand_BM_Result == 4)
             {
                 //用户起床
             }
@@ -245,8 +245,8 @@ namespace Sleep
             bool is_Find3 = false;
             bool is_Find4 = false;
 
-            // Finds the most frequent code that occurs at least twice. First() throws when no
-            // value repeats, including an empty list.
+            // Finds the most frequent code that occurs at least twice. When no value repeats,
+            // including an empty list, code 0 with count 0 is used.
             var result = (from n in vBM.Cast<Int32>()
                           group n by n into g
                           where g.Count() > 1
@@ -255,10 +255,10 @@ namespace Sleep
                           {
                               Number = g.Key,
                               Count = g.Count()
-                          }).First();
+                          }).FirstOrDefault();
 
-            int bm_number = result.Number;
-            double c = result.Count;
+            int bm_number = result == null ? 0 : result.Number;
+            double c = result == null ? 0 : result.Count;
 
             //阶段1，用于判定体动对睡眠是否有影响，如果时间大于2分钟，系统将进入特殊判断
 
