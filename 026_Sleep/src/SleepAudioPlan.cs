@@ -1132,7 +1132,7 @@ namespace Sleep
             // Guidance is emitted only in big mode 1. Big mode 2 returns an empty list, which also
             // keeps its empty guidance rows from being indexed. Guidance has no volume ramp and
             // plays at 0.50.
-            if (vBigMode == 1)
+            if (vBigMode == 1 && vGuideLanguage_Advance != null)
             {
                 vRandomData = vRandom.Next(vGuideLanguage_Advance.Length);
 
