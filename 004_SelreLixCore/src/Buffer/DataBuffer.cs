@@ -16,7 +16,7 @@ namespace SelreLix.Core.Buffer {
 
 		public int Position {
 			get => _position;
-			protected set => _position = value;
+			set => _position = value;
 		}
 
 		/// <summary>

@@ -47,6 +47,7 @@ namespace SelreLix.MindBody.Core.Codec
             while (Decodable())
             {
                 var remaining = Buffer.Remaining;
+                var position = Buffer.Position;
                 IDecodeData data;
                 try
                 {
@@ -55,6 +56,7 @@ namespace SelreLix.MindBody.Core.Codec
                 catch (BufferUnderflowException)
                 {
                     // The frame is not whole yet.
+                    Buffer.Position = position;
                     data = null;
                 }
                 // Drops what the decoder has read.
