@@ -201,6 +201,10 @@ namespace SelreLix.IO.Xamarin.BLE
                 {
                     return false;
                 }
+                if (_device != null)
+                {
+                    return true;
+                }
                 SetState(DataProducerState.Connecting);
                 var endPoint = EndPoint as BLEEndPoint;
                 if (endPoint == null || !Guid.TryParse(endPoint.DeviceGuid, out var deviceGuid))
