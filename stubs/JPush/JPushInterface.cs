@@ -1,4 +1,4 @@
-// Stand-in for the JPush (JiGuang push) Android SDK classes that the in-repo bindings 002/003 lack (not the
+// Stand-in for the JPush (JiGuang push) Android SDK classes that the in-repo bindings BrateVo/003 lack (not the
 // SDK itself): JPushInterface keeps the tags, alias and local notifications on the device and answers each
 // tag/alias operation to the app's JPushMessageReceiver as the SDK does; no push server is reached. A local
 // notification is one line on stdout. ShowNotification, ReceiveMessage and OpenNotification deliver a push as

@@ -12,7 +12,7 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Ble
 {
     /// <summary>
-    /// Firmware sent as the app sends it (009's update frame in 20-byte writes) to the simulated
+    /// Firmware sent as the app sends it (BRARENEX.Standard.MattressUpdatePlugin's update frame in 20-byte writes) to the simulated
     /// mattress, which answers from the frame it receives.
     /// </summary>
     [Collection("App")]

@@ -9,7 +9,7 @@ using JavaThread = Java.Lang.Thread;
 namespace SleepInterventionSystem.Tests.Libraries
 {
     /// <summary>
-    /// 005's CrashHandlerService registered as a phone app would (Init with the application), then fed an
+    /// SelreLix.Droid's CrashHandlerService registered as a phone app would (Init with the application), then fed an
     /// uncaught exception the way the Java runtime and Mono's runtime report one. Listeners set Cancel,
     /// else the handler ends the process as it does on a phone.
     /// </summary>

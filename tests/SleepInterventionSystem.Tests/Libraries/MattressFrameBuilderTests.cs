@@ -4,7 +4,7 @@ using Encoder = BRARENEX.Standard.MattressUpdatePlugin.Encoder;
 
 namespace SleepInterventionSystem.Tests.Libraries
 {
-    /// <summary>009's frame builders that the app does not call: header AA BB, big-endian length, command, reserved, payload, XOR.</summary>
+    /// <summary>BRARENEX.Standard.MattressUpdatePlugin's frame builders that the app does not call: header AA BB, big-endian length, command, reserved, payload, XOR.</summary>
     public class MattressFrameBuilderTests
     {
         static byte Xor(byte[] frame) => frame.Take(frame.Length - 1).Aggregate((byte)0, (x, b) => (byte)(x ^ b));

@@ -20,9 +20,9 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Libraries
 {
     /// <summary>
-    /// The NordaRio framework as an app built on it would use it: an Application on 015's MainApplicationBase,
-    /// an activity on MainActivityBase loading an app on 017's ApplicationBase with 015's AndroidInitializerBase,
-    /// whose start sets 016's WebController and database up.
+    /// The NordaRio framework as an app built on it would use it: an Application on NordaRio.Android's MainApplicationBase,
+    /// an activity on MainActivityBase loading an app on NordaRio.Forms's ApplicationBase with NordaRio.Android's AndroidInitializerBase,
+    /// whose start sets NordaRio.Core's WebController and database up.
     /// </summary>
     [Collection("App")]
     public class NordaRioFrameworkTests

@@ -12,8 +12,8 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Programmes
 {
     /// <summary>
-    /// The free sleep-aid and refresh timers (HelpSleepPage, RefreshPage): the picked time, 023's AudioController
-    /// fetching the free audio and 008's plan, the players, the countdown, the long press that ends it.
+    /// The free sleep-aid and refresh timers (HelpSleepPage, RefreshPage): the picked time, NonFeedbackAppBase.Util.Audio's AudioController
+    /// fetching the free audio and BRARENEX.Sleep.NonFeedback.Free's plan, the players, the countdown, the long press that ends it.
     /// </summary>
     [Collection("App")]
     public sealed class FreeTimerTests : IClassFixture<BackendServer>

@@ -15,7 +15,7 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Push
 {
     /// <summary>Push notifications from the start: tags set for the signed-in user until they succeed, a notification delivered
-    /// and tapped through the JPush stand-in (025's receiver, or OpenClickActivity on a vendor channel), reaching the top view
+    /// and tapped through the JPush stand-in (SleepInterventionSystem.Droid's receiver, or OpenClickActivity on a vendor channel), reaching the top view
     /// model, which opens what its type says and reports it to the server.</summary>
     [Collection("App")]
     public sealed class NotificationTests : IClassFixture<BackendServer>

@@ -12,7 +12,7 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Push
 {
     /// <summary>What App.OnInitialized does once the first page is up: the usage records, reports and error logs kept on the
-    /// phone sent and cleared, the app update asked for (a newer build starts the APK download through 025's DownloadService1),
+    /// phone sent and cleared, the app update asked for (a newer build starts the APK download through SleepInterventionSystem.Droid's DownloadService1),
     /// the mattress firmware checked.</summary>
     [Collection("App")]
     public sealed class StartSyncTests : IClassFixture<BackendServer>

@@ -87,7 +87,7 @@ namespace SleepInterventionSystem.Tests.Sessions
                 File.WriteAllText(Path.Combine(files, "raw.txt"), "64,15");
 
                 StartMonitoring(host);
-                // The readings come in; each stage 026 gives from then on (every 10 s) puts a heart and a breathing figure in the report.
+                // The readings come in; each stage Sleep gives from then on (every 10 s) puts a heart and a breathing figure in the report.
                 var control = Night.Control(host);
                 Assert.True(host.RunUntil(() => control.MattressViewModel.InnerModel.HeartRate == Night.HeartRate, TimeSpan.FromSeconds(10)), "no reading from the mattress");
                 var staged = control.SleepViewModel.InnerModel.PeriodCollection.Count;

@@ -16,7 +16,7 @@ namespace SleepInterventionSystem.Tests.Sessions
 {
     /// <summary>
     /// The smart sleep aid ("智能助眠", "开始助眠" on InterventionPage with AutoSleepControl) from the start of the
-    /// program, with the backend replacement and the simulated mattress; audio on 011's loop players.
+    /// program, with the backend replacement and the simulated mattress; audio on BRARENEX.XamPlugin.AudioPlayer.Android's loop players.
     /// </summary>
     [Collection("App")]
     public sealed class SmartSleepTests : IClassFixture<BackendServer>
@@ -46,15 +46,15 @@ namespace SleepInterventionSystem.Tests.Sessions
                 Night.WaitFor(host, ProcessStatus.IsStarted);
                 Assert.Equal(TimeSpan.FromMinutes(90), control.ProcessController.Duration);
 
-                // 007's first plan downloaded from the audio catalogue and played by 012 on the loop players.
+                // BRARENEX.Sleep.Feedback's first plan downloaded from the audio catalogue and played by BRARENEX.XamPlugin.Solution on the loop players.
                 Assert.NotEmpty(Directory.GetFiles(FeedbackAudioFolder));
                 Assert.True(host.RunUntil(FeedbackAudioPlays, TimeSpan.FromSeconds(20)), "no loop player plays the feedback audio: "
                     + string.Join(", ", MediaPlayer.Live.Select(p => $"{p.DataSource} {p.IsPlaying} {p.IsReleased}")));
                 Assert.NotNull(control.FeedbackAssessment);
-                // The mattress is read through BLEDataProducer and 001's decoder.
+                // The mattress is read through BLEDataProducer and BRARENEX.Device.Mattress's decoder.
                 Assert.True(host.RunUntil(() => control.MattressViewModel.InnerModel.HeartRate == Night.HeartRate, TimeSpan.FromSeconds(10)), "no reading from the mattress");
                 Assert.Equal(Night.Breathing, control.MattressViewModel.InnerModel.Breathing);
-                // 026 stages every 10 s of the session; each stage goes into the chart and the report.
+                // Sleep stages every 10 s of the session; each stage goes into the chart and the report.
                 Assert.True(host.RunUntil(() => control.SleepViewModel.InnerModel.PeriodCollection.Count > 0, TimeSpan.FromSeconds(30)), "no sleep stage");
                 Assert.True(host.RunUntil(() => MattressReportSaver.Instance.PeriodsJson.Count > 0, TimeSpan.FromSeconds(10)), "no stage in the report");
                 // The screen: the stages on the ring, the elapsed time, the live heart rate and breathing.

@@ -10,7 +10,7 @@ using Xunit;
 namespace SleepInterventionSystem.Tests.Sleep
 {
     /// <summary>
-    /// The mattress staging engine as 024 drives it: SleepAssessment(2) (Only_Bed), Start, then
+    /// The mattress staging engine as SleepInterventionSystem drives it: SleepAssessment(2) (Only_Bed), Start, then
     /// AddData with 50 BedData (10 s at 5 samples/s) per call, one Sleep_Change_Event per block.
     /// </summary>
     public class SleepAssessmentTests

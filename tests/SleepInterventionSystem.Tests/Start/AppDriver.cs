@@ -44,7 +44,7 @@ namespace SleepInterventionSystem.Tests.Start
             Android.Runtime.StandInSystem.DataRoot = root;
             Settings.Instance.User = user;
             Settings.Instance.IsFirstLaunchForVersion18 = firstLaunchOfVersion;
-            // The push receiver 025's manifest names (the stand-in would otherwise take any receiver class it finds, tests' ones too).
+            // The push receiver SleepInterventionSystem.Droid's manifest names (the stand-in would otherwise take any receiver class it finds, tests' ones too).
             CN.Jpush.Android.Api.JPushInterface.Reset();
             CN.Jpush.Android.Api.JPushInterface.ReceiverType = typeof(SleepInterventionSystem.Droid.MyMessageReceiver);
             prepare?.Invoke();
