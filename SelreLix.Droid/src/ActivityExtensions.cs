@@ -44,7 +44,7 @@ namespace SelreLix.Droid
             // The application context is used, so the overlay belongs to the app-wide window
             // manager rather than this activity's window.
             var wm = activity.ApplicationContext.GetSystemService(windowService).JavaCast<IWindowManager>();
-            DisableViewGroup _disableViewGroup = new DisableViewGroup(activity);
+            DisableViewGroup _disableViewGroup = new DisableViewGroup(activity.ApplicationContext);
 
             // The view is not kept anywhere, so nothing here can remove it again once it is added.
             wm.AddView(_disableViewGroup, param);

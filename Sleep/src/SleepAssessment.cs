@@ -551,7 +551,7 @@ namespace Sleep
         #endregion
 
         /// <summary>
-        /// Report passed to Sleep_Stop_Event by Stop; it starts as an empty instance.
+        /// Report passed to Sleep_Stop_Event by Stop; each Stop starts it as an empty instance.
         /// </summary>
         MattressReportBase Repaint_MattressReportBase = new MattressReportBase();
 
@@ -984,6 +984,7 @@ namespace Sleep
         /// </summary>
         public void Stop(MattressReportBase vMattressReportBase, List<double> vBed_Complex_All)
         {
+            Repaint_MattressReportBase = new MattressReportBase();
             // Exceptions from the final calculation are swallowed so the stop event below is
             // always raised.
             try
@@ -995,8 +996,7 @@ namespace Sleep
 
             }
             // Raised with Repaint_MattressReportBase whatever happened above. If the calculation
-            // failed before filling it, handlers get its earlier contents, which start as an empty
-            // report.
+            // failed before filling it, handlers get an empty report, not an earlier night's.
             Sleep_Stop_Event(Repaint_MattressReportBase);
         }
     }

@@ -42,6 +42,11 @@ namespace BRARENEX.Device.Mattress.Codec
             {
                 var buffs = new byte[MinDecodableLength];
                 buffer.Get(buffs, 0, buffs.Length);
+                // Payload indexes reach byte 31, so at least 32 bytes are needed.
+                if (buffs.Length < 32)
+                {
+                    return null;
+                }
                 byte check = 0x00;
                 // The checksum is the XOR of every byte except the last, and the last byte must
                 // equal it.

@@ -32,7 +32,7 @@ namespace SleepInterventionSystem.Helpers
         /// <summary>
         ///  课程Id
         /// </summary>
-        public static string planId { get; set; }
+        public string planId { get; set; }
 
         /// <summary>
         ///  是否被关注
@@ -128,8 +128,7 @@ namespace SleepInterventionSystem.Helpers
     }
 
     /// <summary>
-    /// Summary of a course as listed in Data.list: the same fields as Plan except the day list,
-    /// with planId as an instance property.
+    /// Summary of a course as listed in Data.list: the same fields as Plan except the day list.
     /// </summary>
     public class list
     {

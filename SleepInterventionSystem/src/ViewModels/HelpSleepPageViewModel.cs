@@ -184,7 +184,14 @@ namespace SleepInterventionSystem.ViewModels
                         MaxSecs = CurrentItemTT;
                         // Audio starts in PlanMode (YJSM here), whatever mode was picked from
                         // the plan title.
-                        await audio.StartAsync(PlanMode, CurrentItemTT / 60);
+                        var errMessage = await audio.StartAsync(PlanMode, CurrentItemTT / 60);
+                        if (!string.IsNullOrEmpty(errMessage))
+                        {
+                            // Nothing plays, so no countdown runs and the message is shown.
+                            ModelState = ModelState.Picker;
+                            NotifyService.Short(errMessage);
+                            break;
+                        }
                         CountDown();
                         break;
                     default:

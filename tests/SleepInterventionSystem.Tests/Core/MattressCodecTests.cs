@@ -110,6 +110,10 @@ namespace SleepInterventionSystem.Tests.Core
             var live = LiveFrame();
             live[32] ^= 0x01;
             Assert.Null(new DataDecoder(15).Decode(live));
+
+            // A decoder for 10 readings takes 23-byte frames, too short to hold the fields.
+            var shortFrame = LiveFrame().Take(22).ToArray();
+            Assert.Null(new DataDecoder(10).Decode(shortFrame.Append(Xor(shortFrame, 22)).ToArray()));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using SleepInterventionSystem.Controls;
 using SleepInterventionSystem.Tests.Account;
@@ -62,7 +63,7 @@ namespace SleepInterventionSystem.Tests.Programmes
         }
 
         [Fact]
-        public void ZeroTimeIsRefused()
+        public void ZeroTimeAndAFailedDownloadStartNoCountdown()
         {
             var host = AppDriver.Start(_server, AppDriver.CompleteUser(), firstLaunchOfVersion: false);
             using var screen = new PhoneScreen();
@@ -79,6 +80,18 @@ namespace SleepInterventionSystem.Tests.Programmes
                 screen.WaitFor(host, "[toast] 请选择正确的时间");
                 Assert.Equal(ModelState.Picker, vm.ModelState);
                 Assert.Empty(ProgrammeSteps.Playing());
+
+                // The phone cannot store the audio: a file stands where the audio folder goes.
+                Directory.CreateDirectory(Xamarin.Essentials.FileSystem.CacheDirectory);
+                File.WriteAllText(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "audio"), "");
+                page.FindByName<NumberPickerPageMM>("Name2").CurrentItem = "2";
+                host.Run(vm.CountdownCommand);
+
+                Assert.True(host.RunUntil(() => screen.Lines.Any(l => l.Contains("下载音频文件")), AppDriver.Timeout),
+                    "no download failure shown; shown: " + string.Join(" | ", screen.Lines));
+                Assert.Equal(ModelState.Picker, vm.ModelState);
+                host.Pump(TimeSpan.FromSeconds(1.5));
+                Assert.Equal(120, vm.Times);
             }
             finally { host.Stop(); }
         }

@@ -275,10 +275,12 @@ namespace SleepInterventionSystem.Tests.Sleep
             var assessment = new SleepAssessment(MattressMode);
             MattressReportBase result = null;
             assessment.Sleep_Stop_Event += r => result = r;
+            // The upload runs every stored night through one assessment.
+            assessment.Stop(Night(), Complexity());
 
             assessment.Stop(report, Complexity());
 
-            // The event still comes, with the untouched (empty) report.
+            // The event still comes, with an empty report, not the night before's.
             Assert.NotNull(result);
             Assert.Null(result.period_json);
             Assert.Null(result.heart_points);
