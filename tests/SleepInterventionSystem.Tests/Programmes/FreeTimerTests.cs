@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SleepInterventionSystem.Controls;
 using SleepInterventionSystem.Tests.Account;
@@ -81,9 +80,7 @@ namespace SleepInterventionSystem.Tests.Programmes
                 Assert.Equal(ModelState.Picker, vm.ModelState);
                 Assert.Empty(ProgrammeSteps.Playing());
 
-                // The phone cannot store the audio: a file stands where the audio folder goes.
-                Directory.CreateDirectory(Xamarin.Essentials.FileSystem.CacheDirectory);
-                File.WriteAllText(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "audio"), "");
+                ProgrammeSteps.BlockAudioCache();
                 page.FindByName<NumberPickerPageMM>("Name2").CurrentItem = "2";
                 host.Run(vm.CountdownCommand);
 

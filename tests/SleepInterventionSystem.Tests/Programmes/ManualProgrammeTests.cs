@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
@@ -154,9 +153,7 @@ namespace SleepInterventionSystem.Tests.Programmes
             try
             {
                 var control = ProgrammeSteps.OpenManualPanel(host, SleepType.Sleep);
-                // The phone cannot store the audio: a file stands where the audio folder goes.
-                Directory.CreateDirectory(Xamarin.Essentials.FileSystem.CacheDirectory);
-                File.WriteAllText(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "audio"), "");
+                ProgrammeSteps.BlockAudioCache();
 
                 host.Tap(ProgrammeSteps.Button(control, AudioPlanMode.QLZM));
 

@@ -42,6 +42,13 @@ namespace SleepInterventionSystem.Tests.Programmes
         public static AnimationImageButton Button(ManualSleepControl control, AudioPlanMode mode) =>
             Buttons(control).Single(b => (AudioPlanMode)b.CommandParameter == mode);
 
+        /// <summary>The phone cannot store the audio: a file stands where the audio folder goes.</summary>
+        public static void BlockAudioCache()
+        {
+            Directory.CreateDirectory(Xamarin.Essentials.FileSystem.CacheDirectory);
+            File.WriteAllText(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "audio"), "");
+        }
+
         /// <summary>The players of the device (the Android stand-in's) that play a file of this run's cache.</summary>
         public static string[] Playing() =>
             Android.Media.MediaPlayer.Live.Where(p => p.IsPlaying && p.DataSource != null && p.DataSource.StartsWith(Android.Runtime.StandInSystem.DataRoot))
